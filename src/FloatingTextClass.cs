@@ -91,8 +91,8 @@ namespace ValmeRa
                     }
                     else
                     {
-                        Sb.DrawString(Font, Texts[x].Text, Texts[x].Pos - cam + Vector2.One, new Color(0, 0, 0, (byte)(MaxLiftTime - Texts[x].lifetime)));
-                        Sb.DrawString(Font, Texts[x].Text, Texts[x].Pos - cam, new Color(255, 255, 255, (byte)(MaxLiftTime - Texts[x].lifetime)));
+                        Sb.DrawString(Font, Texts[x].Text, Texts[x].Pos - cam + Vector2.One, new Color(0, 0, 0, (int)(byte)(MaxLiftTime - Texts[x].lifetime)));
+                        Sb.DrawString(Font, Texts[x].Text, Texts[x].Pos - cam, new Color(255, 255, 255, (int)(byte)(MaxLiftTime - Texts[x].lifetime)));
                     }
                 }
             }

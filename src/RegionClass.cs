@@ -78,4 +78,8 @@ namespace ValmeRa
             Activated = true;
         }
     }
+    /// <summary>
+    /// The region types the level editor names (see RegionClass.Check and GameDraw).
+    /// </summary>
+    public enum RegionModes : byte { CheckPoint = 0, Text = 1, Script = 2, Trigger = 3 }
 }

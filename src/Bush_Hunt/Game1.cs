@@ -136,7 +136,7 @@ namespace ValmeRa
                     GameObjects[i].body.LinearDragCoefficient = .1f;
                     GameObjects[i].body.RotationalDragCoefficient = 1f;
                     GameObjects[i].Col.FrictionCoefficient = .4f;
-                    if (ButtonHandler.Buttons[0].cursel == 42)
+                    if (ButtonHandler.Buttons[0].cursel == 41)
                     {
                         GameObjects[i].Col.Tag = "spickes";
                         GameObjects[i].Col.FrictionCoefficient = 1f;

@@ -47,9 +47,9 @@ namespace ValmeRa
         public void NewMsg(string title, string description) { Title = title; Description = description; Description1 = null; Description2 = null; Is_Showing_Msg = true; ConfirmBox = false; firstupdate = true; }
         public void NewMsg(string title, string description, string description1) { Title = title; Description = description; Description1 = description1; Description2 = null; Is_Showing_Msg = true; ConfirmBox = false; firstupdate = true; }
         public void NewMsg(string title, string description, string description1, string description2) { Title = title; Description = description; Description1 = description1; Description2 = description2; Is_Showing_Msg = true; ConfirmBox = false; firstupdate = true; }
-        public void NewMsgConfirm(string title, string description) { Title = title; Description = description; Description1 = null; Description2 = null; Is_Showing_Msg = true; ConfirmBox = true; firstupdate = true; }
-        public void NewMsgConfirm(string title, string description, string description1) { Title = title; Description = description; Description1 = description1; Description2 = null; Is_Showing_Msg = true; ConfirmBox = true; firstupdate = true; }
-        public void NewMsgConfirm(string title, string description, string description1, string description2) { Title = title; Description = description; Description1 = description1; Description2 = description2; Is_Showing_Msg = true; ConfirmBox = true; firstupdate = true; }
+        public void NewMsgConfirm(string title, string description) { Title = title; Description = description; Description1 = null; Description2 = null; Is_Showing_Msg = true; ConfirmBox = true; firstupdate = true; Confirm = false; Cancel = false; }
+        public void NewMsgConfirm(string title, string description, string description1) { Title = title; Description = description; Description1 = description1; Description2 = null; Is_Showing_Msg = true; ConfirmBox = true; firstupdate = true; Confirm = false; Cancel = false; }
+        public void NewMsgConfirm(string title, string description, string description1, string description2) { Title = title; Description = description; Description1 = description1; Description2 = description2; Is_Showing_Msg = true; ConfirmBox = true; firstupdate = true; Confirm = false; Cancel = false; }
 
         public void Update(PlayerIndex Contorler)
         {

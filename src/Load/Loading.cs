@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using FarseerPhysics.Dynamics.Joints;
 using System.Threading ;
 using ProjectMercury.Modifiers;
 
@@ -157,7 +156,7 @@ namespace ValmeRa
             Dialog.AddConversation("You have just picked up a Power Up. Some enemies will drop Power Ups that will help you out. The current Power Up will make you invincible when you activate it.                           ");
             Dialog.AddConversation("You will see an icon above your head. Press the Y button to use your invinciblility Power Up.            ");
 
-            Threadone = new Thread(PhysicsThread);
+            Threadone = new Thread(PhysicsThread) { IsBackground = true };
             Threadone.Start();
 
             ProfileOne.SignedIn += new ProfileHandlerClass.SignIn(OnSignIn);
@@ -166,7 +165,6 @@ namespace ValmeRa
         }
         protected override void UnloadContent()
         {
-            Threadone.Abort();
         }
         public void LoadLevelStart()
         {

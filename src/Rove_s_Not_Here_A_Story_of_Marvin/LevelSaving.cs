@@ -235,14 +235,14 @@ namespace Level_Saving_And_Loading
                 if(ld)
                     filePath = Path.Combine(container.Path, file);
                 else
-                    filePath = Path.Combine(StorageContainer.TitleLocation, file);
+                    filePath = Path.Combine(StorageContainer.TitleLocation, file.Replace('\\', '/'));
 
                 parent.physicsSimulator.Clear();
 
 
                 if(!File.Exists(filePath))
                 {
-                    filePath = Path.Combine(StorageContainer.TitleLocation, Default_File_Loc);
+                    filePath = Path.Combine(StorageContainer.TitleLocation, Default_File_Loc.Replace('\\', '/'));
                 }
                 parent.storageloc = StorageContainer.TitleLocation;
 
@@ -433,7 +433,7 @@ namespace Level_Saving_And_Loading
                 parent.ButtonHandler.buttonSelect = -1;
                 for(int i = 0; i < 4; i++)
                 {
-                    parent.Players[0].body.Position = tmploc[i];
+                    parent.Players[i].body.Position = tmploc[i];
                 }
             }
         }

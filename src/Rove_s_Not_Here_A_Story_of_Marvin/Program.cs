@@ -10,6 +10,7 @@ namespace ValmeRa
         {
             using (Game1 game = new Game1())
             {
+                game.Components.Add(new GamePads.VirtualGamePads(game));
                 game.Run();
             }
         }

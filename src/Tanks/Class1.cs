@@ -6,11 +6,8 @@ using FarseerGames.FarseerPhysics;
 using FarseerGames.FarseerPhysics.Collisions;
 using FarseerGames.FarseerPhysics.Dynamics;
 using FarseerGames.FarseerPhysics.Factories;
-using FarseerGames.FarseerPhysics.Mathematics;
-using FarseerGames.FarseerPhysics.Dynamics.Joints;
 using System;
 using System.Collections.Generic;
-using FarseerGames.FarseerPhysics.Interfaces;
 
 namespace ValmeRa
 {

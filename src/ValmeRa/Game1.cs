@@ -9,22 +9,12 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
 
-using FarseerPhysics;
 
-using FarseerPhysics.Dynamics;
-using FarseerPhysics.Dynamics.Contacts;
-using FarseerPhysics.Factories;
-using FarseerPhysics.Controllers;
-using FarseerPhysics.Common;
-using FarseerPhysics.Common.PolygonManipulation;
-using FarseerPhysics.Common.ConvexHull;
-using FarseerPhysics.Collision.Shapes;
 
 using ProjectMercury.Renderers;
 using ProjectMercury.Emitters;
 using ProjectMercury;
 
-using ValmeRa.Level_Saving_And_Loading;
 
 namespace ValmeRa
 {
@@ -110,7 +100,7 @@ namespace ValmeRa
 
         public void GameDraw(ref GameTime time)
         {
-            gameBatch.Draw(NightSky, Vector2.Zero, new Color(255, 255, 255, (byte)NightPer));
+            gameBatch.Draw(NightSky, Vector2.Zero, new Color(255, 255, 255, (int)(byte)NightPer));
 
             if(israining) gameBatch.Draw(Clounds, Vector2.Zero, Color.White);
             else if(Menus.CurrentLevel > 15) gameBatch.Draw(Sun, SunPos, new Color(255, 255, 255, 128));
@@ -188,7 +178,7 @@ namespace ValmeRa
 
 
 
-            gameBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None, ScalingMatrix);
+            gameBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied, null, null, null, null, ScalingMatrix);
             #region Switches
 
             int k;
@@ -223,7 +213,7 @@ namespace ValmeRa
                             if (GameTurrets[k].Bullets[j2].Lifetime > 160.0f)
                             {
                                 gameBatch.Draw(TexturePack.ArrowTexture, GameTurrets[k].Bullets[j2].body.Position - Camera.pos, null,
-                                    new Color(255, 255, 255, (byte)(400.0f - GameTurrets[k].Bullets[j2].Lifetime)),
+                                    new Color(255, 255, 255, (int)(byte)(400.0f - GameTurrets[k].Bullets[j2].Lifetime)),
                                     GameTurrets[k].Bullets[j2].body.Rotation, new Vector2(1, 1), 1.0f, SpriteEffects.None, 0.0f);
                             }
                             else
@@ -372,7 +362,7 @@ namespace ValmeRa
             gameBatch.End();
             guiBatch.End();
 
-            guiBatch.Begin();
+            guiBatch.Begin(SpriteSortMode.Deferred, null, null, null, null, NightShader);
             #region Night Shader Stuff
             if (Game_Parashoot_In)
             {
@@ -433,13 +423,9 @@ namespace ValmeRa
 
             NightShader.Parameters["nightshade"].SetValue(NightPer / 255.0f);
 
-            NightShader.Begin();
-            NightShader.CurrentTechnique.Passes[0].Begin();
             guiBatch.Draw(TexturePack.Backdrop_Pixle_Shader, Vector2.Zero, Color.Black);
 
             guiBatch.End();
-            NightShader.End();
-            NightShader.CurrentTechnique.Passes[0].End();
             guiBatch.Begin();
             #endregion
 
@@ -605,7 +591,7 @@ namespace ValmeRa
 
             PlayerUpgrades.Draw(ref guiBatch);   
 
-            gameBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None, ScalingMatrix);
+            gameBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied, null, null, null, null, ScalingMatrix);
         }
     }
 

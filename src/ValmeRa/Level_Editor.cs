@@ -3,53 +3,11 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
-using FarseerPhysics.Dynamics;
-using FarseerPhysics.Factories;
-using FarseerPhysics.Common;
-using FarseerPhysics.Common.Decomposition;
-using FarseerPhysics;
 namespace ValmeRa
 {
     public partial class Game1 : Microsoft.Xna.Framework.Game
     {
-          #region Var declaration
-        private const int TotalNumberOfLevels = 30;
-        public int MinCamX,MixCamY;
-        private const int MaxObjects = 300;
-        private const int MaxBackDrops = 150;
-        private const int MaxTurrets = 10;
-        private bool PrintScreenMode;
-        public bool InGameMenu;
-        private Texture2D dottexture;
-        public int SwitchPointer, BackdropPointer, ObjectPointer,TurretPointer,RegionPointer,EnimeyEmitterPointer;
-        public FontClass FontPack;
-        public CameraClass Camera;
-        public GameMouse gameMouse;
-        public Texture2D SwitchTexture, SwitchTextureOn, Player1StartLocTexture;
-        public Texture2D buttonA, buttonB;
-        private Texture2D buttonY;
-        public SpriteBatch gameBatch, guiBatch;
-        public ButtonHandlerClass ButtonHandler;
-        public TextureList TexturePack;
-        bool deleteobj;
-        #endregion
-        #region leveldata
-        public bool LoadFromFile;
-        public string[] EnimeyNames;
-        string[] filenames;
-        int filenumberselected, filenameoffset;
-        public byte NumberOfPlayers;
-        public int MaxCamX,MaxCamY;
-        public SwitchesClass[] GameSwitchs;
-        public Vector2[] StartLocs;
-        public backdropclass[] GameBackDrops;
-        public GameObjectsClass[] GameObjects;
-        public Turretclass[] GameTurrets;
-        public RegionClass[] GameRegions;
-        public Enimy_Emitter[] GameEnimeyEmitters;
-        #endregion
         #region Level Editor code
-        private Rectangle dragarea;//For creating regions
         public void LevelEditorDraw(ref GameTime time)
         {
             Vector2 paraFactor = Vector2.Zero;

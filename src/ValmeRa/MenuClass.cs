@@ -9,11 +9,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using FarseerPhysics.Dynamics;
-using FarseerPhysics.Dynamics.Contacts;
-using FarseerPhysics.Factories;
-using FarseerPhysics.Collision;
-using FarseerPhysics.Common;
 
 
 namespace ValmeRa
@@ -354,7 +349,7 @@ namespace ValmeRa
                 {
                     Parent.Soundsystem.EffectSystem.Ui_Click.Play((Parent.Soundsystem.EffectSystem.EffectVolume / 10), 0.0f, 0.0f);
                     CurrentMenu = "play";
-                    Buttons.ChangeMenu(4, "Main Game", "Survivor Mode", "Difficulty", "Back");
+                    Buttons.ChangeMenu(5, "Main Game", "Survivor Mode", "Difficulty", "Back", "Level Editor");
                     
                 }
                 if (optSelected == 1)
@@ -467,6 +462,11 @@ namespace ValmeRa
                     CurrentMenu = "mainmenu";
                     optSelected = 0;
                     Buttons.ChangeMenu(4, "Play", "Options", "Exit", "Purchase");
+                }
+                if (optSelected == 4)
+                {
+                    Parent.LevelSavingLoading.Load("", false, false);
+                    Parent.LevelEditorMode = true;
                 }
             }
 
@@ -817,7 +817,7 @@ namespace ValmeRa
 
                     {
                         CurrentMenu = "play";
-                        Buttons.ChangeMenu(4, "Main Game", "Survivor Mode", "Difficulty", "Back");
+                        Buttons.ChangeMenu(5, "Main Game", "Survivor Mode", "Difficulty", "Back", "Level Editor");
                         optSelected = 0;
 
                     }
@@ -1289,7 +1289,7 @@ namespace ValmeRa
         {
             Number_Of_Scores = Parent.GloableScores.GetHighscores(Parent.SpeedRunScores);
             int CurrentIndex = 0;
-            Parent.Top50 = new ValmeRa.Highscores.Highscore[50];
+            Parent.Top50 = new Highscores.Highscore[50];
             for (int x = 0; x < Number_Of_Scores; x++)
             {
                 
@@ -1319,7 +1319,7 @@ namespace ValmeRa
             {
                 if (Parent.ProfileOne.IsSigedIn)
                 {
-                    Parent.GloableScores.SetNewScore(Parent.ProfileOne.Controler, (long)(((float)(Parent.PlayerShotsHit) / Parent.PlayerShotsFired * Parent.PlayerScores[0])
+                    Parent.GloableScores.SetNewScore(Parent.ProfileOne.Controler, (long)(((Parent.PlayerShotsFired > 0 ? (float)(Parent.PlayerShotsHit) / Parent.PlayerShotsFired : 0.0f) * Parent.PlayerScores[0])
                         + (int)Parent.PlayerScores[0])*(Parent.Difficulty), CurrentLevel.ToString());
                 }
             }
@@ -1333,7 +1333,7 @@ namespace ValmeRa
             Parent.GloableScores.Update(Parent.GloableTimeSpan);
             Number_Of_Scores = Parent.GloableScores.GetHighscores(Parent.SpeedRunScores);
             int CurrentIndex = 0;
-            Parent.Top50 = new ValmeRa.Highscores.Highscore[50];
+            Parent.Top50 = new Highscores.Highscore[50];
             for(int x = 0;x < Number_Of_Scores;x++)
             {
                 if (Parent.SpeedRunScores[x].Message == CurrentLevel.ToString())
@@ -1450,7 +1450,7 @@ namespace ValmeRa
                     Parent.Soundsystem.EffectSystem.Ui_Up_Down.Play((Parent.Soundsystem.EffectSystem.EffectVolume / 10), 0.0f, 0.0f);
                     Number_Of_Scores = Parent.GloableScores.GetHighscores(Parent.SpeedRunScores);
                     int CurrentIndex = 0;
-                    Parent.Top50 = new ValmeRa.Highscores.Highscore[50];
+                    Parent.Top50 = new Highscores.Highscore[50];
                     for (int x = 0; x < Number_Of_Scores; x++)
                     {
 
@@ -1506,7 +1506,7 @@ namespace ValmeRa
                     }
                     Number_Of_Scores = Parent.GloableScores.GetHighscores(Parent.SpeedRunScores);
                     int CurrentIndex = 0;
-                    Parent.Top50 = new ValmeRa.Highscores.Highscore[50];
+                    Parent.Top50 = new Highscores.Highscore[50];
                     for (int x = 0; x < Number_Of_Scores; x++)
                     {
 
@@ -1598,7 +1598,7 @@ namespace ValmeRa
             {
                 Parent.Soundsystem.EffectSystem.Ui_Back.Play((Parent.Soundsystem.EffectSystem.EffectVolume / 10), 0.0f, 0.0f);
                 CurrentMenu = "play";
-                Buttons.ChangeMenu(4, "Main Game", "Survivor Mode", "Difficulty", "Back");
+                Buttons.ChangeMenu(5, "Main Game", "Survivor Mode", "Difficulty", "Back", "Level Editor");
             }
         }
         public void UpdateSurvivorSelect()
@@ -1656,7 +1656,7 @@ namespace ValmeRa
                         Parent.Soundsystem.EffectSystem.Ui_Up_Down.Play((Parent.Soundsystem.EffectSystem.EffectVolume / 10), 0.0f, 0.0f);
                         Number_Of_Scores = Parent.GloableScores.GetHighscores(Parent.SpeedRunScores);
                         int CurrentIndex = 0;
-                        Parent.Top50 = new ValmeRa.Highscores.Highscore[50];
+                        Parent.Top50 = new Highscores.Highscore[50];
                         for (int x = 0; x < Number_Of_Scores; x++)
                         {
 
@@ -1688,7 +1688,7 @@ namespace ValmeRa
                         CurrentLevel--;
                         Number_Of_Scores = Parent.GloableScores.GetHighscores(Parent.SpeedRunScores);
                         int CurrentIndex = 0;
-                        Parent.Top50 = new ValmeRa.Highscores.Highscore[50];
+                        Parent.Top50 = new Highscores.Highscore[50];
                         for (int x = 0; x < Number_Of_Scores; x++)
                         {
 
@@ -1730,7 +1730,7 @@ namespace ValmeRa
             {
                 Parent.Soundsystem.EffectSystem.Ui_Back.Play((Parent.Soundsystem.EffectSystem.EffectVolume / 10), 0.0f, 0.0f);
                 CurrentMenu = "play";
-                Buttons.ChangeMenu(4, "Main Game", "Survivor Mode", "Difficulty", "Back");
+                Buttons.ChangeMenu(5, "Main Game", "Survivor Mode", "Difficulty", "Back", "Level Editor");
             }
         }
 
@@ -1957,8 +1957,8 @@ namespace ValmeRa
                 sky = (byte)(((SunPos.Y + 100) / 610) * 255f);
             }
                 ScaleMatrix = Matrix.CreateScale(new Vector3(Parent.Zoom, Parent.Zoom, 1));
-            backgroundBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.BackToFront, SaveStateMode.None, ScaleMatrix);
-            backgroundBatch.Draw(Parent.NightSky, Vector2.Zero, new Color(255, 255, 255, sky));
+            backgroundBatch.Begin(SpriteSortMode.BackToFront, BlendState.NonPremultiplied, null, null, null, null, ScaleMatrix);
+            backgroundBatch.Draw(Parent.NightSky, Vector2.Zero, new Color(255, 255, 255, (int)sky));
             backgroundBatch.Draw(Parent.Sun, SunPos, Color.White);
 
                     backgroundBatch.Draw(Parent.TexturePack.BackDropTextures[3], Vector2.Zero, Color.White);
@@ -1988,14 +1988,14 @@ namespace ValmeRa
 
 
 
-                    menuBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.BackToFront, SaveStateMode.None, ScaleMatrix);
+                    menuBatch.Begin(SpriteSortMode.BackToFront, BlendState.NonPremultiplied, null, null, null, null, ScaleMatrix);
 
                     if (CurrentMenu == "splashscreen")
                     {
                         DrawSplashScreen();
                     }
                    
-                    menuBatch.Draw(Parent.TexturePack.Backdrop_Pixle_Shader, Vector2.Zero, new Color(255,255,255,sky));
+                    menuBatch.Draw(Parent.TexturePack.Backdrop_Pixle_Shader, Vector2.Zero, new Color(255,255,255,(int)sky));
                     if (CurrentMenu != "splashscreen" && CurrentMenu != "endgame" && CurrentMenu != "levelselect")
                     {
                         Buttons.Draw(ref menuBatch, optSelected);

@@ -37,24 +37,24 @@ namespace ValmeRa
         float ChangeMenuTimer = 0;
         int NextButtonToMove = 0;
 
-        string[] temp = new string[4];
+        string[] temp = new string[5];
 
         bool HaveStartedMenuTransation = false;
 
         public ButtonHander(MenuClass theparent)
         {
-            Buttons = new ButtonStru[4];
-            ButtonVel = new Vector2[4];
+            Buttons = new ButtonStru[5];
+            ButtonVel = new Vector2[5];
             Parent = theparent;
 
-            for (byte i = 0; i < 4; i++)
+            for (byte i = 0; i < 5; i++)
             {
                 Buttons[i] = new ButtonStru(new Vector2(100, 200 + (i * 100)));
             }
 
         }
 
-        public void ChangeMenu(byte numberofoptions, string t1, string t2, string t3, string t4)
+        public void ChangeMenu(byte numberofoptions, string t1, string t2, string t3, string t4, string t5 = null)
         {
             MaxNumberOfOptions = numberofoptions;
 
@@ -62,6 +62,7 @@ namespace ValmeRa
             temp[1] = t2;
             temp[2] = t3;
             temp[3] = t4;
+            temp[4] = t5;
 
             ChangeTheMenu = true;
         }

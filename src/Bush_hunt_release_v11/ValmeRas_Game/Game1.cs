@@ -49,7 +49,7 @@ namespace ValmeRa
                             filenames = Directory.GetFiles(Container.Path, "*.map");
                             for (int i = 0; i < filenames.Length; i++)
                             {
-                                filenames[i] = filenames[i].Substring(6);
+                                filenames[i] = Path.GetFileName(filenames[i]);
                             }
                             Container.Dispose();
                             if (filenames.Length > 0)
@@ -79,7 +79,7 @@ namespace ValmeRa
                     LastPad1 = Pad1;
                     if(filenumberselected >= 0)
                     {
-                        leveleditorcurrentfilename = filenames[filenumberselected].Substring(4);
+                        leveleditorcurrentfilename = filenames[filenumberselected];
                         xboxsubstring = filenames[filenumberselected].Substring(0, 4);
                     }
                 }

@@ -121,10 +121,10 @@ namespace Highscores
                 return -1;
 
             if(other.When > this.When)
-                return 1;
+                return -1;
 
             if(other.When < this.When)
-                return -1;
+                return 1;
 
             return other.Gamer.CompareTo(this.Gamer);
         }

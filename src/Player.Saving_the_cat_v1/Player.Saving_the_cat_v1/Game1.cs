@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using shortreal;
 using System.Threading;
 
 namespace ValmeRa
@@ -125,7 +124,6 @@ namespace ValmeRa
         public float[] PlayerScores = new float[4];
 
         public byte NumberOfPlayers = 1;
-        public Microsoft.Xna.Framework.Media.VideoPlayer videoPlayer = new Microsoft.Xna.Framework.Media.VideoPlayer();
         #endregion
 
         public string[] MusicGameModes = new string[]{
@@ -653,6 +651,7 @@ namespace ValmeRa
             graphics = new GraphicsDeviceManager(this);
             graphics.PreferredBackBufferWidth = 1280;
             graphics.PreferredBackBufferHeight = 720;
+            graphics.GraphicsProfile = GraphicsProfile.HiDef;
             Content = new Microsoft.Xna.Framework.Content.ContentManager(Services);
             Content.RootDirectory = "Content";
 

@@ -11,7 +11,6 @@ using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Storage;
 
 using FarseerGames.FarseerPhysics;
-using FarseerGames.FarseerPhysics.Mathematics;
 using FarseerGames.FarseerPhysics.Factories;
 
 
@@ -68,6 +67,10 @@ namespace ValmeRa
                           leveleditorcurrentfilename = UsrPathname;
                           WaitForUsrConfermation = false;
                           
+                      }
+                      if (MessageBoxHander.Cancel)
+                      {
+                          WaitForUsrConfermation = false;
                       }
 
 

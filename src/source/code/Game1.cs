@@ -34,6 +34,7 @@ namespace ValmeRa
             }
 
             GloableTimeSpan = gameTime;
+            kb = Keyboard.GetState();
             TimeSincePlayDeathTrack += (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             ////////////////////
             //Thread Controls//
@@ -174,7 +175,6 @@ namespace ValmeRa
                 }
                 if (kb.IsKeyDown(Keys.Q) && DebugMode)
                 {
-                    Threadone.Abort();
                     this.Exit();
                 }
 

@@ -7,9 +7,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.GamerServices;
-using FarseerPhysics.Dynamics;
-using FarseerPhysics.Collision;
-using FarseerPhysics.Common;
 using ValmeRa;
 using ProjectMercury;
 using ProjectMercury.Renderers;
@@ -57,7 +54,7 @@ namespace ValmeRa
             if (!_Thread_Phyiscs_Prossesing_Load)
             {
                 ScalingMatrix = Matrix.CreateScale(new Vector3(Zoom, Zoom, 1.0f));
-                guiBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None, ScalingMatrix);
+                guiBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied, null, null, null, null, ScalingMatrix);
                 BelreRo.DrawFade(ref guiBatch, ref ViewPort);
                 BelreRo.DrawFlash(ref guiBatch, ref ViewPort);
                 ScalingMatrix = Matrix.CreateTranslation(new Vector3(-ViewPort.Width / 2, -ViewPort.Height / 2, 0));
@@ -71,7 +68,7 @@ namespace ValmeRa
                 }
                 ScalingMatrix *= Matrix.CreateTranslation(new Vector3(ViewPort.Width / 2, ViewPort.Height / 2, 0));
                 ScalingMatrix *= Matrix.CreateScale(new Vector3(Zoom, Zoom, 1.0f));
-                gameBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None, ScalingMatrix);
+                gameBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied, null, null, null, null, ScalingMatrix);
 
                 if (InGameMenu != true)
                 {
