@@ -77,6 +77,19 @@ namespace ValmeRa.Tests
             Assert.Fail("the game did not reach the expected state");
         }
 
+        /// <summary>Back to the title screen in the trial, the way the game's own sign-out does it.</summary>
+        public void Reset()
+        {
+            Do(g =>
+            {
+                Microsoft.Xna.Framework.GamerServices.Guide.IsTrialMode = true;
+                g.OnSignOut();
+                g.InGameMenu = false;
+                g.MessageBoxHander.Is_Showing_Msg = false;
+            });
+            Frames(2);
+        }
+
         /// <summary>Holds buttons on controller One for a few frames, then lets go.</summary>
         public void Press(Microsoft.Xna.Framework.Input.Buttons buttons, PlayerIndex index = PlayerIndex.One)
         {

@@ -16,7 +16,7 @@ namespace ValmeRa.Tests
         [Fact]
         public void StartOnTheTitleScreenLeadsToTheMainMenu()
         {
-            game.Do(g => { g.Menus.CurrentMenu = "splashscreen"; });
+            game.Reset();
             game.Press(Buttons.Start);
             Assert.Equal("mainmenu", game.Do(g => g.Menus.CurrentMenu));
             Assert.Equal(2, game.Do(g => g.DeviceHander.GotDevice));
