@@ -1,0 +1,402 @@
+using System;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace ValmeRa.Tests
+{
+    /// <summary>Play menu, player select, campaign, survivor, loading screen, gameplay and pause menu, driven as a player would.</summary>
+    [Collection("game")]
+    public class PlayTests
+    {
+        readonly GameFixture game;
+
+        public PlayTests(GameFixture game)
+        {
+            this.game = game;
+        }
+
+        /// <summary>From the title screen to the play menu; paid makes the game bought first (the test's own call).</summary>
+        void ToPlayMenu(bool paid = false)
+        {
+            game.Reset();
+            game.Do(g => { g.SurviverMode = false; g.LevelCompleate = false; g.Difficulty = 1; });
+            if (paid)
+            {
+                game.Do(g => Guide.IsTrialMode = false);
+                game.Frames(2);
+            }
+            game.Press(Buttons.Start);
+            game.Until(g => !g.loadreq);
+            game.Press(Buttons.A);
+            Assert.Equal("play", game.Do(g => g.Menus.CurrentMenu));
+            game.Frames(60);
+        }
+
+        void ToLevelSelect(bool paid = false)
+        {
+            ToPlayMenu(paid);
+            game.Press(Buttons.A);
+            Assert.Equal("playerselect", game.Do(g => g.Menus.CurrentMenu));
+            game.Press(Buttons.A);
+            Assert.Equal("levelselect", game.Do(g => g.Menus.CurrentMenu));
+        }
+
+        /// <summary>Waits for the chosen level to load and the player to land from the parachute.</summary>
+        void Landed(string map)
+        {
+            game.Until(g => g.GameMode && !g._Thread_Phyiscs_Prossesing_Load && !g._Thread_Physics_LoadMapRequest);
+            Assert.EndsWith(map, game.Do(g => g._currentfilepath));
+            game.Until(g => !g.Game_Parashoot_In);
+        }
+
+        /// <summary>Shoots each animal the emitter lets out, standing beside it, until the level is complete.</summary>
+        void CatchAll()
+        {
+            for (int i = 0; i < 150 && !game.Do(g => g.LevelCompleate); i++)
+            {
+                bool aimed = game.Do(g =>
+                {
+                    for (int c = 0; c < g.Enimeypointer; c++)
+                        if (g.GameEnimeys[c] != null && !g.GameEnimeys[c].Killthis)
+                        {
+                            g.Players[0].body.Position = g.GameEnimeys[c].body.Position - new Vector2(40, -10);
+                            g.Players[0].body.LinearVelocity = Vector2.Zero;
+                            g.Players[0].dir = 2;
+                            return true;
+                        }
+                    return false;
+                });
+                if (game.Do(g => g.Dialog.DiscussionMode))
+                    game.Press(Buttons.A);
+                else if (aimed)
+                    game.Press(Buttons.X);
+                else
+                    game.Frames(5);
+            }
+            Assert.True(game.Do(g => g.LevelCompleate), "the level did not complete " + game.Do(g => { string s = $"hp={g.Players[0].Helth} p={g.Players[0].body.Position} shots={g.PlayerShotsFired}/{g.PlayerShotsHit} left={g.NumberOfAnimalsRemaining}"; for (int c = 0; c < g.Enimeypointer; c++) if (g.GameEnimeys[c] != null) s += $" a{c}={g.GameEnimeys[c].EnemeyId}@{g.GameEnimeys[c].body.Position}/{g.GameEnimeys[c].Killthis}"; return s; }));
+        }
+
+        void Down(int times)
+        {
+            for (int i = 0; i < times; i++)
+                game.Press(Buttons.DPadDown);
+        }
+
+        [Fact]
+        public void PlayMenuTogglesDifficultyBetweenEasyAndHard()
+        {
+            ToPlayMenu();
+            Down(2);
+            game.Press(Buttons.A);
+            Assert.Equal(2, game.Do(g => g.Difficulty));
+            game.Press(Buttons.A);
+            Assert.Equal(1, game.Do(g => g.Difficulty));
+            game.Press(Buttons.B);
+            Assert.Equal("mainmenu", game.Do(g => g.Menus.CurrentMenu));
+        }
+
+        [Fact]
+        public void PlayerSelectChangesColoursAndLetsControllerTwoJoinAndLeave()
+        {
+            ToPlayMenu();
+            game.Press(Buttons.A);
+            int colour = game.Do(g => g.Players[0].CurrentColorId);
+            game.Press(Buttons.DPadRight);
+            Assert.Equal(colour + 1, game.Do(g => g.Players[0].CurrentColorId));
+            game.Press(Buttons.Start, PlayerIndex.Two);
+            Assert.Equal(2, game.Do(g => g.NumberOfPlayers));
+            game.Press(Buttons.B, PlayerIndex.Two);
+            Assert.Equal(1, game.Do(g => g.NumberOfPlayers));
+            game.Press(Buttons.A);
+            Assert.Equal("levelselect", game.Do(g => g.Menus.CurrentMenu));
+        }
+
+        [Fact]
+        public void TrialLevelSelectKeepsLockedLevelsShutAndStartsDemoOne()
+        {
+            ToLevelSelect();
+            Assert.Equal(1, game.Do(g => g.Menus.CurrentLevel));
+            Down(1);
+            game.Press(Buttons.A);
+            game.Frames(10);
+            Assert.False(game.Do(g => g.GameMode || g._Thread_Physics_LoadMapRequest), "a locked level started");
+            game.Press(Buttons.DPadUp);
+            game.Press(Buttons.A);
+            Landed("Demo1.map");
+        }
+
+        [Fact]
+        public void CatchingEveryAnimalCompletesTheLevelAndReturnGoesBackToLevelSelect()
+        {
+            ToLevelSelect();
+            game.Press(Buttons.A);
+            Landed("Demo1.map");
+            CatchAll();
+            Assert.True(game.Do(g => g.PlayerShotsFired >= 3 && g.PlayerShotsHit >= 3 && g.PlayerScores[0] > 900));
+            game.Press(Buttons.B);
+            Assert.False(game.Do(g => g.GameMode));
+            Assert.Equal("levelselect", game.Do(g => g.Menus.CurrentMenu));
+            Assert.Equal(2, game.Do(g => g.Menus.LevelsUnlocked));
+        }
+
+        [Fact]
+        public void ContinueAfterDemoThreeShowsTheUpsellAndBuyingLeavesTheTrial()
+        {
+            ToLevelSelect();
+            game.Do(g => g.Menus.LevelsUnlocked = 3);
+            Down(2);
+            game.Press(Buttons.A);
+            Landed("Demo3.map");
+            CatchAll();
+            game.Press(Buttons.A);
+            Assert.True(game.Do(g => g.Menus.ShowSplashScreen && !g.GameMode));
+            game.Press(Buttons.A);
+            Assert.True(game.Do(g => Guide.IsTrialMode && g.Menus.ShowSplashScreen));
+            game.Press(Buttons.B);
+            Assert.False(game.Do(g => g.Menus.ShowSplashScreen));
+        }
+
+        [Fact]
+        public void StartLevelAirliftsThePlayerAndCompletesWhenTheCountdownEnds()
+        {
+            ToLevelSelect(paid: true);
+            Assert.Equal(0, game.Do(g => g.Menus.CurrentLevel));
+            game.Press(Buttons.A);
+            Landed("level0easy.map");
+            Assert.True(game.Do(g => g.ParashootMode && g.AirliftCountDownTimer > 30));
+            game.Do(g => g.AirliftCountDownTimer = 1);
+            game.Until(g => g.LevelCompleate, 300);
+        }
+
+        [Fact]
+        public void LevelTwentyLeadsToTheEndOfGameScreen()
+        {
+            ToLevelSelect(paid: true);
+            game.Do(g => g.Menus.LevelsUnlocked = 20);
+            Down(19);
+            game.Press(Buttons.A);
+            Landed("level19.map");
+            CatchAll();
+            game.Press(Buttons.A);
+            Landed("level20.map");
+            CatchAll();
+            game.Press(Buttons.A);
+            Assert.Equal("endgame", game.Do(g => g.Menus.CurrentMenu));
+            Assert.False(game.Do(g => g.GameMode));
+            game.Press(Buttons.A);
+            Assert.Equal("levelselect", game.Do(g => g.Menus.CurrentMenu));
+            Assert.True(game.Do(g => g.Menus.CompleatedGame));
+        }
+
+        [Fact]
+        public void CompletedLevelScoreShowsOnThatLevelsBoard()
+        {
+            ToLevelSelect(paid: true);
+            game.Do(g => g.Menus.LevelsUnlocked = Math.Max(g.Menus.LevelsUnlocked, (byte)1));
+            Down(1);
+            game.Press(Buttons.A);
+            Landed("level1.map");
+            CatchAll();
+            game.Press(Buttons.B);
+            string me = game.Do(g => Gamer.SignedInGamers[g.ProfileOne.Controler].Gamertag);
+            game.Do(g => g.Menus.GetTop50(1));
+            Assert.True(game.Do(g => g.Menus.Number_Of_Scores > 0 && g.Top50[0].Gamer == me && g.Top50[0].Message == "1"));
+        }
+
+        [Fact]
+        public void SurvivorLoadsTheMapForTwoPlayersScoresOverTimeAndEndsWithRestartOrExit()
+        {
+            ToPlayMenu();
+            Down(1);
+            game.Press(Buttons.A);
+            game.Press(Buttons.Start, PlayerIndex.Two);
+            game.Press(Buttons.A);
+            game.Press(Buttons.A, PlayerIndex.Two);
+            Assert.Equal("Survivor Mode", game.Do(g => g.Menus.CurrentMenu));
+            game.Press(Buttons.A);
+            Landed("Su_l1_P2.map");
+            float score = game.Do(g => g.PlayerScores[0]);
+            game.Frames(60);
+            Assert.True(game.Do(g => g.SurviverMode && g.PlayerScores[0] > score));
+            game.Do(g => { g.Players[0].Give_Damage(10, false); g.Players[1].Give_Damage(10, false); });
+            game.Until(g => g.InGameMenu, 300);
+            game.Press(Buttons.A);
+            game.Until(g => !g.InGameMenu && g.Players[0].Helth > 0);
+            game.Do(g => { g.Players[0].Give_Damage(10, false); g.Players[1].Give_Damage(10, false); });
+            game.Until(g => g.InGameMenu, 300);
+            game.Press(Buttons.DPadDown);
+            game.Press(Buttons.A);
+            Assert.False(game.Do(g => g.GameMode));
+            string me = game.Do(g => Gamer.SignedInGamers[g.ProfileOne.Controler].Gamertag);
+            Assert.True(game.Do(g => g.Menus.Number_Of_Scores > 0 && g.Top50[0].Gamer == me && g.Top50[0].Message == "100"));
+        }
+
+        [Fact]
+        public void SurvivorParachuteRowLoadsTheParachuteMap()
+        {
+            ToPlayMenu();
+            Down(1);
+            game.Press(Buttons.A);
+            game.Press(Buttons.A);
+            Down(3);
+            game.Press(Buttons.A);
+            Landed("Su_Par_1.map");
+            Assert.True(game.Do(g => g.ParashootMode && g.SurviverMode));
+        }
+
+        [Fact]
+        public void CoinsCaughtOnTheLoadingScreenAddToTheStartScore()
+        {
+            ToLevelSelect();
+            game.Do(g =>
+            {
+                var coins = (Vector2[])typeof(Game1).GetField("_Loading_Screen_Coins_Pos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
+                var player = (Vector2)typeof(Game1).GetField("_Loading_Screen_Player_Pos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
+                coins[0] = player + new Vector2(80, 240);
+            });
+            game.Press(Buttons.A);
+            Landed("Demo1.map");
+            Assert.True(game.Do(g => g._Loading_Screen_Bonus_Points) >= 20);
+            Assert.True(game.Do(g => g.PlayerScores[0]) > 1000);
+        }
+
+        [Fact]
+        public void PlayerWalksJumpsFiresAndCrouchesWithTheKeys()
+        {
+            ToLevelSelect();
+            game.Press(Buttons.A);
+            Landed("Demo1.map");
+            float x = game.Do(g => g.Players[0].body.Position.X);
+            game.Key(0x4000004F, true);
+            game.Frames(20);
+            game.Key(0x4000004F, false);
+            Assert.True(game.Do(g => g.Players[0].body.Position.X) > x + 5);
+            game.Frames(10);
+            game.Key(32, true);
+            game.Frames(2);
+            game.Key(32, false);
+            Assert.True(game.Do(g => g.Players[0].isjumping));
+            game.Until(g => g.Players[0].Ground);
+            game.Key(13, true);
+            game.Frames(2);
+            game.Key(13, false);
+            Assert.Equal(1, game.Do(g => g.PlayerShotsFired));
+            game.Key(0x40000051, true);
+            game.Frames(3);
+            Assert.True(game.Do(g => g.Players[0].isCrouched));
+            game.Key(0x40000051, false);
+        }
+
+        [Fact]
+        public void CoinsAndHeartsArePickedUpAndEveryAnimalTypeRuns()
+        {
+            ToLevelSelect();
+            game.Press(Buttons.A);
+            Landed("Demo1.map");
+            float score = game.Do(g => g.PlayerScores[0]);
+            game.Do(g => new PowerUpClass(g, g.Players[0].body.Position, 0));
+            game.Frames(10);
+            Assert.True(game.Do(g => g.PlayerScores[0]) > score + 20);
+            game.Do(g => g.Players[0].Give_Damage(1, false));
+            game.Frames(60);
+            game.Do(g => new PowerUpClass(g, g.Players[0].body.Position, 3));
+            game.Frames(10);
+            Assert.Equal(4, game.Do(g => g.Players[0].Helth));
+            game.Do(g => { for (byte t = 0; t <= 10; t++) g.AddEnimey(t, new Vector2(900 + t * 20, 400)); });
+            game.Frames(30);
+            for (byte t = 0; t <= 10; t++)
+                Assert.True(game.Do(g => Array.Exists(g.GameEnimeys, e => e != null && e.EnemeyId == t)), "animal type " + t);
+        }
+
+        [Fact]
+        public void TurretFiresAndRegionsShowTutorialTextAndStartADialog()
+        {
+            ToLevelSelect(paid: true);
+            game.Do(g => g.Menus.LevelsUnlocked = Math.Max(g.Menus.LevelsUnlocked, (byte)2));
+            Down(2);
+            game.Press(Buttons.A);
+            Landed("level2.map");
+            game.Until(g => g.GameRegions[0].Activated, 120);
+            game.Until(g => Array.Exists(g.GameTurrets[0].Bullets, b => b != null), 300);
+            game.Key(0x4000004F, true);
+            game.Until(g => g.Dialog.DiscussionMode, 600);
+            game.Key(0x4000004F, false);
+            for (int i = 0; i < 30 && game.Do(g => g.Dialog.DiscussionMode); i++)
+                game.Press(Buttons.A);
+            Assert.False(game.Do(g => g.Dialog.DiscussionMode));
+        }
+
+        [Fact]
+        public void PauseMenuResumesRestartsAfterConfirmingAndExits()
+        {
+            ToLevelSelect();
+            game.Press(Buttons.A);
+            Landed("Demo1.map");
+            game.Press(Buttons.Start);
+            Assert.True(game.Do(g => g.InGameMenu));
+            game.Press(Buttons.A);
+            Assert.False(game.Do(g => g.InGameMenu));
+            game.Frames(40);
+            game.Press(Buttons.X);
+            Assert.Equal(1, game.Do(g => g.PlayerShotsFired));
+            game.Press(Buttons.Start);
+            game.Press(Buttons.DPadDown);
+            game.Press(Buttons.A);
+            Assert.True(game.Do(g => g.MessageBoxHander.Is_Showing_Msg));
+            game.Press(Buttons.A);
+            game.Until(g => !g.InGameMenu);
+            Assert.Equal(0, game.Do(g => g.PlayerShotsFired));
+            Assert.InRange(game.Do(g => g.PlayerScores[0]), 999, 1000);
+            game.Press(Buttons.Start);
+            Down(2);
+            game.Press(Buttons.A);
+            Assert.True(game.Do(g => g.MessageBoxHander.Is_Showing_Msg));
+            game.Press(Buttons.A);
+            game.Until(g => !g.GameMode, 60);
+            Assert.Equal("levelselect", game.Do(g => g.Menus.CurrentMenu));
+        }
+    }
+
+    /// <summary>Issue 9: the shipped levels load through LevelData as the menus load them.</summary>
+    [Collection("game")]
+    public class LevelFileTests
+    {
+        readonly GameFixture game;
+
+        public LevelFileTests(GameFixture game)
+        {
+            this.game = game;
+        }
+
+        void Load(string file)
+        {
+            game.Reset();
+            game.Do(g => g.LevelSavingLoading.Load(g.Content.RootDirectory + file, false, false));
+            game.Until(g => g.GameMode && !g._Thread_Physics_LoadMapRequest && !g._Thread_Phyiscs_Prossesing_Load);
+        }
+
+        [Fact]
+        public void ShippedLevelPutsStartFloorAndEmitterInTheGame()
+        {
+            Load("\\levels\\story\\level1.map");
+            Assert.Equal(new Vector2(300, 520), game.Do(g => g.StartLocs[0]));
+            Assert.Equal(new Vector2(200, 600), game.Do(g => g.GameObjects[0].body.Position));
+            Assert.True(game.Do(g => g.GameObjects[0].body.IsStatic));
+            Assert.Equal(new Vector2(1200, 564), game.Do(g => g.GameEnimeyEmitters[0].body.Position));
+            Assert.Equal(1, game.Do(g => g.GameEnimeyEmitters[0].EnemyType));
+            game.Reset();
+        }
+
+        [Fact]
+        public void MissingLevelFallsBackToTheBlankMap()
+        {
+            Load("\\levels\\story\\nosuchlevel.map");
+            Assert.Equal(0, game.Do(g => g.ObjectPointer + g.EnimeyEmitterPointer));
+            Assert.Equal(new Vector2(300, 520), game.Do(g => g.StartLocs[0]));
+            game.Reset();
+        }
+    }
+}
