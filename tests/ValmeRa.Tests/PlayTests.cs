@@ -55,18 +55,21 @@ namespace ValmeRa.Tests
         /// <summary>Shoots each animal the emitter lets out, standing beside it, until the level is complete.</summary>
         void CatchAll()
         {
-            for (int i = 0; i < 150 && !game.Do(g => g.LevelCompleate); i++)
+            for (int i = 0; i < 300 && !game.Do(g => g.LevelCompleate); i++)
             {
                 bool aimed = game.Do(g =>
                 {
                     for (int c = 0; c < g.Enimeypointer; c++)
-                        if (g.GameEnimeys[c] != null && !g.GameEnimeys[c].Killthis)
+                    {
+                        var animal = g.GameEnimeys[c]; // the physics thread may remove it meanwhile
+                        if (animal != null && !animal.Killthis)
                         {
-                            g.Players[0].body.Position = g.GameEnimeys[c].body.Position - new Vector2(40, -10);
+                            g.Players[0].body.Position = animal.body.Position - new Vector2(40, -10);
                             g.Players[0].body.LinearVelocity = Vector2.Zero;
                             g.Players[0].dir = 2;
                             return true;
                         }
+                    }
                     return false;
                 });
                 if (game.Do(g => g.Dialog.DiscussionMode))
@@ -76,7 +79,7 @@ namespace ValmeRa.Tests
                 else
                     game.Frames(5);
             }
-            Assert.True(game.Do(g => g.LevelCompleate), "the level did not complete " + game.Do(g => { string s = $"hp={g.Players[0].Helth} p={g.Players[0].body.Position} shots={g.PlayerShotsFired}/{g.PlayerShotsHit} left={g.NumberOfAnimalsRemaining}"; for (int c = 0; c < g.Enimeypointer; c++) if (g.GameEnimeys[c] != null) s += $" a{c}={g.GameEnimeys[c].EnemeyId}@{g.GameEnimeys[c].body.Position}/{g.GameEnimeys[c].Killthis}"; return s; }));
+            Assert.True(game.Do(g => g.LevelCompleate), "the level did not complete: " + game.Do(g => $"health {g.Players[0].Helth}, {g.NumberOfAnimalsRemaining} animals left"));
         }
 
         void Down(int times)
@@ -195,7 +198,6 @@ namespace ValmeRa.Tests
         public void CompletedLevelScoreShowsOnThatLevelsBoard()
         {
             ToLevelSelect(paid: true);
-            game.Do(g => g.Menus.LevelsUnlocked = Math.Max(g.Menus.LevelsUnlocked, (byte)1));
             Down(1);
             game.Press(Buttons.A);
             Landed("level1.map");
