@@ -146,7 +146,7 @@ namespace ValmeRa.Tests
         }
 
         [Fact]
-        public void ContinueAfterDemoThreeShowsTheUpsellAndBuyingLeavesTheTrial()
+        public void ContinueAfterDemoThreeShowsTheUpsellWhereBuyingKeepsTheTrial()
         {
             ToLevelSelect();
             game.Do(g => g.Menus.LevelsUnlocked = 3);
