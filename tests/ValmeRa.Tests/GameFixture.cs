@@ -84,6 +84,11 @@ namespace ValmeRa.Tests
             {
                 Microsoft.Xna.Framework.GamerServices.Guide.IsTrialMode = true;
                 g.OnSignOut();
+                // What earlier tests leave set and sign-out does not clear.
+                g.SurviverMode = false;
+                g.LevelCompleate = false;
+                g.Difficulty = 1;
+                g.AirliftCountDownTimer = 1000f;
                 g.InGameMenu = false;
                 g.MessageBoxHander.Is_Showing_Msg = false;
             });

@@ -22,7 +22,6 @@ namespace ValmeRa.Tests
         void ToPlayMenu(bool paid = false)
         {
             game.Reset();
-            game.Do(g => { g.SurviverMode = false; g.LevelCompleate = false; g.Difficulty = 1; });
             if (paid)
             {
                 game.Do(g => Guide.IsTrialMode = false);
