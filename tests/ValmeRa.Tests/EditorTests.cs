@@ -175,8 +175,7 @@ namespace ValmeRa.Tests
 
         void EnterEditor()
         {
-            game.Reset();
-            game.Press(Buttons.Start);
+            game.Start();
             game.Press(Buttons.A); // Play
             for (int i = 0; i < 30 && game.Do(g => g.Menus.optSelected) != 4; i++)
                 game.Press(Buttons.DPadUp);

@@ -95,6 +95,19 @@ namespace ValmeRa.Tests
             Frames(2);
         }
 
+        /// <summary>From the title screen to the main menu with Start; paid makes the game bought first (the test's own call).</summary>
+        public void Start(bool paid = false)
+        {
+            Reset();
+            if (paid)
+            {
+                Do(g => Microsoft.Xna.Framework.GamerServices.Guide.IsTrialMode = false);
+                Frames(2);
+            }
+            Press(Microsoft.Xna.Framework.Input.Buttons.Start);
+            Until(g => g.Menus.CurrentMenu == "mainmenu" && g.DeviceHander.GotDevice == 2 && !g.loadreq);
+        }
+
         /// <summary>Holds buttons on controller One for a few frames, then lets go.</summary>
         public void Press(Microsoft.Xna.Framework.Input.Buttons buttons, PlayerIndex index = PlayerIndex.One)
         {

@@ -18,17 +18,10 @@ namespace ValmeRa.Tests
             this.game = game;
         }
 
-        /// <summary>From the title screen to the play menu; paid makes the game bought first (the test's own call).</summary>
+        /// <summary>From the title screen to the play menu.</summary>
         void ToPlayMenu(bool paid = false)
         {
-            game.Reset();
-            if (paid)
-            {
-                game.Do(g => Guide.IsTrialMode = false);
-                game.Frames(2);
-            }
-            game.Press(Buttons.Start);
-            game.Until(g => !g.loadreq);
+            game.Start(paid);
             game.Press(Buttons.A);
             Assert.Equal("play", game.Do(g => g.Menus.CurrentMenu));
             game.Frames(60);

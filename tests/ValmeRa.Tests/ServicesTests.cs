@@ -21,19 +21,6 @@ namespace ValmeRa.Tests
             this.game = game;
         }
 
-        // Title screen to the main menu, paid or in the trial.
-        void Start(bool paid = false)
-        {
-            game.Reset();
-            if (paid)
-            {
-                game.Do(g => Guide.IsTrialMode = false);
-                game.Frames(2);
-            }
-            game.Press(Buttons.Start);
-            game.Until(g => g.Menus.CurrentMenu == "mainmenu" && g.DeviceHander.GotDevice == 2 && !g.loadreq);
-        }
-
         void Choose(int option)
         {
             for (int i = 0; i < 40 && game.Do(g => g.Menus.optSelected) != option; i++)
@@ -56,7 +43,7 @@ namespace ValmeRa.Tests
         [Fact]
         public void StartSignsInAndGetsTheStorageDeviceThroughTheGuideWithoutAMessage()
         {
-            Start();
+            game.Start();
             game.Frames(70);
             Assert.True(game.Do(g => g.ProfileOne.IsSigedIn));
             Assert.False(game.Do(g => g.MessageBoxHander.Is_Showing_Msg));
@@ -76,7 +63,7 @@ namespace ValmeRa.Tests
             Play(0);
             Assert.EndsWith("Demo1.map", game.Do(g => g._currentfilepath));
 
-            Start(paid: true);
+            game.Start(paid: true);
             game.Frames(1);
             Assert.Equal(3, game.Do(g => g.Menus.Buttons.MaxNumberOfOptions));
             game.Reset();
@@ -85,7 +72,7 @@ namespace ValmeRa.Tests
         [Fact]
         public void PurchaseBuysNothingAndTheTrialStays()
         {
-            Start();
+            game.Start();
             Choose(3);
             game.Press(Buttons.A);
             game.Frames(5);
@@ -97,7 +84,7 @@ namespace ValmeRa.Tests
         [Fact]
         public void OptionsChangeMusicEffectsAndRumbleAndShowTheCredits()
         {
-            Start();
+            game.Start();
             var before = game.Do(g => Tuple.Create(g.Soundsystem.MusicVolume, g.Soundsystem.EffectSystem.EffectVolume, g.RumbleLevel));
             try
             {
@@ -132,7 +119,7 @@ namespace ValmeRa.Tests
         [Fact]
         public void TotalScoreUnlocksAnUpgradeWithItsBannerInPlay()
         {
-            Start();
+            game.Start();
             Play(0);
             float reload = game.Do(g => g.Players[0].TimeBetweenFiring);
             game.Do(g => g.TotalScore = 21);
@@ -144,7 +131,7 @@ namespace ValmeRa.Tests
         [Fact]
         public void SurvivorRunEndsOnTheBoardWithTheGamertag()
         {
-            Start();
+            game.Start();
             Play(1);
             game.Until(g => !g.Game_Parashoot_In);
             game.Frames(20);
@@ -165,7 +152,7 @@ namespace ValmeRa.Tests
         [Fact]
         public void LevelScoreAppearsUnderItsLevel()
         {
-            Start();
+            game.Start();
             var top = game.Do(g =>
             {
                 g.Menus.CurrentMenu = "levelselect";
@@ -191,7 +178,7 @@ namespace ValmeRa.Tests
         [Fact]
         public void StoredScoresAreLoadedAfterStartOnlyWhenPaid()
         {
-            Start();
+            game.Start();
             long score = 500000 + Environment.ProcessId % 1000;
             // a score left in storage by an earlier run of the game
             game.Do(g => new HighscoreComponent(g, null, "ValmeRa", g).SetNewScore(PlayerIndex.One, score, "101"));
@@ -200,9 +187,9 @@ namespace ValmeRa.Tests
                 var all = new Highscore[25000];
                 return all.Take(g.GloableScores.GetHighscores(all)).Any(s => s.Score == score && s.Gamer == Environment.UserName);
             };
-            Start();
+            game.Start();
             Assert.False(game.Do(shown));
-            Start(paid: true);
+            game.Start(paid: true);
             game.Frames(2);
             Assert.True(game.Do(shown));
             game.Reset();
@@ -223,7 +210,7 @@ namespace ValmeRa.Tests
         [Fact]
         public void ProfileSavedThenLoadedThroughTheStorageDevice()
         {
-            Start();
+            game.Start();
             var loaded = game.Do(g =>
             {
                 var device = g.DeviceHander.MainDevice;
@@ -247,7 +234,7 @@ namespace ValmeRa.Tests
         [Fact]
         public void ProfileIsSavedOnLevelCompletionAndLoadedAfterStartWhenPaid()
         {
-            Start(paid: true);
+            game.Start(paid: true);
             Play(0);
             game.Do(g =>
             {
@@ -257,9 +244,9 @@ namespace ValmeRa.Tests
             });
             game.Press(Buttons.B);
             game.Until(g => !g.GameMode);
-            Start();
+            game.Start();
             Assert.Equal(0f, game.Do(g => g.TotalScore));
-            Start(paid: true);
+            game.Start(paid: true);
             Assert.Equal(37f, game.Do(g => g.TotalScore));
             Assert.Equal(5, game.Do(g => g.Menus.LevelsUnlocked));
             game.Reset();
@@ -268,7 +255,7 @@ namespace ValmeRa.Tests
         [Fact]
         public void DebugAndAdminModesOnlyForTheDevGamertags()
         {
-            Start();
+            game.Start();
             string tag = Environment.UserName.ToLower();
             Action<char, char, char> chord = (a, b, c) =>
             {
@@ -305,13 +292,13 @@ namespace ValmeRa.Tests
                 game.Until(g => MusicModeOf(g) == mode);
                 return game.Do(g => g.Soundsystem.Tracks[g.Soundsystem.currenttrack]);
             };
-            Start();
+            game.Start();
             var menu = playing("menu");
             Play(0);
             var inGame = playing("game1");
             Assert.NotSame(menu, inGame);
             Assert.False(inGame.IsPrepared);
-            Start();
+            game.Start();
             menu = playing("menu");
             Choose(0);
             game.Press(Buttons.A);
