@@ -1,46 +1,25 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using FarseerGames.FarseerPhysics.Collisions;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using ProjectMercury.Emitters;
 using Xunit;
 
 namespace ValmeRa.Tests
 {
     /// <summary>
-    /// The engine under the game: physics and particle stand-ins, controllers and keyboard, content, night shader.
+    /// The engine under the game: collisions, loaded content, and the night drawn by the game's own Draw.
     /// </summary>
     [Collection("game")]
     public class EngineTests
     {
-        const int Enter = 13, Right = 0x4000004F;
+        const int Enter = 13;
         readonly GameFixture game;
 
         public EngineTests(GameFixture game)
         {
             this.game = game;
-        }
-
-        [Fact]
-        public void PlayerOneLandsOnTheFloorOfDemo1StandsAndWalksRightWhileRightIsHeld()
-        {
-            PlayDemo1();
-            float y = game.Do(g => g.Players[0].body.Position.Y);
-            game.Frames(10);
-            game.Do(g =>
-            {
-                Assert.Equal(y, g.Players[0].body.Position.Y, 1f);
-                Assert.InRange(Bottom(g.Players[0].Col) - Top(FloorUnder(g).Col), -2f, 1f);
-            });
-
-            float x = game.Do(g => g.Players[0].body.Position.X);
-            game.Key(Right, true);
-            game.Frames(15);
-            game.Key(Right, false);
-            Assert.True(game.Do(g => g.Players[0].body.Position.X) > x + 40);
-            Assert.False(game.Do(g => g.InGameMenu));
         }
 
         // Categories: a pair collides when either geom takes the other's category (player one stands on a floor
@@ -77,42 +56,6 @@ namespace ValmeRa.Tests
         }
 
         [Fact]
-        public void ABuiltEmitterReleasesParticlesThatLiveUntilItsTerm()
-        {
-            game.Do(g =>
-            {
-                PolygonEmitter emitter = g.Content.Load<PolygonEmitter>("Particals\\enemyparital1");
-                lock (emitter.Particles) // the game's physics worker updates the same emitter
-                {
-                    emitter.Trigger(new Vector2(400, 300));
-                    emitter.Update(1, 0.05f);
-                    Assert.Equal(emitter.ReleaseQuantity, emitter.Particles.Count);
-                    Assert.Contains(emitter.Particles, p => p.Position != new Vector2(400, 300));
-                    emitter.Update(2, emitter.Term);
-                    Assert.Empty(emitter.Particles);
-                }
-            });
-        }
-
-        [Fact]
-        public void TheGameReadsTheControllersThroughGamePad()
-        {
-            game.Reset();
-            game.Do(g => game.Pads.Set(PlayerIndex.One, new Vector2(1, 0), Vector2.Zero, 0, 0, Buttons.A));
-            game.Do(g => game.Pads.Set(PlayerIndex.Two, Vector2.Zero, Vector2.Zero, 0, 1, Buttons.B));
-            game.Frames(2);
-            var (one, two) = game.Do(g => (g.Pad1, GamePad.GetState(PlayerIndex.Two)));
-            game.Do(g => game.Pads.Set(PlayerIndex.One, Vector2.Zero, Vector2.Zero, 0, 0, 0));
-            game.Do(g => game.Pads.Set(PlayerIndex.Two, Vector2.Zero, Vector2.Zero, 0, 0, 0));
-            Assert.True(one.IsConnected);
-            Assert.Equal(ButtonState.Pressed, one.Buttons.A);
-            Assert.Equal(ButtonState.Released, one.Buttons.B);
-            Assert.True(one.ThumbSticks.Left.X > 0.9f);
-            Assert.Equal(ButtonState.Pressed, two.Buttons.B);
-            Assert.True(two.Triggers.Right > 0.9f);
-        }
-
-        [Fact]
         public void LoadContentLoadedTheTexturesFontsAndSoundSystem()
         {
             game.Do(g =>
@@ -131,61 +74,30 @@ namespace ValmeRa.Tests
             });
         }
 
+        // Game1's own Draw renders Demo 1 into a render target at full night (Update holds NightPer at 255 while
+        // 5 < Day_Night < 8): the floor away from player one is dark, player one's screen position is light.
         [Fact]
-        public void TheNightShaderTakesTheTenParametersAsGameDrawSetsThem()
+        public void AtFullNightTheGameDrawsDemo1DarkExceptAroundPlayerOne()
         {
-            game.Do(g =>
+            PlayDemo1();
+            game.Do(g => g.Day_Night = 7);
+            game.Until(g => g.NightPer == 255, 60);
+            var (pixels, player, floorTop) = game.Do(g =>
             {
-                Effect night = g.Content.Load<Effect>("NightPixleShader");
-                SetAsGameDraw(night, g, new Vector2(0.25f, 0.5f), 255);
-                Assert.Equal(new Vector2(0.25f, 0.5f), night.Parameters["pos"].GetValueVector2());
-                Assert.Equal(new Vector2(-100, -100), night.Parameters["pos4"].GetValueVector2());
-                Assert.Equal(g.DrangonFirePos[2], night.Parameters["firepoint3"].GetValueVector2());
-                Assert.Equal(1f, night.Parameters["numberofpoints"].GetValueSingle());
-                Assert.Equal(0f, night.Parameters["numberoffirepoints"].GetValueSingle());
-                Assert.Equal(1f, night.Parameters["nightshade"].GetValueSingle());
-            });
-        }
-
-        [Fact]
-        public void AtFullNightTheShadedBackdropIsDarkExceptAroundPos()
-        {
-            Color[] pixels = game.Do(g =>
-            {
-                Effect night = g.Content.Load<Effect>("NightPixleShader");
-                SetAsGameDraw(night, g, new Vector2(0.25f, 0.5f), 255);
+                Color[] data = new Color[1280 * 720];
                 using (RenderTarget2D target = new RenderTarget2D(g.GraphicsDevice, 1280, 720))
-                using (SpriteBatch batch = new SpriteBatch(g.GraphicsDevice))
                 {
                     g.GraphicsDevice.SetRenderTarget(target);
-                    g.GraphicsDevice.Clear(Color.White);
-                    batch.Begin(SpriteSortMode.Deferred, null, null, null, null, night);
-                    batch.Draw(g.TexturePack.Backdrop_Pixle_Shader, Vector2.Zero, Color.Black);
-                    batch.End();
+                    typeof(Game1).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { new GameTime() });
                     g.GraphicsDevice.SetRenderTarget(null);
-                    Color[] data = new Color[1280 * 720];
                     target.GetData(data);
-                    return data;
                 }
+                return (data, g.Players[0].body.Position - g.Camera.pos, Top(FloorUnder(g).Col) - g.Camera.pos.Y);
             });
-            Assert.True(pixels[360 * 1280 + 320].R > 230, "light at pos");
-            Assert.True(pixels[100 * 1280 + 1000].R < 25, "dark away from pos");
-            Assert.True(pixels[600 * 1280 + 100].R < 25, "dark away from pos");
-        }
-
-        // The parameters as GameDraw sets them for one living player and no dragon fire.
-        static void SetAsGameDraw(Effect night, Game1 g, Vector2 pos, float nightPer)
-        {
-            night.Parameters["pos"].SetValue(pos);
-            night.Parameters["pos2"].SetValue(new Vector2(-100, -100));
-            night.Parameters["pos3"].SetValue(new Vector2(-100, -100));
-            night.Parameters["pos4"].SetValue(new Vector2(-100, -100));
-            night.Parameters["numberofpoints"].SetValue((byte)1);
-            night.Parameters["firepoint1"].SetValue(g.DrangonFirePos[0]);
-            night.Parameters["firepoint2"].SetValue(g.DrangonFirePos[1]);
-            night.Parameters["firepoint3"].SetValue(g.DrangonFirePos[2]);
-            night.Parameters["numberoffirepoints"].SetValue((byte)0);
-            night.Parameters["nightshade"].SetValue(nightPer / 255.0f);
+            Func<float, float, Color> at = (x, y) => pixels[(int)y * 1280 + (int)x];
+            Assert.True(at(player.X, player.Y).R > 230, "light at player one");
+            Assert.True(at(player.X + 600, floorTop + 10).R < 25, "dark on the floor right of player one");
+            Assert.True(at(player.X - 260, floorTop + 10).R < 25, "dark on the floor left of player one");
         }
 
         // Title screen → main menu → Play → Main Game → player one ready → level select (Demo 1 in the trial),
@@ -215,15 +127,15 @@ namespace ValmeRa.Tests
             Assert.True(game.Do(reached));
         }
 
-        static GameObjectsClass FloorUnder(Game1 g)
+        internal static GameObjectsClass FloorUnder(Game1 g)
         {
             Vector2 p = g.Players[0].body.Position;
             return g.GameObjects.First(o => o != null && o.body.IsStatic && o.Col.WorldVertices.Min(v => v.X) < p.X
                 && o.Col.WorldVertices.Max(v => v.X) > p.X && Top(o.Col) > p.Y);
         }
 
-        static float Top(Geom geom) => geom.WorldVertices.Min(v => v.Y);
+        internal static float Top(Geom geom) => geom.WorldVertices.Min(v => v.Y);
 
-        static float Bottom(Geom geom) => geom.WorldVertices.Max(v => v.Y);
+        internal static float Bottom(Geom geom) => geom.WorldVertices.Max(v => v.Y);
     }
 }

@@ -135,6 +135,8 @@ namespace ValmeRa.Tests
         {
             work.Add(() => Game.Exit());
             thread.Join(TimeSpan.FromSeconds(30));
+            if (Directory.Exists(Storage))
+                Directory.Delete(Storage, true);
         }
 
         class Driver : GameComponent

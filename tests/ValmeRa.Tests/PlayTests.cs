@@ -258,16 +258,25 @@ namespace ValmeRa.Tests
         }
 
         [Fact]
-        public void PlayerWalksJumpsFiresAndCrouchesWithTheKeys()
+        public void PlayerLandsAndStandsOnTheFloorThenWalksJumpsFiresAndCrouchesWithTheKeys()
         {
             ToLevelSelect();
             game.Press(Buttons.A);
             Landed("Demo1.map");
+            game.Until(g => g.Players[0].Ground, 600);
+            float y = game.Do(g => g.Players[0].body.Position.Y);
+            game.Frames(10);
+            game.Do(g =>
+            {
+                Assert.Equal(y, g.Players[0].body.Position.Y, 1f);
+                Assert.InRange(EngineTests.Bottom(g.Players[0].Col) - EngineTests.Top(EngineTests.FloorUnder(g).Col), -2f, 1f);
+            });
             float x = game.Do(g => g.Players[0].body.Position.X);
             game.Key(0x4000004F, true);
             game.Frames(20);
             game.Key(0x4000004F, false);
-            Assert.True(game.Do(g => g.Players[0].body.Position.X) > x + 5);
+            Assert.True(game.Do(g => g.Players[0].body.Position.X) > x + 40);
+            Assert.False(game.Do(g => g.InGameMenu));
             game.Frames(10);
             game.Key(32, true);
             game.Frames(2);
@@ -354,7 +363,7 @@ namespace ValmeRa.Tests
         }
     }
 
-    /// <summary>Issue 9: the shipped levels load through LevelData as the menus load them.</summary>
+    /// <summary>A shipped level loads through LevelData with its start locations, floor and animal emitter; a missing one falls back to the blank map.</summary>
     [Collection("game")]
     public class LevelFileTests
     {
