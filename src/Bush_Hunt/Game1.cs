@@ -74,6 +74,8 @@ namespace ValmeRa
                 else
                 {
                     PowerUps[j] = new PowerUpClass(this, pos, weapon);
+                    if (ParashootMode)
+                        PowerUps[j].body.IgnoreGravity = true;
                 }
             }
             else if (RandomNumber.Next(9) > 5) //drop a helth pick up if true
@@ -118,6 +120,9 @@ namespace ValmeRa
                             PowerUps[m] = new PowerUpClass(this, pos, 0);
                     else
                         PowerUps[m] = new PowerUpClass(this, pos, 0);
+
+                    if (ParashootMode)
+                        PowerUps[m].body.IgnoreGravity = true;
                 }
 
             }

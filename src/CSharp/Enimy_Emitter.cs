@@ -159,6 +159,7 @@ namespace ValmeRa
             this.ResetEmitter = false;
             TimeSinceLastRelease = 0;
             ReleasingTimer = 0;
+            IsReleasing = false;
         }
 
         public void Draw(ref SpriteBatch sb)

@@ -264,6 +264,8 @@ namespace ValmeRa
                                     GamerTagToRemove = "";
                                     ScoreToRemover = 0;
                                     LevelToRemove = "";
+                                    pro1 = false;
+                                    pro2 = false;
                                 }
                                 else
                                 {

@@ -269,7 +269,7 @@ namespace Level_Saving_And_Loading
                     
                     for(Int32 i = 0; i < 4; i++)
                     {
-                        parent.StartLocs[i] = Level.StartLocations[0];
+                        parent.StartLocs[i] = Level.StartLocations[i];
                     }
                     for(Int32 i = 0; i < parent.NumberOfPlayers; i++)
                     {
@@ -424,10 +424,10 @@ namespace Level_Saving_And_Loading
                 finally
                 {
                     stream.Close();
-                }
-                if (device != null & ld)
-                {
-                    container.Dispose();
+                    if (device != null & ld)
+                    {
+                        container.Dispose();
+                    }
                 }
 
                 parent.ButtonHandler.buttonSelect = -1;

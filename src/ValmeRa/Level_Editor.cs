@@ -37,6 +37,7 @@ namespace ValmeRa
                     {
                         if (GameObjects[j].body.Enabled)
                             gameBatch.Draw(TexturePack.Textures[GameObjects[j].imgid], new Rectangle((int)(GameObjects[j].body.Position.X - Camera.pos.X), (int)(GameObjects[j].body.Position.Y - Camera.pos.Y), (int)GameObjects[j].size.X, (int)GameObjects[j].size.Y), null, Color.White, GameObjects[j].body.Rotation, GameObjects[j].center, SpriteEffects.None, 0);
+                        if (!PrintScreenMode)
                         for (k = 0; k < GameObjects[j].Col.LocalVertices.Count; k++)
                         {
                             gameBatch.Draw(dottexture, Vector2.Transform(new Vector2((float)(GameObjects[j].Col.LocalVertices[k].X), (float)(GameObjects[j].Col.LocalVertices[k].Y)), Matrix.CreateRotationZ((GameObjects[j].body.Rotation))) + GameObjects[j].body.Position - Camera.pos, null, Color.White, 0, new Vector2(2, 2), 1f, SpriteEffects.None, 0);
@@ -96,8 +97,8 @@ namespace ValmeRa
                         else
                             gameBatch.DrawString(FontPack.DebugFont, "Pan: Off", new Vector2((float)(GameSwitchs[i].body.Position.X + 10), (float)(GameSwitchs[i].body.Position.Y - 50)) - Camera.pos - GameSwitchs[i].center, Color.White);
                         gameBatch.DrawString(FontPack.DebugFont, "Time before Deactiveate: " + GameSwitchs[i].timer.ToString(), new Vector2((float)(GameSwitchs[i].body.Position.X + 10), (float)(GameSwitchs[i].body.Position.Y - 70)) - Camera.pos - GameSwitchs[i].center, Color.White);
-                        gameBatch.Draw(dottexture, GameSwitchs[i].point1, Color.White);
-                        gameBatch.Draw(dottexture, GameSwitchs[i].point2, Color.White);
+                        gameBatch.Draw(dottexture, GameSwitchs[i].point1 - Camera.pos, Color.White);
+                        gameBatch.Draw(dottexture, GameSwitchs[i].point2 - Camera.pos, Color.White);
                     }
 
                     else if (GameSwitchs[i].Activated)

@@ -1336,7 +1336,7 @@ namespace ValmeRa
             Parent.Top50 = new Highscores.Highscore[50];
             for(int x = 0;x < Number_Of_Scores;x++)
             {
-                if (Parent.SpeedRunScores[x].Message == CurrentLevel.ToString())
+                if (Parent.SpeedRunScores[x].Message == (CurrentMenu == "levelselect" ? CurrentLevel : 100 + CurrentLevel).ToString())
                 {
                     Parent.Top50[CurrentIndex] = Parent.SpeedRunScores[x];
                     CurrentIndex++;
@@ -2109,8 +2109,10 @@ namespace ValmeRa
                             ScriptGetterCounter = 5;
                         }
 
-                        Script_Current = ScriptGetter[rnd.Next(ScriptGetterCounter)];
+                        int Script_Picked = rnd.Next(ScriptGetterCounter);
+                        Script_Current = ScriptGetter[Script_Picked];
                         ScriptGetterCounter--;
+                        ScriptGetter[Script_Picked] = ScriptGetter[ScriptGetterCounter];
                     }
                     else
                     {

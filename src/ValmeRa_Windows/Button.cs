@@ -89,6 +89,10 @@ namespace ValmeRa
         {
             if (ChangeTheMenu)
             {
+                if (optselected >= MaxNumberOfOptions)
+                {
+                    optselected = Parent.optSelected = 0;
+                }
                 if (HaveStartedMenuTransation == false)
                 {
                     ButtonVel[optselected] += new Vector2(40, 0);

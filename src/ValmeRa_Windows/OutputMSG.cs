@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
@@ -170,7 +171,7 @@ namespace ValmeRa
                     {
                         if (Msgs.Count > 0)
                         {
-                            Msgs.Dequeue();
+                            Msgs = new Queue<MsgClass>(Msgs.Where(m => !m.Equals(msg)));
                         }
                         else
                         {

@@ -36,14 +36,14 @@ namespace ValmeRa
         {
             Rumble_Large_Amount = amount * (parent.RumbleLevel/10f);
             Rumble_Large_Time = time;
-            GamePad.SetVibration(Controler, Rumble_Small_Amount, Rumble_Large_Amount);
+            GamePad.SetVibration(Controler, Rumble_Large_Amount, Rumble_Small_Amount);
         }
 
         public void SetSRumble(float amount, float time)
         {
             Rumble_Small_Amount = amount * (parent.RumbleLevel/10f);
             Rumble_Small_Time = time;
-            GamePad.SetVibration(Controler, Rumble_Small_Amount, Rumble_Large_Amount);
+            GamePad.SetVibration(Controler, Rumble_Large_Amount, Rumble_Small_Amount);
         }
 
         public bool IsSigedIn
@@ -148,12 +148,12 @@ namespace ValmeRa
                 if (Rumble_Large_Time < 0)
                 {
                     Rumble_Large_Amount = 0;
-                    GamePad.SetVibration(Controler, Rumble_Small_Amount, Rumble_Large_Amount);
+                    GamePad.SetVibration(Controler, Rumble_Large_Amount, Rumble_Small_Amount);
                 }
                 if (Rumble_Small_Time < 0)
                 {
                     Rumble_Small_Amount = 0;
-                    GamePad.SetVibration(Controler, Rumble_Small_Amount, Rumble_Large_Amount);
+                    GamePad.SetVibration(Controler, Rumble_Large_Amount, Rumble_Small_Amount);
                 }
         }
 

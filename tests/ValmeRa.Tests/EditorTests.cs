@@ -155,6 +155,32 @@ namespace ValmeRa.Tests
             Tap('b');
             Tap(Backspace);
             Assert.True(File.Exists(Path.Combine(levels, "second.map")));
+
+            // down past the last map and A in the same frame: the last map loads
+            Ctrl('l');
+            game.Do(g => game.Pads.Set(PlayerIndex.One, new Vector2(0, -1), Vector2.Zero, 0, 0, Buttons.A));
+            game.Frames(3);
+            game.Press(0);
+            game.Until(g => !g._Thread_Physics_LoadMapRequest && !g._Thread_Phyiscs_Prossesing_Load);
+            Assert.Equal("second.map", game.Do(g => Field<string>(g, "leveleditorcurrentfilename")));
+        }
+
+        [Fact]
+        public void AMovingPlatformTravelsFromItsStartPointToItsEndPoint()
+        {
+            EnterEditor();
+            Click(game.Do(g => g.ButtonHandler.Buttons[0].area.Center.ToVector2()));
+            Click(Spot);
+            Click(BareToolbar);
+            Click(Spot);
+            Assert.True(game.Do(g => g.GameObjects[0].Selected && g.GameObjects[0].body.IsStatic));
+            Tap('v'); // V: the start point is where the platform stands
+            game.Do(g => g.gameMouse.pos = Spot + new Vector2(300, -150)); // B: the end point, up and to the right
+            Tap('b');
+            Tap('m');
+            Vector2 start = game.Do(g => g.GameObjects[0]._StartPos), end = game.Do(g => g.GameObjects[0]._EndPos);
+            game.Until(g => Vector2.Distance(g.GameObjects[0].body.Position, end) < 60, 600);
+            game.Until(g => Vector2.Distance(g.GameObjects[0].body.Position, start) < 60, 600);
         }
 
         [Fact]

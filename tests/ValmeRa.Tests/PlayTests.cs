@@ -91,6 +91,15 @@ namespace ValmeRa.Tests
             Assert.Equal(1, game.Do(g => g.Difficulty));
             game.Press(Buttons.B);
             Assert.Equal("mainmenu", game.Do(g => g.Menus.CurrentMenu));
+
+            // with the fifth option highlighted, a switch to a menu of four still ends and takes the controls
+            game.Press(Buttons.A);
+            game.Frames(60);
+            Down(4);
+            game.Do(g => { g.Menus.CurrentMenu = "mainmenu"; g.Menus.Buttons.ChangeMenu(4, "Play", "Options", "Exit", "Purchase"); });
+            game.Frames(60);
+            Down(1);
+            Assert.Equal(1, game.Do(g => g.Menus.optSelected));
         }
 
         [Fact]
@@ -333,6 +342,21 @@ namespace ValmeRa.Tests
         }
 
         [Fact]
+        public void AnExpiredTutorialLineGoesAndOneThatNeverExpiresStays()
+        {
+            var output = new OutputMSGClass(null, Vector2.Zero);
+            var start = new GameTime(TimeSpan.Zero, TimeSpan.Zero);
+            var later = new GameTime(TimeSpan.FromSeconds(20), TimeSpan.Zero);
+            output.WriteMsg("stays", ref start, Color.White, float.PositiveInfinity);
+            output.WriteMsg("goes", ref start, Color.White);
+            output.Update(ref start);
+            output.Update(ref start);
+            output.Update(ref later);
+            var shown = (System.Collections.IEnumerable)typeof(OutputMSGClass).GetField("Msgs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(output);
+            Assert.Equal(new[] { "stays" }, System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<object>(shown), m => (string)m.GetType().GetField("Msg").GetValue(m)));
+        }
+
+        [Fact]
         public void PauseMenuResumesRestartsAfterConfirmingAndExits()
         {
             ToLevelSelect();
@@ -386,6 +410,7 @@ namespace ValmeRa.Tests
         {
             Load("\\levels\\story\\level1.map");
             Assert.Equal(new Vector2(300, 520), game.Do(g => g.StartLocs[0]));
+            Assert.Equal(new Vector2(480, 520), game.Do(g => g.StartLocs[3]));
             Assert.Equal(new Vector2(200, 600), game.Do(g => g.GameObjects[0].body.Position));
             Assert.True(game.Do(g => g.GameObjects[0].body.IsStatic));
             Assert.Equal(new Vector2(1200, 564), game.Do(g => g.GameEnimeyEmitters[0].body.Position));

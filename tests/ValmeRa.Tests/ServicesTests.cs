@@ -49,6 +49,14 @@ namespace ValmeRa.Tests
             Assert.False(game.Do(g => g.MessageBoxHander.Is_Showing_Msg));
             string levels = game.Do(g => g.DeviceHander.MainDevice.OpenContainer("Levels").Path);
             Assert.Equal(Path.Combine(game.Storage, "Levels"), levels);
+            game.Do(g => // no device chosen, and no flag texture given: nothing is drawn
+            {
+                var sb = new Microsoft.Xna.Framework.Graphics.SpriteBatch(g.GraphicsDevice);
+                var handler = new Level_Saving_And_Loading.GetDeviceClass(g.Content, null, g) { GotDevice = 1 };
+                sb.Begin();
+                handler.Draw(ref sb);
+                sb.End();
+            });
         }
 
         [Fact]
@@ -172,6 +180,16 @@ namespace ValmeRa.Tests
             Assert.All(top, s => Assert.Equal("17", s.Message));
             Assert.Contains(top, s => s.Gamer == Environment.UserName && s.Score == 80);
             Assert.Contains(top, s => s.Gamer == Environment.UserName && s.Score == 120);
+            var survivor = game.Do(g => // kept under level + 100, and listed from there
+            {
+                g.Menus.CurrentMenu = "Survivor Mode";
+                g.Menus.CurrentLevel = 2;
+                g.PlayerScores[0] = 55;
+                g.Menus.AddLevelScore();
+                return g.Top50.Take(g.Menus.Number_Of_Scores).ToList();
+            });
+            Assert.All(survivor, s => Assert.Equal("102", s.Message));
+            Assert.Contains(survivor, s => s.Gamer == Environment.UserName && s.Score == 55);
             game.Reset();
         }
 
@@ -224,6 +242,7 @@ namespace ValmeRa.Tests
                 g.ProflieSaving.Load("roundtrip.sav", device);
                 var first = Tuple.Create(g.Menus.LevelsUnlocked, g.TotalScore, g.Menus.CompleatedGame);
                 g.ProflieSaving.Load("nothing-saved-here.sav", device);
+                g.ProflieSaving.Load("roundtrip.sav", null); // no storage device: nothing to read
                 return Tuple.Create(first, Tuple.Create(g.Menus.LevelsUnlocked, g.TotalScore, g.Menus.CompleatedGame));
             });
             Assert.Equal(Tuple.Create((byte)7, 321f, true), loaded.Item1);
@@ -276,6 +295,20 @@ namespace ValmeRa.Tests
                 game.Do(g => g.DebugMode = true);
                 chord('r', 'm', 'b');
                 Assert.Equal(tag == "devuser1", game.Do(g => g.AdminMode));
+
+                // admin "remove score": an entry that matches gamer, score and level brings no error
+                game.Do(g =>
+                {
+                    g.AdminMode = true;
+                    g.MessageBoxHander.Is_Showing_Msg = false;
+                    g.GloableScores.SetNewScore(PlayerIndex.One, 4242, "7");
+                    foreach (var field in new[] { Tuple.Create("GamerTagToRemove", (object)Environment.UserName), Tuple.Create("ScoreToRemover", (object)4242L), Tuple.Create("LevelToRemove", (object)"7") })
+                        typeof(Game1).GetField(field.Item1, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(g, field.Item2);
+                });
+                game.Key('d', true);
+                game.Frames(2);
+                game.Key('d', false);
+                Assert.False(game.Do(g => g.MessageBoxHander.Is_Showing_Msg));
             }
             finally
             {

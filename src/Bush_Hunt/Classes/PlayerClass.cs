@@ -214,7 +214,7 @@ namespace ValmeRa
             Parachoot_Fire.animate = false;
 
             Clothes_Parachoot_Fire = new AnimatedTexture2D(theparent.Content.Load<Texture2D>("imgs\\mobs\\ClothesFireParachute_Animation"), 3, 100);
-            Clothes_Jump_Fire.animate = false;
+            Clothes_Parachoot_Fire.animate = false;
 
 
             Parachoot = new AnimatedTexture2D(theparent.Content.Load<Texture2D>("imgs\\mobs\\Parachute_Animation"), 1, 1000);
@@ -279,7 +279,7 @@ namespace ValmeRa
             if (Helth > 0)
             {
                 if (Ground == true && movingtime > 40)
-                    amount *= ((float)Math.Abs(Math.Sin(noramlAngle)) * (float)Math.Abs(Math.Sin(noramlAngle)));
+                    amount *= ((float)Math.Abs(Math.Sin(MathHelper.ToRadians(noramlAngle))) * (float)Math.Abs(Math.Sin(MathHelper.ToRadians(noramlAngle))));
                 if (CanMove == true)
                 {
                     Vector2 MaxSpeed = Vector2.Zero;

@@ -111,7 +111,7 @@ namespace Level_Saving_And_Loading
 
         public void Draw(ref SpriteBatch sb)
         {
-            if (GotDevice == 1)
+            if (GotDevice == 1 && DeviceFlag != null)
                 sb.Draw(DeviceFlag, Vector2.Zero, Color.White);
         }
     }

@@ -46,12 +46,18 @@ namespace ValmeRa
                         if (DeviceHander.GotDevice == 2 && DeviceHander.MainDevice != null)//Load map
                         {
                             StorageContainer Container = DeviceHander.MainDevice.OpenContainer("Levels");
-                            filenames = Directory.GetFiles(Container.Path, "*.map");
+                            try
+                            {
+                                filenames = Directory.GetFiles(Container.Path, "*.map");
+                            }
+                            finally
+                            {
+                                Container.Dispose();
+                            }
                             for (int i = 0; i < filenames.Length; i++)
                             {
                                 filenames[i] = Path.GetFileName(filenames[i]);
                             }
-                            Container.Dispose();
                             if (filenames.Length > 0)
                             {
                                 LoadFromFile = true;

@@ -531,7 +531,7 @@ namespace ValmeRa
                     }
                 }
 
-                if (parent.Players[NearestPlayer].body.Position.Y + 30 < body.Position.Y && MathHelper.Distance(parent.Players[NearestPlayer].body.Position.Y, body.Position.Y) < 40 && MathHelper.Distance(parent.Players[NearestPlayer].body.Position.Y, body.Position.Y) < 70 && ground && body.LinearVelocity.Y > -5)
+                if (parent.Players[NearestPlayer].body.Position.Y + 30 < body.Position.Y && MathHelper.Distance(parent.Players[NearestPlayer].body.Position.Y, body.Position.Y) < 40 && MathHelper.Distance(parent.Players[NearestPlayer].body.Position.X, body.Position.X) < 70 && ground && body.LinearVelocity.Y > -5)
                 {
                     body.ClearImpulse();
                     body.ApplyImpulse(new Vector2(0, body.Mass * -60));
@@ -697,14 +697,14 @@ namespace ValmeRa
             {
                 if (body.LinearVelocity.X < _Ai_Walking_Speed * _Ai_Speed_Modifiyer)
                 {
-                    body.ApplyImpulse(new Vector2(body.Mass * (_Ai_Walking_Speed - body.LinearVelocity.X), 0));
+                    body.ApplyImpulse(new Vector2(body.Mass * (_Ai_Walking_Speed * _Ai_Speed_Modifiyer - body.LinearVelocity.X), 0));
                 }
             }
             else
             {
                 if (body.LinearVelocity.X > -_Ai_Walking_Speed * _Ai_Speed_Modifiyer)
                 {
-                    body.ApplyImpulse(new Vector2(body.Mass * -(_Ai_Walking_Speed + body.LinearVelocity.X), 0));
+                    body.ApplyImpulse(new Vector2(body.Mass * -(_Ai_Walking_Speed * _Ai_Speed_Modifiyer + body.LinearVelocity.X), 0));
                 }
             }
 

@@ -38,7 +38,7 @@ namespace ValmeRa
         /// </summary>
         public void Load(string file, Microsoft.Xna.Framework.Storage.StorageDevice device)
         {
-            if (file != null)
+            if (file != null && device != null)
             {
                 string AFile;
                 Microsoft.Xna.Framework.Storage.StorageContainer container = null;

@@ -125,6 +125,7 @@ namespace ValmeRa
                     if (MediaPlayer.State == MediaState.Stopped)
                     {
                             this.UpdateVolume();
+                            this.IsMute = false;
                     }
 
                 }

@@ -103,7 +103,8 @@ namespace ValmeRa
                   {
                       if (kb.IsKeyDown(Keys.Down) & lastkb.IsKeyUp(Keys.Down) || Pad1.ThumbSticks.Left.Y < -0.5f & LastPad1.ThumbSticks.Left.Y > -0.5f)
                       {
-                          filenumberselected++;
+                          if (filenumberselected < filenames.Length - 1)
+                              filenumberselected++;
                       }
                       if (kb.IsKeyDown(Keys.Up) & lastkb.IsKeyUp(Keys.Up) || Pad1.ThumbSticks.Left.Y > 0.5f & LastPad1.ThumbSticks.Left.Y < 0.5f)
                       {

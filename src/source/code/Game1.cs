@@ -725,7 +725,7 @@ namespace ValmeRa
                     }
                     else
                     {
-                        MessageBoxHander.NewMsg("Erorr", "File name not valid", list.Length.ToString() + " Illegal characters found");
+                        MessageBoxHander.NewMsg("Erorr", "File name not valid", (list.Length / 3).ToString() + " Illegal characters found");
                         return;
                     }
                 }

@@ -171,6 +171,7 @@ namespace ValmeRa
                                     conloop = false;
                                 }
                                 string substr=text.Substring(start, count);
+                                sub = substr.Length;
                                 for (int x = substr.Length-1; x >= 0; x--)
                                 {
                                     if (substr[x] == ' ')

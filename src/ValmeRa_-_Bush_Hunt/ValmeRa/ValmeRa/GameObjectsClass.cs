@@ -174,30 +174,26 @@ namespace ValmeRa
                         _WaitingTimer = 0.0f;
                         _IsWaiting = false;
 
-                        _MoveSpeed = (_StartPos - _EndPos) / 140f;
+                        _MoveSpeed = (_EndPos - _StartPos) / 140f;
                         
-                        if (_MoveSpeed.X < 0.0f) { _MoveSpeed.X *= -1f; }
-                        if (_MoveSpeed.Y < 0.0f) { _MoveSpeed.Y *= -1f; }
                         _MoveingRight = !_MoveingRight;
                     }
                 }
                 else
                 {
-                    _MoveSpeed = (_StartPos - _EndPos) / 140f;
+                    _MoveSpeed = (_EndPos - _StartPos) / 140f;
                     
-                    if (_MoveSpeed.X < 0.0f) { _MoveSpeed.X *= -1f; }
-                    if (_MoveSpeed.Y < 0.0f) { _MoveSpeed.Y *= -1f; }
 
 
                     if (_MoveingRight) { body.Position += _MoveSpeed; }
                     else { body.Position -= _MoveSpeed; }
 
-                    if (MathHelper.Distance(body.Position.X, _StartPos.X) < 50f
+                    if (!_MoveingRight && MathHelper.Distance(body.Position.X, _StartPos.X) < 50f
                          && MathHelper.Distance(body.Position.Y, _StartPos.Y) < 50f)
                     {
                         _IsWaiting = true;
                     }
-                    if (MathHelper.Distance(body.Position.X, _EndPos.X) < 50f
+                    if (_MoveingRight && MathHelper.Distance(body.Position.X, _EndPos.X) < 50f
                          && MathHelper.Distance(body.Position.Y, _EndPos.Y) < 50f)
                     {
                         _IsWaiting = true;
@@ -232,8 +228,8 @@ namespace ValmeRa
                     Vector2 RelevSpeed = Vector2.Zero;
                     RelevSpeed = new Vector2((float)(Math.Cos(CollideAngle) * geom1.Body.LinearVelocity.X), (float)Math.Sin(CollideAngle) * geom1.Body.LinearVelocity.Y);
                     #region just for display
-                    if (RelevSpeed.X < .1f) { RelevSpeed.X = 0; }//if speed is less then .1 make it noting
-                    if (RelevSpeed.Y < .1f) { RelevSpeed.Y = 0; }
+                    if (Math.Abs(RelevSpeed.X) < .1f) { RelevSpeed.X = 0; }//if speed is less then .1 make it noting
+                    if (Math.Abs(RelevSpeed.Y) < .1f) { RelevSpeed.Y = 0; }
                     #endregion
                     if (geom2.Tag != null && geom2.Tag.ToString() == "bullet")
                     {
