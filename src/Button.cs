@@ -198,12 +198,12 @@ namespace ValmeRa
                 if (optSelected == i)
                 {
                     sb.Draw(Parent.ButtonDown, Buttons[i].pos + new Vector2(30, 0), Color.White);
-                    BelreRo.DrawText(ref Parent.Parent.TexturePack.MyFont, ref sb, Buttons[i].pos + new Vector2(50, 15), Buttons[i].Text);
+                    Helpers.DrawText(ref Parent.Parent.TexturePack.MyFont, ref sb, Buttons[i].pos + new Vector2(50, 15), Buttons[i].Text);
                 }
                 else
                 {
                     sb.Draw(Parent.ButtonUp, Buttons[i].pos, Color.White);
-                    BelreRo.DrawText(ref Parent.Parent.TexturePack.MyFont, ref sb, Buttons[i].pos + new Vector2(20, 15), Buttons[i].Text);
+                    Helpers.DrawText(ref Parent.Parent.TexturePack.MyFont, ref sb, Buttons[i].pos + new Vector2(20, 15), Buttons[i].Text);
                 }
             }
         }

@@ -104,8 +104,8 @@ namespace ValmeRa
                     pos.Y = Parent.MaxCamY;
                 if (pos.X < Parent.MinCamX)
                     pos.X = Parent.MinCamX;
-                if (pos.Y < Parent.MixCamY)
-                    pos.Y = Parent.MixCamY;
+                if (pos.Y < Parent.MinCamY)
+                    pos.Y = Parent.MinCamY;
 
                 if (shakecamframes > 0)
                 {

@@ -145,7 +145,7 @@ namespace ValmeRa
                         if (Flasher > 600)
                         {
                             sb.Draw(Parent.buttonA, new Vector2(550, drawoffset + 60+textureHeight-100), Color.White);
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont,ref sb, new Vector2(630, drawoffset + 60 + textureHeight - 100), "Next");
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont,ref sb, new Vector2(630, drawoffset + 60 + textureHeight - 100), "Next");
                             if (Flasher > 1200)
                             {
                                 Flasher = 0;
@@ -188,7 +188,7 @@ namespace ValmeRa
                                 {
                                     sub = substr.Length;
                                 }
-                                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref sb, new Vector2(370, 50+drawoffset + HeightPerLine * 2 + HeightPerLine * CurrentLine), substr.Substring(0,sub), 0.9f);
+                                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref sb, new Vector2(370, 50+drawoffset + HeightPerLine * 2 + HeightPerLine * CurrentLine), substr.Substring(0,sub), 0.9f);
 
                                 start = start + sub+1;
                                 CurrentLine = CurrentLine + 1;
@@ -197,7 +197,7 @@ namespace ValmeRa
                         else
                         {
 
-                                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref sb, new Vector2(370, 60 + drawoffset + HeightPerLine * 2), Dis.Conversations[Dis.CurrentConversations]);
+                                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref sb, new Vector2(370, 60 + drawoffset + HeightPerLine * 2), Dis.Conversations[Dis.CurrentConversations]);
                             
                         }
                         

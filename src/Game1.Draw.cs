@@ -55,8 +55,8 @@ namespace ValmeRa
             {
                 ScalingMatrix = Matrix.CreateScale(new Vector3(Zoom, Zoom, 1.0f));
                 guiBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied, null, null, null, null, ScalingMatrix);
-                BelreRo.DrawFade(ref guiBatch, ref ViewPort);
-                BelreRo.DrawFlash(ref guiBatch, ref ViewPort);
+                Helpers.DrawFade(ref guiBatch, ref ViewPort);
+                Helpers.DrawFlash(ref guiBatch, ref ViewPort);
                 ScalingMatrix = Matrix.CreateTranslation(new Vector3(-ViewPort.Width / 2, -ViewPort.Height / 2, 0));
                 if (GameMode == true)
                 {
@@ -116,35 +116,35 @@ namespace ValmeRa
                             float HitRatio = PlayerShotsFired > 0 ? (float)(PlayerShotsHit) / (float)(PlayerShotsFired) : 0.0f;
 
                             guiBatch.Draw(GuiTextureLevelComplete, new Vector2(420, 40), Color.White);
-                            BelreRo.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(500, 200), "Score:");
-                            BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(658, 205), (int)PlayerScores[0]);
+                            Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(500, 200), "Score:");
+                            Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(658, 205), (int)PlayerScores[0]);
 
-                            BelreRo.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(440, 260), "Shots Fired:");
-                            BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(768, 265), PlayerShotsFired);
+                            Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(440, 260), "Shots Fired:");
+                            Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(768, 265), PlayerShotsFired);
 
-                            BelreRo.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(480, 320), "Accuracy:");
-                            BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(738, 325), (int)((float)(HitRatio * 100.0f)));
+                            Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(480, 320), "Accuracy:");
+                            Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(738, 325), (int)((float)(HitRatio * 100.0f)));
 
-                            BelreRo.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(390, 380), "Accuracy Bonus:");
-                            BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(828, 385), (int)(HitRatio * PlayerScores[0]));
+                            Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(390, 380), "Accuracy Bonus:");
+                            Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(828, 385), (int)(HitRatio * PlayerScores[0]));
 
                             if (Difficulty == 2)
                             {
-                                BelreRo.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(250, 440), "Difficulty Bonus: Double Score");
+                                Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(250, 440), "Difficulty Bonus: Double Score");
                             }
                             else
                             {
-                                BelreRo.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(360, 440), "Difficulty Bonus: None");
+                                Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(360, 440), "Difficulty Bonus: None");
                             }
 
-                            BelreRo.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(440, 500), "Total Score:");
-                            BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(778, 505), (int)(HitRatio * PlayerScores[0] + (int)PlayerScores[0]) * Difficulty);
+                            Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(440, 500), "Total Score:");
+                            Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(778, 505), (int)(HitRatio * PlayerScores[0] + (int)PlayerScores[0]) * Difficulty);
 
                             guiBatch.Draw(buttonA, new Vector2(200, 560), Color.White);
-                            BelreRo.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(280, 565), "Continue");
+                            Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(280, 565), "Continue");
 
                             guiBatch.Draw(buttonB, new Vector2(800, 560), Color.White);
-                            BelreRo.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(880, 565), "Return");
+                            Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(880, 565), "Return");
                         }
                     }
                 }
@@ -187,7 +187,7 @@ namespace ValmeRa
 
                 if (DebugMode == true)
                 {
-                    guiBatch.DrawString(FontPack.DebugFontLarge, BelreRo.CalFps(ref gameTime), new Vector2(300, 300), Color.Red);
+                    guiBatch.DrawString(FontPack.DebugFontLarge, Helpers.CalFps(ref gameTime), new Vector2(300, 300), Color.Red);
 
                     if (AdminMode == true && MessageBoxHander.Is_Showing_Msg == false)
                     {
@@ -333,7 +333,7 @@ namespace ValmeRa
                 int Percent = (int)LevelSavingLoading.PercentCompleate;
 
                 gameBatch.Draw(LoadingScreen, Vector2.Zero, Color.White);
-                BelreRo.DrawText(ref TexturePack.MyFont, ref gameBatch, new Vector2(780, 30), "Loading:");
+                Helpers.DrawText(ref TexturePack.MyFont, ref gameBatch, new Vector2(780, 30), "Loading:");
 
                 //Sound Volume
                 Soundsystem.EffectSystem.wind.Volume = (0.4f * Soundsystem.EffectSystem.EffectVolume / 10f);
@@ -356,8 +356,8 @@ namespace ValmeRa
                     NumberSystem.DrawFrame((byte)Percent, ref gameBatch, new Vector2(1000, 30), Color.White);
                 }
 
-                BelreRo.DrawText(ref TexturePack.MyFont, ref gameBatch, new Vector2(800, 600), "Bonus Points:", 0.8f);
-                BelreRo.DrawNumbers(ref NumberSystem, ref gameBatch, new Vector2(1100, 600), _Loading_Screen_Bonus_Points, 0.8f);
+                Helpers.DrawText(ref TexturePack.MyFont, ref gameBatch, new Vector2(800, 600), "Bonus Points:", 0.8f);
+                Helpers.DrawNumbers(ref NumberSystem, ref gameBatch, new Vector2(1100, 600), _Loading_Screen_Bonus_Points, 0.8f);
                 gameBatch.End();
 
             }

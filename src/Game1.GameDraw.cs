@@ -539,23 +539,23 @@ namespace ValmeRa
             {
                 if (CurrentTimeRun.Minutes < MaxTurrets)
                 {
-                    BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1000, 110), 0);
-                    BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1030, 110), CurrentTimeRun.Minutes);
+                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1000, 110), 0);
+                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1030, 110), CurrentTimeRun.Minutes);
                 }
-                else BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1000, 110), CurrentTimeRun.Minutes);
+                else Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1000, 110), CurrentTimeRun.Minutes);
 
-                BelreRo.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(1060, 100), ":");
+                Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(1060, 100), ":");
 
                 if (CurrentTimeRun.Seconds < MaxTurrets)
                 {
-                    BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1080, 110), 0);
-                    BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1110, 110), CurrentTimeRun.Seconds);
+                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1080, 110), 0);
+                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1110, 110), CurrentTimeRun.Seconds);
                 }
-                else BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1080, 110), CurrentTimeRun.Seconds);
+                else Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1080, 110), CurrentTimeRun.Seconds);
 
-                BelreRo.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(1140, 100), ":");  
+                Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(1140, 100), ":");  
 
-                BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1160, 110), CurrentTimeRun.Milliseconds / 100);
+                Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1160, 110), CurrentTimeRun.Milliseconds / 100);
 
             }
             else
@@ -586,7 +586,7 @@ namespace ValmeRa
                 guiBatch.Draw(TexturePack.Gui_Score, new Vector2(990,160),
                     null, Color.White, 0.0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0.0f);
 
-                BelreRo.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1100, 160), (int)PlayerScores[0]);
+                Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1100, 160), (int)PlayerScores[0]);
             }
 
             PlayerUpgrades.Draw(ref guiBatch);   

@@ -258,7 +258,7 @@ namespace ValmeRa
                 if (InGameMenu)
                     LevelEditorMenuDraw();
                 guiBatch.DrawString(FontPack.DebugFont, "Cam x = " + MinCamX.ToString(), new Vector2(50, 600), Color.White);
-                guiBatch.DrawString(FontPack.DebugFont, "Cam y = " + MixCamY.ToString(), new Vector2(50, 650), Color.White);
+                guiBatch.DrawString(FontPack.DebugFont, "Cam y = " + MinCamY.ToString(), new Vector2(50, 650), Color.White);
                 guiBatch.DrawString(FontPack.DebugFont, "Cam Width = " + MaxCamX.ToString(), new Vector2(250, 600), Color.White);
                 guiBatch.DrawString(FontPack.DebugFont, "Cam Height = " + MaxCamY.ToString(), new Vector2(250, 650), Color.White);
             }

@@ -762,11 +762,11 @@ namespace ValmeRa
                         }
                         if (kb.IsKeyDown(Keys.Up))
                         {
-                            MixCamY--;
+                            MinCamY--;
                         }
                         if (kb.IsKeyDown(Keys.Down))
                         {
-                            MixCamY++;
+                            MinCamY++;
                         }
                     }
                     if (kb.IsKeyDown(Keys.D1))//type of enemies from emmiter

@@ -131,7 +131,7 @@ namespace ValmeRa
             SpriteBatchRender.GraphicsDeviceService = graphics;
             SpriteBatchRender.LoadContent(Content);
             Soundsystem.setmode("menu");
-            BelreRo.FadeText = Content.Load<Texture2D>("imgs\\gui\\black");
+            Helpers.FadeText = Content.Load<Texture2D>("imgs\\gui\\black");
             PlayerReciveDamage = Content.Load<Texture2D>("imgs\\mobs\\damage");
             FloatingText = new FloatingTextClass(FontPack.DebugFontLarge, guiBatch);
             Dialog = new DialogClass(this, FontPack.DebugFontLarge, FontPack.DebugFont, 20, 38);
@@ -156,8 +156,8 @@ namespace ValmeRa
             Dialog.AddConversation("You have just picked up a Power Up. Some enemies will drop Power Ups that will help you out. The current Power Up will make you invincible when you activate it.                           ");
             Dialog.AddConversation("You will see an icon above your head. Press the Y button to use your invinciblility Power Up.            ");
 
-            Threadone = new Thread(PhysicsThread) { IsBackground = true };
-            Threadone.Start();
+            PhysicsWorker = new Thread(PhysicsThread) { IsBackground = true };
+            PhysicsWorker.Start();
 
             ProfileOne.SignedIn += new ProfileHandlerClass.SignIn(OnSignIn);
             ProfileOne.SignedOut += new ProfileHandlerClass.SignOut(OnSignOut);

@@ -154,7 +154,7 @@ namespace ValmeRa
         public int MaxCamY = 1000;
 
         public int MinCamX = 0;
-        public int MixCamY = 0;
+        public int MinCamY = 0;
 
         public float viewtimer = 0f;
         public float viewoffset = 0;
@@ -351,7 +351,7 @@ namespace ValmeRa
 
         public DialogClass Dialog;
 
-        public System.Threading.Thread Threadone;
+        public System.Threading.Thread PhysicsWorker;
         public System.Threading.Thread RendererThead;
 
         public int PlayerShotsFired;
@@ -467,7 +467,7 @@ namespace ValmeRa
 
         public bool AdminMode;
         private byte adminmodecounter;
-        private long ScoreToRemover;
+        private long ScoreToRemove;
         private string GamerTagToRemove = "";
         private string LevelToRemove = "";
         /// <summary>

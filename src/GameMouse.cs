@@ -180,9 +180,9 @@ namespace ValmeRa
             {
                 Parent.Camera.pos.X = Parent.MinCamX;
             }
-            if (Parent.Camera.pos.Y < Parent.MixCamY)
+            if (Parent.Camera.pos.Y < Parent.MinCamY)
             {
-                Parent.Camera.pos.Y = Parent.MixCamY;
+                Parent.Camera.pos.Y = Parent.MinCamY;
             }
 
 

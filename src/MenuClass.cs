@@ -239,10 +239,10 @@ namespace ValmeRa
                     flashtimer = 0;
                 }
                 menuBatch.Draw(Parent.buttonA, new Vector2(550, 450), Color.White);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(640, 450), ("Purchase"));
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(640, 450), ("Purchase"));
 
                 menuBatch.Draw(Parent.buttonB, new Vector2(550, 550), Color.White);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(640, 550), ("Continue Playing"));
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(640, 550), ("Continue Playing"));
                    
             }
         }
@@ -481,33 +481,33 @@ namespace ValmeRa
                 if (!Parent.ProfileOne.IsSigedIn)
                 {
                     
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 500), ("You must be signed in"), .8f);
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 540), ("to buy this game."), .8f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 500), ("You must be signed in"), .8f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 540), ("to buy this game."), .8f);
                     return;
                 }
                 if (!Gamer.SignedInGamers[Parent.ProfileOne.Controler].IsSignedInToLive)
                 {
                    
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 480), ("You must be signed in"),.7f);
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 515), ("to Xbox Live to buy this"), .7f);
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 550), ("game."), .7f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 480), ("You must be signed in"),.7f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 515), ("to Xbox Live to buy this"), .7f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 550), ("game."), .7f);
                     
                     return;
                 }
                 if (!Gamer.SignedInGamers[Parent.ProfileOne.Controler].Privileges.AllowPurchaseContent)
                 {
                     
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 480), ("You must have permision"), .7f);
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 515), ("to purchase content in"), .7f);
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 550), ("order to buy this game"), .7f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 480), ("You must have permision"), .7f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 515), ("to purchase content in"), .7f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 550), ("order to buy this game"), .7f);
                     return;
                 }
 
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 480), ("Buy this game to fully"),.7f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 515), ("unlock all levels and"), .7f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 550), ("content. ONLY 80msp"), .7f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 480), ("Buy this game to fully"),.7f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 515), ("unlock all levels and"), .7f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 550), ("content. ONLY 80msp"), .7f);
                
-                BelreRo.DrawNumbers(ref Parent.NumberSystem, ref menuBatch, new Vector2(970, 550), 80,.7f);
+                Helpers.DrawNumbers(ref Parent.NumberSystem, ref menuBatch, new Vector2(970, 550), 80,.7f);
 
             }
             
@@ -518,30 +518,30 @@ namespace ValmeRa
             if (optSelected == 0)
             {
                 menuBatch.Draw(Parent.TexturePack.MenuTexture, new Rectangle(600, 160, 600, 300), Color.White);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 190), ("Go out into the"), .8f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 230), ("wild and catch some "), .8f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(635, 270), ("of the most wild and "), .8f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(670, 310), ("dangerous creatures"), .8f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(770, 350), ("ever found."), .8f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 190), ("Go out into the"), .8f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 230), ("wild and catch some "), .8f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(635, 270), ("of the most wild and "), .8f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(670, 310), ("dangerous creatures"), .8f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(770, 350), ("ever found."), .8f);
             }
             if (optSelected == 1)
             {
                 menuBatch.Draw(Parent.TexturePack.MenuTexture, new Rectangle(600, 160, 600, 300), Color.White);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(680, 190), ("See how long you "), .8f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(670, 230), ("can survive against"), .8f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 270), ("a never ending"), .8f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(670, 310), ("barrage of animals."), .8f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(680, 190), ("See how long you "), .8f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(670, 230), ("can survive against"), .8f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 270), ("a never ending"), .8f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(670, 310), ("barrage of animals."), .8f);
             }
             if (optSelected == 2)
             {
                 menuBatch.Draw(Parent.TexturePack.MenuTexture, new Rectangle(600, 390, 600, 100), Color.White);
                 if (Parent.Difficulty == 1)
                 {
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 420), ("Difficulty: Easy"), .8f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 420), ("Difficulty: Easy"), .8f);
                 }
                 else
                 {
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 420), ("Difficulty: Hard"), .8f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 420), ("Difficulty: Hard"), .8f);
                 }
             }
         }
@@ -925,7 +925,7 @@ namespace ValmeRa
                 }
                 if (!Players_Ready[id])
                 {
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, pos + new Vector2(30, 40), "SELECT PLAYER",.7f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, pos + new Vector2(30, 40), "SELECT PLAYER",.7f);
                 }
 
                 flashtimer += (int)Parent.GloableTimeSpan.ElapsedGameTime.TotalMilliseconds;
@@ -934,7 +934,7 @@ namespace ValmeRa
                 {
                     if (Players_Ready[id])
                     {
-                        BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, pos + new Vector2(90, 100), "READY!");
+                        Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, pos + new Vector2(90, 100), "READY!");
                     }
                     else
                     {
@@ -953,8 +953,8 @@ namespace ValmeRa
 
                 if (flashtimer > 900)
                 {
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, pos + new Vector2(50, 100), "Press Start",.8f);
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, pos + new Vector2(80, 150), "To Play",.8f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, pos + new Vector2(50, 100), "Press Start",.8f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, pos + new Vector2(80, 150), "To Play",.8f);
                     if (flashtimer > 1500 + 800)
                     {
                         flashtimer = 0;
@@ -1226,12 +1226,12 @@ namespace ValmeRa
                 {
                     if (x == 0)
                     {
-                        BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(190, 120 + (x - CurrentLevel) * 120), "Start");
+                        Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(190, 120 + (x - CurrentLevel) * 120), "Start");
                     }
                     else
                     {
-                        BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(190, 120 + (x - CurrentLevel) * 120), "Level");
-                        BelreRo.DrawNumbers(ref Parent.NumberSystem, ref menuBatch, new Vector2(340, 130 + (x - CurrentLevel) * 120), x);
+                        Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(190, 120 + (x - CurrentLevel) * 120), "Level");
+                        Helpers.DrawNumbers(ref Parent.NumberSystem, ref menuBatch, new Vector2(340, 130 + (x - CurrentLevel) * 120), x);
                         if (LevelsUnlocked < x || Guide.IsTrialMode && x > 3)
                         {
                             menuBatch.Draw(Parent.PadLockIcon, new Vector2(100, 100 + (x - CurrentLevel) * 120), Color.White);
@@ -1246,42 +1246,42 @@ namespace ValmeRa
                 {
                     if (!Guide.IsTrialMode)
                     {
-                        BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(660, 110), "Name");
-                        BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(1050, 110), "Score");
+                        Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(660, 110), "Name");
+                        Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(1050, 110), "Score");
                         for (int y = Score_Offset; y < Number_Of_Scores && y < Score_Offset + 10; y++)
                         {
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(660, 170 + (y - Score_Offset) * (48)), Parent.Top50[y].Gamer, .8f);
-                            BelreRo.DrawNumbers(ref Parent.NumberSystem, ref menuBatch, new Vector2(1050, 170 + (y - Score_Offset) * (48)), (int)Parent.Top50[y].Score);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(660, 170 + (y - Score_Offset) * (48)), Parent.Top50[y].Gamer, .8f);
+                            Helpers.DrawNumbers(ref Parent.NumberSystem, ref menuBatch, new Vector2(1050, 170 + (y - Score_Offset) * (48)), (int)Parent.Top50[y].Score);
                         }
                     }
                     else
                     {
                         if (CurrentLevel <= 3)
                         {
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 110), "High scores are ");
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 150), "not available");
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 190), "in the demo.");
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 110), "High scores are ");
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 150), "not available");
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 190), "in the demo.");
                         }
                         else
                         {
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 110), "This level is ");
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 150), "not available" );
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 190), "in the demo.");
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 110), "This level is ");
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 150), "not available" );
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(700, 190), "in the demo.");
                         }
                         
                     }
                 }
                 else
                 {
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(750, 110), "Level Locked.");
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(750, 110), "Level Locked.");
                 }
             }
             else
             {
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(690, 200), "Animals have escaped",.75f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(670, 240), "from North Ridkim Zoo." , .75f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(670, 400), "You must go after them ",.75f);
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(720, 440), "and recapture them.",.75f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(690, 200), "Animals have escaped",.75f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(670, 240), "from North Ridkim Zoo." , .75f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(670, 400), "You must go after them ",.75f);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(720, 440), "and recapture them.",.75f);
             }
 
         }
@@ -1749,23 +1749,23 @@ namespace ValmeRa
                 if (x < 3)
                 {
 
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(230, 125 + (x - CurrentLevel) * 120), "Level ",.7f);
-                    BelreRo.DrawNumbers(ref Parent.NumberSystem, ref menuBatch, new Vector2(340, 120 + (x - CurrentLevel) * 120), x + 1);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(230, 125 + (x - CurrentLevel) * 120), "Level ",.7f);
+                    Helpers.DrawNumbers(ref Parent.NumberSystem, ref menuBatch, new Vector2(340, 120 + (x - CurrentLevel) * 120), x + 1);
 
                 }
                 else if (x < 4)
                 {
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(210, 125 + (x - CurrentLevel) * 120), "Parachute", .7f);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(210, 125 + (x - CurrentLevel) * 120), "Parachute", .7f);
                 }
             }
             menuBatch.Draw(Parent.TexturePack.Gui_Level_Discription, new Vector2(440, 80), Color.White);
-            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(660, 110), "Name");
-            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(1050, 110), "Score");
+            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(660, 110), "Name");
+            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(1050, 110), "Score");
 
             for (int y = Score_Offset; y < Number_Of_Scores && y < Score_Offset + 10; y++)
             {
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(660, 170 + (y - Score_Offset) * (48)), Parent.Top50[y].Gamer, .8f);
-                BelreRo.DrawNumbers(ref Parent.NumberSystem, ref menuBatch, new Vector2(1050, 170 + (y - Score_Offset) * (48)), (int)Parent.Top50[y].Score);
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(660, 170 + (y - Score_Offset) * (48)), Parent.Top50[y].Gamer, .8f);
+                Helpers.DrawNumbers(ref Parent.NumberSystem, ref menuBatch, new Vector2(1050, 170 + (y - Score_Offset) * (48)), (int)Parent.Top50[y].Score);
             }
 
 
@@ -1778,7 +1778,7 @@ namespace ValmeRa
                 menuBatch.Draw(Parent.TexturePack.Gui_Volume_Sliders, new Vector2(556, 200), Color.White);
                 for (int x = 0; x < Parent.Soundsystem.MusicVolume; x++)
                 {
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(600 + (x * 20), 210), "I");
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(600 + (x * 20), 210), "I");
                 }
             }
             else
@@ -1788,7 +1788,7 @@ namespace ValmeRa
                     menuBatch.Draw(Parent.TexturePack.Gui_Volume_Sliders, new Vector2(556, 300), Color.White);
                     for (int x = 0; x < Parent.Soundsystem.EffectSystem.EffectVolume; x++)
                     {
-                        BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(600 + (x * 20), 310), "I");
+                        Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(600 + (x * 20), 310), "I");
                     }
                 }
                 else
@@ -1798,7 +1798,7 @@ namespace ValmeRa
                         menuBatch.Draw(Parent.TexturePack.Gui_Volume_Sliders, new Vector2(556, 400), Color.White);
                         for (int x = 0; x < Parent.RumbleLevel; x++)
                         {
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(600 + (x * 20), 410), "I");
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(600 + (x * 20), 410), "I");
                         }
                     }
                     else
@@ -1807,18 +1807,18 @@ namespace ValmeRa
                         {
                             menuBatch.Draw(Parent.TexturePack.MenuTexture, new Rectangle(600, 100, 600, 550), Color.White);
 
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 150), "Design", .9f);
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 200), "Rowan Pike", .7f);
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 350), "Music", .9f);
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 400), "Ellis Moor", .7f);
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 500), "Programmer", .9f);
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 550), "Rowan Pike", .7f);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 150), "Design", .9f);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 200), "Rowan Pike", .7f);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 350), "Music", .9f);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 400), "Ellis Moor", .7f);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 500), "Programmer", .9f);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(650, 550), "Rowan Pike", .7f);
 
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(850, 150), "Art", .9f);
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(850, 200), "Rowan Pike", .7f);
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(850, 230), "Noel Garrick", .7f);
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(850, 260), "Tess Orwin", .7f);
-                            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(850, 290), "Sprites Library", .7f);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(850, 150), "Art", .9f);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(850, 200), "Rowan Pike", .7f);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(850, 230), "Noel Garrick", .7f);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(850, 260), "Tess Orwin", .7f);
+                            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(850, 290), "Sprites Library", .7f);
                         }
                     }
                 }
@@ -2409,7 +2409,7 @@ namespace ValmeRa
             flashtimer++;
             if (flashtimer > 30)
             {
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(500, 500), "Press Start");
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(500, 500), "Press Start");
             }
             if (flashtimer > 60)
             {
@@ -2450,17 +2450,17 @@ namespace ValmeRa
 
         public void DrawEndGame()
         {
-            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(120, 100), "Congratulations you have recaptured");
-            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(125, 150), "all the animals that escaped from" );
-            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(160, 200), "North Ridkim Zoo and have been");
-            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(330, 250), "generously rewarded. ");
-            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(210, 450), "Now how about trying set the ");
-            BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(180, 500), "best scores on the score board.");
+            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(120, 100), "Congratulations you have recaptured");
+            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(125, 150), "all the animals that escaped from" );
+            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(160, 200), "North Ridkim Zoo and have been");
+            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(330, 250), "generously rewarded. ");
+            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(210, 450), "Now how about trying set the ");
+            Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(180, 500), "best scores on the score board.");
             flashtimer += (int)Parent.GloableTimeSpan.ElapsedGameTime.TotalMilliseconds;
 
             if (flashtimer > 300)
             {
-                BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(500, 600), "Continue");
+                Helpers.DrawText(ref Parent.TexturePack.MyFont, ref menuBatch, new Vector2(500, 600), "Continue");
                 menuBatch.Draw(Parent.buttonA, new Vector2(750, 600), Color.White);
                 if (flashtimer > 600)
                 {

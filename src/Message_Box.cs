@@ -136,24 +136,24 @@ namespace ValmeRa
                 if (!ConfirmBox)
                 {
                     sb.Draw(Icon, Location, Color.White);
-                    BelreRo.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 20), Title);
+                    Helpers.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 20), Title);
                     if (Description != null)
-                        BelreRo.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 100), Description, 0.6f);
+                        Helpers.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 100), Description, 0.6f);
                     if (Description1 != null)
-                        BelreRo.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 140), Description1, 0.6f);
+                        Helpers.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 140), Description1, 0.6f);
                     if (Description2 != null)
-                        BelreRo.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 180), Description2, 0.6f);
+                        Helpers.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 180), Description2, 0.6f);
                 }
                 else
                 {
                     sb.Draw(ConfirmIcon, Location, Color.White);
-                    BelreRo.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 20), Title);
+                    Helpers.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 20), Title);
                     if (Description != null)
-                        BelreRo.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 100), Description, 0.6f);
+                        Helpers.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 100), Description, 0.6f);
                     if (Description1 != null)
-                        BelreRo.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 140), Description1, 0.6f);
+                        Helpers.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 140), Description1, 0.6f);
                     if (Description2 != null)
-                        BelreRo.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 180), Description2, 0.6f);
+                        Helpers.DrawText(ref parent.TexturePack.MyFont, ref sb, new Vector2(Location.X + 20, Location.Y + 180), Description2, 0.6f);
                 }
             }
         }

@@ -48,7 +48,7 @@ namespace ValmeRa
             Gui_Level_Discription = parent.Content.Load<Texture2D>(@"imgs\gui\leveldiscriptiontexture");
             MenuTexture = parent.Content.Load<Texture2D>(@"imgs\gui\menutextbox");
              MyFont= parent.Content.Load<Texture2D>(@"imgs\gui\myfont");
-             BelreRo.buildtext();
+             Helpers.buildtext();
              Gui_Score = parent.Content.Load<Texture2D>(@"imgs\gui\score");
 
             ArrowTexture = parent.Content.Load<Texture2D>(@"imgs\enemys\arrow");

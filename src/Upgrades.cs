@@ -127,8 +127,8 @@ namespace ValmeRa
             {
                 if (Parent.InGameMenu == false)
                 {
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref sb, DrawPos + new Vector2(-100, 20), Upgrade_Text);
-                    BelreRo.DrawText(ref Parent.TexturePack.MyFont, ref sb, DrawPos + new Vector2(-100, 60), Upgrade_Text2);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref sb, DrawPos + new Vector2(-100, 20), Upgrade_Text);
+                    Helpers.DrawText(ref Parent.TexturePack.MyFont, ref sb, DrawPos + new Vector2(-100, 60), Upgrade_Text2);
                     if (FlaherTimer > 600)
                     {
                         FlaherTimer = 0;

@@ -72,7 +72,7 @@ namespace Level_Saving_And_Loading
         {
             mincamx = parent.MinCamX;
             maxcamx = parent.MaxCamX;
-            mincamy = parent.MixCamY;
+            mincamy = parent.MinCamY;
             maxcamy = parent.MaxCamY;
             StartLocations = new Vector2[4];
 
@@ -283,7 +283,7 @@ namespace Level_Saving_And_Loading
                     parent.MaxCamX = Level.maxcamx;
                     parent.MaxCamY = Level.maxcamy;
                     parent.MinCamX = Level.mincamx;
-                    parent.MixCamY = Level.mincamy;
+                    parent.MinCamY = Level.mincamy;
                     if(parent.MinCamX == 0)
                     {
                         parent.MinCamX = -20;

@@ -302,7 +302,7 @@ namespace ValmeRa.Tests
                     g.AdminMode = true;
                     g.MessageBoxHander.Is_Showing_Msg = false;
                     g.GloableScores.SetNewScore(PlayerIndex.One, 4242, "7");
-                    foreach (var field in new[] { Tuple.Create("GamerTagToRemove", (object)Environment.UserName), Tuple.Create("ScoreToRemover", (object)4242L), Tuple.Create("LevelToRemove", (object)"7") })
+                    foreach (var field in new[] { Tuple.Create("GamerTagToRemove", (object)Environment.UserName), Tuple.Create("ScoreToRemove", (object)4242L), Tuple.Create("LevelToRemove", (object)"7") })
                         typeof(Game1).GetField(field.Item1, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(g, field.Item2);
                 });
                 game.Key('d', true);
