@@ -115,7 +115,7 @@ namespace ValmeRa
             }
             else if (buttonSelect == 5)//backdrops
             {
-                sb.Draw(Parent.TexturePack.BackDropTextures[Buttons[(int)buttonSelect].cursel], Parent.gameMouse.pos, null, new Color(255, 255, 255, 100), 0, new Vector2(Parent.TexturePack.BackDropTextures[Buttons[(int)buttonSelect].cursel].Width / 2, Parent.TexturePack.BackDropTextures[Buttons[(int)buttonSelect].cursel].Height / 2), 1, SpriteEffects.None, 0);
+                sb.Draw(Parent.TexturePack.BackDropTextures[Buttons[buttonSelect].cursel], Parent.gameMouse.pos, null, new Color(255, 255, 255, 100), 0, new Vector2(Parent.TexturePack.BackDropTextures[Buttons[buttonSelect].cursel].Width / 2, Parent.TexturePack.BackDropTextures[Buttons[buttonSelect].cursel].Height / 2), 1, SpriteEffects.None, 0);
             }
             else if (buttonSelect == 6) //turret cusor
             {
@@ -155,11 +155,11 @@ namespace ValmeRa
             {
                 if (Parent.Pad1.Buttons.LeftShoulder == ButtonState.Pressed && Parent.LastPad1.Buttons.LeftShoulder == ButtonState.Released || Parent.kb.IsKeyDown(Keys.Up) && Parent.lastkb.IsKeyUp(Keys.Up))
                 {
-                    Rotation -= (float)MathHelper.ToRadians(90);
+                    Rotation -= MathHelper.ToRadians(90);
                 }
                 if (Parent.Pad1.Buttons.RightShoulder == ButtonState.Pressed && Parent.LastPad1.Buttons.RightShoulder == ButtonState.Released || Parent.kb.IsKeyDown(Keys.Down) && Parent.lastkb.IsKeyUp(Keys.Down))
                 {
-                    Rotation += (float)MathHelper.ToRadians(90);
+                    Rotation += MathHelper.ToRadians(90);
                 }
             }
             for (int x = 0; x < maxbuttons; x++)
