@@ -113,8 +113,8 @@ namespace ValmeRa
         bool HoldinUp = false;
         bool PressDown = false;
         bool PressUp = false;
-        bool Yup = false;
-        bool Ydown = false;
+        bool StickHeldUp = false;
+        bool StickHeldDown = false;
         bool PressedEnter = false;
         bool PressedBack = false;
 
@@ -1349,8 +1349,8 @@ namespace ValmeRa
         {
             HoldingDown = false;
             HoldinUp = false;
-            Yup = false;
-            Ydown = false;
+            StickHeldUp = false;
+            StickHeldDown = false;
             PressDown = false;
             PressUp = false;
             PressedEnter = false;
@@ -1378,16 +1378,16 @@ namespace ValmeRa
             }
             if (Parent.Pad1.ThumbSticks.Left.Y < -0.7f)
             {
-                Ydown = true;
+                StickHeldDown = true;
             }
             if (Parent.ProfileTwo.HaveControler)
             {
                 if (Parent.Pad2.ThumbSticks.Left.Y < -0.7f)
                 {
-                    Ydown = true;
+                    StickHeldDown = true;
                 }
             }
-            if (Ydown)
+            if (StickHeldDown)
             {
                     HoldDownTimer += (float)Parent.GloableTimeSpan.ElapsedGameTime.TotalMilliseconds;
             }
@@ -1397,16 +1397,16 @@ namespace ValmeRa
             }
             if (Parent.Pad1.ThumbSticks.Left.Y > 0.7f)
             {
-                Yup = true;
+                StickHeldUp = true;
             }
             if (Parent.ProfileTwo.HaveControler)
             {
                 if (Parent.Pad2.ThumbSticks.Left.Y > 0.7f)
                 {
-                    Yup = true;
+                    StickHeldUp = true;
                 }
             }
-            if (Yup)
+            if (StickHeldUp)
             {
                     HoldUpTimer += (float)Parent.GloableTimeSpan.ElapsedGameTime.TotalMilliseconds;
             }
