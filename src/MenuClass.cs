@@ -2422,25 +2422,25 @@ namespace ValmeRa
 
         #region End Game
 
-        bool _Cnt = false;
+        bool PressedContinue = false;
 
         public void UpdateEndGame()
         {
-            _Cnt = false;
+            PressedContinue = false;
             CompleatedGame = true;
             if (Parent.kb.IsKeyDown(Keys.Enter) && Parent.lastkb.IsKeyUp(Keys.Enter))
             {
-                _Cnt = true;
+                PressedContinue = true;
             }
             if (Parent.Pad1.Buttons.A == ButtonState.Pressed && Parent.LastPad1.Buttons.A == ButtonState.Released)
             {
-                _Cnt = true;
+                PressedContinue = true;
             }
             if (Parent.Pad2.Buttons.A == ButtonState.Pressed && Parent.LastPad2.Buttons.A == ButtonState.Released)
             {
-                _Cnt = true;
+                PressedContinue = true;
             }
-            if (_Cnt)
+            if (PressedContinue)
         {
             CurrentMenu = "levelselect";
             CurrentLevel = 20;
