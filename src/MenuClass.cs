@@ -2291,15 +2291,15 @@ namespace ValmeRa
                                 }
                                 else
                                 {
-                                    bool StillMoveing = false;
+                                    bool RanOffScreen = false;
                                     for (int x = 0; x < 5; x++)
                                     {
                                         if (Script_Enimy_Pos[0].X < - 100)
                                         {
-                                            StillMoveing = true;
+                                            RanOffScreen = true;
                                         }
                                     }
-                                    if (StillMoveing)
+                                    if (RanOffScreen)
                                     {
                                         Script_Current = 0;
                                         Script_4_Inizalized = false;
