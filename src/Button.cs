@@ -37,7 +37,7 @@ namespace ValmeRa
         float ChangeMenuTimer = 0;
         int NextButtonToMove = 0;
 
-        string[] temp = new string[5];
+        string[] PendingTexts = new string[5];
 
         bool HaveStartedMenuTransation = false;
 
@@ -58,11 +58,11 @@ namespace ValmeRa
         {
             MaxNumberOfOptions = numberofoptions;
 
-            temp[0] = t1;
-            temp[1] = t2;
-            temp[2] = t3;
-            temp[3] = t4;
-            temp[4] = t5;
+            PendingTexts[0] = t1;
+            PendingTexts[1] = t2;
+            PendingTexts[2] = t3;
+            PendingTexts[3] = t4;
+            PendingTexts[4] = t5;
 
             ChangeTheMenu = true;
         }
@@ -71,7 +71,7 @@ namespace ValmeRa
         {
             for (byte i = 0; i < MaxNumberOfOptions; i++)
             {
-                Buttons[i].Text = temp[i];
+                Buttons[i].Text = PendingTexts[i];
             }
         }
 
