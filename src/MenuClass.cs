@@ -897,7 +897,7 @@ namespace ValmeRa
                         Parent.NumberOfPlayers = 4;
             #endregion
         }
-        void DrawPSelect(Vector2 pos, string tag, string pl,byte id)
+        void DrawPSelect(Vector2 pos, string tag, string caption,byte id)
         {
             menuBatch.Draw(Parent.TexturePack.MenuTexture, new Rectangle((int)pos.X, (int)pos.Y, 340, 300), Color.White);
             Parent.Players[id].ClothesColor = Parent._Player_Colors[Parent.Players[id].CurrentColorId];
