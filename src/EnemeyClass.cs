@@ -113,10 +113,9 @@ namespace ValmeRa
 
         private void CreateObj(Vector2 Pos)
         {
-            Vector2 origin = new Vector2((float)Sprite.Width, (float)Sprite.Height);
-            center = origin / 2;
-            body = BodyFactory.Instance.CreateRectangleBody(parent.physicsSimulator,(float)Sprite.Width,(float)Sprite.Height,20);
-            Col = GeomFactory.Instance.CreateRectangleGeom(parent.physicsSimulator, body, (float)Sprite.Width, (float)Sprite.Height);
+            center = new Vector2(Sprite.Width, Sprite.Height) / 2;
+            body = BodyFactory.Instance.CreateRectangleBody(parent.physicsSimulator,Sprite.Width,Sprite.Height,20);
+            Col = GeomFactory.Instance.CreateRectangleGeom(parent.physicsSimulator, body, Sprite.Width, Sprite.Height);
             body.Position = Pos;
             body.IsStatic = false;
             body.MomentOfInertia = float.PositiveInfinity;
