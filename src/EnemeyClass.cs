@@ -16,7 +16,7 @@ namespace ValmeRa
     public class EnemeyClass
     {
         #region Vars
-        private const int ctimer = 3000;
+        private const int ChangeDirDelay = 3000;
         /// <summary>
         /// Determines if this enimey is selected
         /// </summary>
@@ -43,8 +43,8 @@ namespace ValmeRa
         private float Firetimer;
         private int timer =0;
         private byte NearestPlayer=0;
-        private float dist;
-        private float tmpdist;
+        private float nearestDist;
+        private float playerDist;
         private float Nearest_Player_Timer = 1000;
         public Vector2 center;
         private Game1 parent;
@@ -53,7 +53,7 @@ namespace ValmeRa
         private bool ground = false;
         private Vector2 gravity;
         public BulletClass Bullet;
-        private float _timeCatch;
+        private float _hitFlashTimer;
         public bool Killthis = false;
         public byte ncol=0;
         private float TimeSinceLastChangeDir;
@@ -250,7 +250,7 @@ namespace ValmeRa
 
         private void UpdateEnimeyJump()
         {
-            if (TimeSinceLastChangeDir > ctimer && _Ai_Inteligence >= 1)
+            if (TimeSinceLastChangeDir > ChangeDirDelay && _Ai_Inteligence >= 1)
             {
                 if (MathHelper.Distance(body.Position.Y, parent.Players[NearestPlayer].body.Position.Y) < 50)
                 {
@@ -1015,26 +1015,26 @@ namespace ValmeRa
 
         public void Remove()
         {
-            Vector2 tmp = body.Position;
+            Vector2 position = body.Position;
             parent.physicsSimulator.Remove(body);
             parent.physicsSimulator.Remove(Col);
-            parent.AddPowerUp(tmp);
+            parent.AddPowerUp(position);
 
         }
 
         private void GetNearest()
         {
-            dist = float.PositiveInfinity;
+            nearestDist = float.PositiveInfinity;
             for (byte i = 0; i < parent.NumberOfPlayers; i++)
             {
                 if (parent.Players[i].Helth > 0)
                 {
 
-                    tmpdist = MathHelper.Distance(parent.Players[i].body.Position.X, body.Position.X) + MathHelper.Distance(parent.Players[i].body.Position.Y, body.Position.Y);
+                    playerDist = MathHelper.Distance(parent.Players[i].body.Position.X, body.Position.X) + MathHelper.Distance(parent.Players[i].body.Position.Y, body.Position.Y);
                     
-                    if (tmpdist < dist)
+                    if (playerDist < nearestDist)
                     {
-                        dist = tmpdist;
+                        nearestDist = playerDist;
                         NearestPlayer = i;
                     }
                 }
@@ -1166,23 +1166,23 @@ namespace ValmeRa
         {
             if (_Ai_Time_Since_Hit > 0)
             {
-                _timeCatch += (float)time.ElapsedGameTime.TotalMilliseconds;
-                if (_timeCatch > 50)
+                _hitFlashTimer += (float)time.ElapsedGameTime.TotalMilliseconds;
+                if (_hitFlashTimer > 50)
                 {
                     if (direction)
                         Animation.Draw(time, sb, body.Position - (parent.Camera.pos), Color.White, 1f, 0f, SpriteEffects.FlipHorizontally);
                     else
                         Animation.Draw(time, sb, body.Position - (parent.Camera.pos), Color.White, 1f, 0f, SpriteEffects.None);
 
-                    if (_timeCatch > 100)
+                    if (_hitFlashTimer > 100)
                     {
-                        _timeCatch = 0;
+                        _hitFlashTimer = 0;
                     }
                 }
             }
             else
             {
-                _timeCatch = 0;
+                _hitFlashTimer = 0;
                 if (direction)
                     Animation.Draw(time, sb, body.Position - (parent.Camera.pos), Color.White, 1f, 0f, SpriteEffects.FlipHorizontally);
                 else
