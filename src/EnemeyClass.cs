@@ -357,7 +357,7 @@ namespace ValmeRa
 
         private void UpdateEnimeyGuriller()
         {
-            if (TimeSinceLastChangeDir > 3000)
+            if (TimeSinceLastChangeDir > ChangeDirDelay)
             {
                 _Ai_Performanc_Time += (float)parent.GloableTimeSpan.ElapsedGameTime.TotalMilliseconds;
                 if (_Ai_Performanc_Time > 100)
@@ -442,7 +442,7 @@ namespace ValmeRa
 
         private void UpdateEnimeyIceGuriller()
         {
-            if (TimeSinceLastChangeDir > 3000)
+            if (TimeSinceLastChangeDir > ChangeDirDelay)
             {
                 _Ai_Performanc_Time += (float)parent.GloableTimeSpan.ElapsedGameTime.TotalMilliseconds;
                 if (_Ai_Performanc_Time > 100)
@@ -544,7 +544,7 @@ namespace ValmeRa
 
         private void UpdateEnimeyCat()
         {
-            if (TimeSinceLastChangeDir > 3000 && _Ai_Inteligence >= 1)
+            if (TimeSinceLastChangeDir > ChangeDirDelay && _Ai_Inteligence >= 1)
             {
                 if (MathHelper.Distance(body.Position.Y, parent.Players[NearestPlayer].body.Position.Y) < 50)
                 {
@@ -609,7 +609,7 @@ namespace ValmeRa
 
         private void UpdateEnimeySnake()
         {
-            if (TimeSinceLastChangeDir > 3000 && _Ai_Inteligence >= 1)
+            if (TimeSinceLastChangeDir > ChangeDirDelay && _Ai_Inteligence >= 1)
             {
                 if (MathHelper.Distance(body.Position.Y, parent.Players[NearestPlayer].body.Position.Y) < 50)
                 {
@@ -707,7 +707,7 @@ namespace ValmeRa
                 }
             }
 
-            if (TimeSinceLastChangeDir > 3000 && _Ai_Inteligence >= 1)
+            if (TimeSinceLastChangeDir > ChangeDirDelay && _Ai_Inteligence >= 1)
             {
                 if (MathHelper.Distance(body.Position.Y, parent.Players[NearestPlayer].body.Position.Y) < 50)
                 {
@@ -780,7 +780,7 @@ namespace ValmeRa
             {
                 body.ApplyForce(new Vector2(0, ((-body.Position.Y + parent.Players[NearestPlayer].body.Position.Y) / 3)));
             }
-            if (TimeSinceLastChangeDir > 3000 && _Ai_Inteligence >= 1)
+            if (TimeSinceLastChangeDir > ChangeDirDelay && _Ai_Inteligence >= 1)
             {
                 if (MathHelper.Distance(body.Position.Y, parent.Players[NearestPlayer].body.Position.Y) < 50)
                 {
@@ -921,7 +921,7 @@ namespace ValmeRa
             if (_Ai_Performanc_Time > 80)
             {
                 _Ai_Performanc_Time = 0;
-                if (TimeSinceLastChangeDir > 3000 && _Ai_Inteligence >= 1)
+                if (TimeSinceLastChangeDir > ChangeDirDelay && _Ai_Inteligence >= 1)
                 {
                     if (MathHelper.Distance(body.Position.Y, parent.Players[NearestPlayer].body.Position.Y) < 50)
                     {
