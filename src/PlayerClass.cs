@@ -462,9 +462,9 @@ namespace ValmeRa
 
 
 
-                            Vector2 Transform = Vector2.Transform(new Vector2(0, -56 * body.Mass), Matrix.CreateRotationZ(body.Rotation));
+                            Vector2 jumpImpulse = Vector2.Transform(new Vector2(0, -56 * body.Mass), Matrix.CreateRotationZ(body.Rotation));
                             body.LinearVelocity.Y = 0f;
-                            body.ApplyImpulse(Transform);
+                            body.ApplyImpulse(jumpImpulse);
                             Ground = false;
                             HasJumped = true;
                             JumpTimer = time.TotalGameTime.TotalMilliseconds;
@@ -573,35 +573,35 @@ namespace ValmeRa
             return new Rectangle((int)inpos.X, (int)inpos.Y, sprite.Width, sprite.Height);
         }
 
-        public Vector2 dec(Vector2 num1, Vector2 num2)
+        public Vector2 dec(Vector2 value, Vector2 decrease)
         {
-            num2.X = Math.Abs(num2.X);
-            num2.Y = Math.Abs(num2.Y);
-            if (num1.X > 0)
+            decrease.X = Math.Abs(decrease.X);
+            decrease.Y = Math.Abs(decrease.Y);
+            if (value.X > 0)
             {
-                num1.X -= num2.X;
-                if (num1.X < 0)
-                    num1.X = 0;
+                value.X -= decrease.X;
+                if (value.X < 0)
+                    value.X = 0;
             }
             else
             {
-                num1.X += num2.X;
-                if (num1.X > 0)
-                    num1.X = 0;
+                value.X += decrease.X;
+                if (value.X > 0)
+                    value.X = 0;
             }
-            if (num1.Y > 0)
+            if (value.Y > 0)
             {
-                num1.Y -= num2.Y;
-                if (num1.Y < 0)
-                    num1.Y = 0;
+                value.Y -= decrease.Y;
+                if (value.Y < 0)
+                    value.Y = 0;
             }
             else
             {
-                num1.Y += num2.Y;
-                if (num1.Y > 0)
-                    num1.Y = 0;
+                value.Y += decrease.Y;
+                if (value.Y > 0)
+                    value.Y = 0;
             }
-            return num1;
+            return value;
         }
         public void Move(float amount)
         {
@@ -974,8 +974,7 @@ namespace ValmeRa
                 if (IsMoveing == true)
                 {
                     
-                    float Transition = 0;
-                    Transition = (float)time.TotalGameTime.TotalMilliseconds - MovementStartTime;
+                    float Transition = (float)time.TotalGameTime.TotalMilliseconds - MovementStartTime;
                     movingtime = Transition;
                     if (Transition < 200)
                         MovePlayer(MoveDir * Transition / 200);
@@ -1019,12 +1018,12 @@ namespace ValmeRa
                 }
                 else
                 {
-                    Vector2 tmpvect = new Vector2((float)Math.Cos(body.Rotation), (float)Math.Sin(2 * MathHelper.Pi + body.Rotation));
-                    if (Math.Abs(tmpvect.X) < 0.01f)
-                        tmpvect.X = 0;
-                    if (Math.Abs(tmpvect.Y) < 0.01f)
-                        tmpvect.Y = 0;
-                    this.body.LinearVelocity = (dec(body.LinearVelocity, new Vector2(tmpvect.X, tmpvect.Y) * 2));
+                    Vector2 groundDir = new Vector2((float)Math.Cos(body.Rotation), (float)Math.Sin(2 * MathHelper.Pi + body.Rotation));
+                    if (Math.Abs(groundDir.X) < 0.01f)
+                        groundDir.X = 0;
+                    if (Math.Abs(groundDir.Y) < 0.01f)
+                        groundDir.Y = 0;
+                    this.body.LinearVelocity = (dec(body.LinearVelocity, new Vector2(groundDir.X, groundDir.Y) * 2));
                 }
             }
             body.LinearVelocity = (dec(body.LinearVelocity, new Vector2(.1f, .1f)));
