@@ -21,7 +21,7 @@ namespace ValmeRa
         public Texture2D Sprite;
         Texture2D BarSprite;
         float TimeSinceLastRelease;
-        float NextJump;
+        float TimeSinceLastEscalation;
         public byte EnemyType;
         float ReleasingTimer;
         bool IsReleasing;
@@ -84,7 +84,7 @@ namespace ValmeRa
             
             if (Activated)
             {
-                NextJump += (float)time.ElapsedGameTime.TotalMilliseconds;
+                TimeSinceLastEscalation += (float)time.ElapsedGameTime.TotalMilliseconds;
                 if (Amount_Remaing > 0)
                 {
                     if (!IsReleasing)
@@ -119,9 +119,9 @@ namespace ValmeRa
                     else
                     {
 
-                        if (NextJump > 10000)
+                        if (TimeSinceLastEscalation > 10000)
                         {
-                            NextJump = 0;
+                            TimeSinceLastEscalation = 0;
                             if (!parent.ParashootMode)
                             {
                                 EnemyType++;
