@@ -171,7 +171,7 @@ namespace ValmeRa
         //dot
         private Texture2D dottexture;
 
-        public Highscores.Highscore[] Top50 = new Highscores.Highscore[50];
+        public Highscores.Highscore[] Top50 = new Highscores.Highscore[MaxRecordedTimes];
 
 
         private string SaveFileName = "Level";
@@ -220,37 +220,37 @@ namespace ValmeRa
         #region switch paramiters
         public bool GotCheckPoint;
 
-        public Vector2[] TurretPos = new Vector2[10];
-        public Vector2[] CheckPointTurretPos = new Vector2[10];
+        public Vector2[] TurretPos = new Vector2[MaxTurrets];
+        public Vector2[] CheckPointTurretPos = new Vector2[MaxTurrets];
 
         //pick ups.
-        private PowerUpClass[] PowerUps = new PowerUpClass[20];
+        private PowerUpClass[] PowerUps = new PowerUpClass[MaxPowerUPs];
         private bool fistpowerup = true;
 
         //gameobject
-        public Vector2[] GameObjectPos = new Vector2[300];
-        public float[] GameObjectRotatin = new float[300];
-        public float[] GameObjectRotatinspeed = new float[300];
+        public Vector2[] GameObjectPos = new Vector2[MaxObjects];
+        public float[] GameObjectRotatin = new float[MaxObjects];
+        public float[] GameObjectRotatinspeed = new float[MaxObjects];
         private bool deleteobj;
         private byte TypeSelected;
         //switches
-        public bool[] GameSwitchsActiveated = new bool[20];
-        public bool[] GameGravityFieldsOn = new bool[50];
+        public bool[] GameSwitchsActiveated = new bool[MaxSwitches];
+        public bool[] GameGravityFieldsOn = new bool[MaxGravityFields];
 
 
         //checkpoint gameobject
-        public Vector2[] CheckPointGameObjectPos = new Vector2[300];
-        public float[] CheckPointGameObjectRotatin = new float[300];
-        public float[] CheckPointGameObjectRotatinspeed = new float[300];
+        public Vector2[] CheckPointGameObjectPos = new Vector2[MaxObjects];
+        public float[] CheckPointGameObjectRotatin = new float[MaxObjects];
+        public float[] CheckPointGameObjectRotatinspeed = new float[MaxObjects];
         //checkpoint switches
-        public bool[] CheckPointGameSwitchsActiveated = new bool[20];
-        public bool[] CheckPointGameGravityFieldsOn = new bool[50];
+        public bool[] CheckPointGameSwitchsActiveated = new bool[MaxSwitches];
+        public bool[] CheckPointGameGravityFieldsOn = new bool[MaxGravityFields];
 
-        public bool[] CheckPointRegionsActivated = new bool[20];
+        public bool[] CheckPointRegionsActivated = new bool[MaxRegions];
 
 
         //switch data
-        public SwitchesClass[] GameSwitchs = new SwitchesClass[20];
+        public SwitchesClass[] GameSwitchs = new SwitchesClass[MaxSwitches];
         //player starts
 
         public Vector2[] StartLocs = new Vector2[4];
@@ -259,33 +259,33 @@ namespace ValmeRa
         #endregion
 
         // Enimy stuff
-        public EnemeyClass[] GameEnimeys = new EnemeyClass[20];
-        public Vector2[] EnimeysPos = new Vector2[20];
-        public Vector2[] EnimeysVel = new Vector2[20];
+        public EnemeyClass[] GameEnimeys = new EnemeyClass[MaxEnimeys];
+        public Vector2[] EnimeysPos = new Vector2[MaxEnimeys];
+        public Vector2[] EnimeysVel = new Vector2[MaxEnimeys];
 
         //checkpoint enimey stuff
-        public Vector2[] CheckPointEnimeysPos = new Vector2[20];
-        public Vector2[] CheckPointEnimeysVel = new Vector2[20];
+        public Vector2[] CheckPointEnimeysPos = new Vector2[MaxEnimeys];
+        public Vector2[] CheckPointEnimeysVel = new Vector2[MaxEnimeys];
 
         public Vector2 NormalGravity = new Vector2(0f, 9.81f);
 
         //for gravity change
-        public GravityFieldClass[] GameGravityFields = new GravityFieldClass[50];
+        public GravityFieldClass[] GameGravityFields = new GravityFieldClass[MaxGravityFields];
 
         //game backdrops
-        public backdropclass[] GameBackDrops = new backdropclass[150];
+        public backdropclass[] GameBackDrops = new backdropclass[MaxBackDrops];
 
         //custom GameObjects
-        public GameObjectsClass[] GameObjects = new GameObjectsClass[300];
+        public GameObjectsClass[] GameObjects = new GameObjectsClass[MaxObjects];
 
         //gameturrets
-        public Turretclass[] GameTurrets = new Turretclass[10];
+        public Turretclass[] GameTurrets = new Turretclass[MaxTurrets];
 
         //game regions 
-        public RegionClass[] GameRegions = new RegionClass[20];
+        public RegionClass[] GameRegions = new RegionClass[MaxRegions];
 
         //game enimey emitters
-        public Enimy_Emitter[] GameEnimeyEmitters = new Enimy_Emitter[20];
+        public Enimy_Emitter[] GameEnimeyEmitters = new Enimy_Emitter[MaxEnimeyEmitters];
 
 
 
