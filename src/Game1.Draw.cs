@@ -113,7 +113,7 @@ namespace ValmeRa
                                 // Draw The clouds ------------------------    
                             }
 
-                            float HitRatio = PlayerShotsFired > 0 ? (float)(PlayerShotsHit) / (float)(PlayerShotsFired) : 0.0f;
+                            float HitRatio = PlayerShotsFired > 0 ? (float)PlayerShotsHit / PlayerShotsFired : 0.0f;
 
                             guiBatch.Draw(GuiTextureLevelComplete, new Vector2(420, 40), Color.White);
                             Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(500, 200), "Score:");
@@ -123,7 +123,7 @@ namespace ValmeRa
                             Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(768, 265), PlayerShotsFired);
 
                             Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(480, 320), "Accuracy:");
-                            Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(738, 325), (int)((float)(HitRatio * 100.0f)));
+                            Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(738, 325), (int)(HitRatio * 100.0f));
 
                             Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(390, 380), "Accuracy Bonus:");
                             Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(828, 385), (int)(HitRatio * PlayerScores[0]));

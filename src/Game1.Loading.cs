@@ -33,7 +33,7 @@ namespace ValmeRa
                 {
                     _Loading_Screen_Clould_Layer[c] += 0.3f;
                 }
-                _Loading_Screen_Coins_Pos[c] = new Vector2((float)RandomNumber.Next(1280), (float)RandomNumber.Next(720));
+                _Loading_Screen_Coins_Pos[c] = new Vector2(RandomNumber.Next(1280), RandomNumber.Next(720));
             }
             LoadingScreen = Content.Load<Texture2D>("imgs\\gui\\loadingscreen");
             GuiTextureRsLogo = Content.Load<Texture2D>("imgs\\gui\\rslogo");

@@ -469,7 +469,7 @@ namespace ValmeRa
 
                                                             if (GameGravityFields[v].rect.Contains(p1))
                                                             {
-                                                                GameObjects[i].body.ApplyForceAtWorldPoint(GameGravityFields[v].gravity * GameObjects[i].body.Mass / (float)GameObjects[i].Col.WorldVertices.Count, new Vector2((float)p1.X, (float)p1.Y));
+                                                                GameObjects[i].body.ApplyForceAtWorldPoint(GameGravityFields[v].gravity * GameObjects[i].body.Mass / GameObjects[i].Col.WorldVertices.Count, new Vector2(p1.X, p1.Y));
                                                             }
                                                         } 
                                                     }
@@ -508,7 +508,7 @@ namespace ValmeRa
 
 
                 #endregion
-                MovementMatrix = Matrix.CreateTranslation(new Vector3(-(float)(ViewPort.Width / 2), -(float)(ViewPort.Height / 2), 0));
+                MovementMatrix = Matrix.CreateTranslation(new Vector3(-(ViewPort.Width / 2), -(ViewPort.Height / 2), 0));
                 MovementMatrix *= Matrix.CreateTranslation(new Vector3(-(Camera.pos), 0));
                 if (GameMode)
                 {
