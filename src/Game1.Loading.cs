@@ -54,8 +54,8 @@ namespace ValmeRa
             gameBatch = new SpriteBatch(GraphicsDevice);
             guiBatch = new SpriteBatch(GraphicsDevice);
             Camera = new CameraClass(Vector2.Zero, ViewPort, this);
-            LinearGravityModifier lgm = new LinearGravityModifier();
-            lgm.Gravity = new Vector2(300, 300);
+            LinearGravityModifier gravityModifier = new LinearGravityModifier();
+            gravityModifier.Gravity = new Vector2(300, 300);
             EmitterEn1 = Content.Load<ProjectMercury.Emitters.PolygonEmitter>("Particals\\enemyparital1");
             EmitterEn1.ParticleTexture = Content.Load<Texture2D>("particals\\flowerburst");
             EmitterEn1.Initialise();

@@ -675,36 +675,36 @@ namespace ValmeRa
             {
                 if (GottenMsg.Length > 4 && GottenMsg.Length < TotalNumberOfLevels)
                 {
-                    string Exetention = GottenMsg.Substring(GottenMsg.Length - 4);
-                    if (Exetention == LevelExtention)
+                    string mapFileName = GottenMsg.Substring(GottenMsg.Length - 4);
+                    if (mapFileName == LevelExtention)
                     {
-                        Exetention = GottenMsg;
+                        mapFileName = GottenMsg;
                     }
                     else
                     {
-                        Exetention = GottenMsg + LevelExtention;
+                        mapFileName = GottenMsg + LevelExtention;
                     }
-                    string list = "";
-                    for (int i = 0; i < Exetention.Length; i++)
+                    string illegalCharacters = "";
+                    for (int i = 0; i < mapFileName.Length; i++)
                     {
 
-                        if (!FontPack.DebugFont.Characters.Contains(Exetention[i]))
+                        if (!FontPack.DebugFont.Characters.Contains(mapFileName[i]))
                         {
-                            list += Exetention[i] + ", ";
+                            illegalCharacters += mapFileName[i] + ", ";
                         }
                     }
-                    if (list.Length == 0)
+                    if (illegalCharacters.Length == 0)
                     {
                         try
                         {
                             StorageContainer container = DeviceHander.MainDevice.OpenContainer("Levels");
-                            string filename = Path.Combine(container.Path, Exetention);
+                            string filename = Path.Combine(container.Path, mapFileName);
 
                             if (!File.Exists(filename))  //check if a file already exists
                             {
                                 //save here
                                 container.Dispose();
-                                LevelSavingLoading.Save(Exetention);
+                                LevelSavingLoading.Save(mapFileName);
                                 SaveCompleate = true;
                                 leveleditorcurrentfilename = GottenMsg;
                             }
@@ -712,7 +712,7 @@ namespace ValmeRa
                             {
                                 container.Dispose();
                                 MessageBoxHander.NewMsgConfirm("File Already Exists!", "Do you wish to override?");
-                                WaitForUsrPathName = Exetention;
+                                WaitForUsrPathName = mapFileName;
                                 WaitForUsrConfermation = true;
                                 UsrPathname = GottenMsg;
 
@@ -725,7 +725,7 @@ namespace ValmeRa
                     }
                     else
                     {
-                        MessageBoxHander.NewMsg("Erorr", "File name not valid", (list.Length / 3).ToString() + " Illegal characters found");
+                        MessageBoxHander.NewMsg("Erorr", "File name not valid", (illegalCharacters.Length / 3).ToString() + " Illegal characters found");
                         return;
                     }
                 }
