@@ -51,14 +51,14 @@ namespace ValmeRa
                 //
                 //  Pause Game
                 //
-                _Can_Operate = true;
+                _Thread_Busy = true;
             }
             else
             {
                 //
                 //  Un pause game
                 //
-                _Can_Operate = false;
+                _Thread_Busy = false;
             }
             if (!_Can_Load)
             {

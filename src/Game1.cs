@@ -332,7 +332,7 @@ namespace ValmeRa
         public bool _Thread_Phyiscs_Prossesing_Save = false;
         private AutoResetEvent PhysicsStartThread = new AutoResetEvent(false);
         private AutoResetEvent RenderStartThread = new AutoResetEvent(false);
-        public bool _Can_Operate = false;
+        public bool _Thread_Busy = false;
         public bool _Can_Load = false;
         public int LevelPart = 0;
         #endregion
