@@ -33,7 +33,7 @@ namespace ValmeRa
                 {
                     _Loading_Screen_Clould_Layer[c] += 0.3f;
                 }
-                _Loading_Screen_Coins_Pos[c] = new Vector2((float)RandomNumber.Next(1280), (float)RandomNumber.Next(720));
+                _Loading_Screen_Coins_Pos[c] = new Vector2(RandomNumber.Next(1280), RandomNumber.Next(720));
             }
             LoadingScreen = Content.Load<Texture2D>("imgs\\gui\\loadingscreen");
             GuiTextureRsLogo = Content.Load<Texture2D>("imgs\\gui\\rslogo");
@@ -54,8 +54,8 @@ namespace ValmeRa
             gameBatch = new SpriteBatch(GraphicsDevice);
             guiBatch = new SpriteBatch(GraphicsDevice);
             Camera = new CameraClass(Vector2.Zero, ViewPort, this);
-            LinearGravityModifier lgm = new LinearGravityModifier();
-            lgm.Gravity = new Vector2(300, 300);
+            LinearGravityModifier gravityModifier = new LinearGravityModifier();
+            gravityModifier.Gravity = new Vector2(300, 300);
             EmitterEn1 = Content.Load<ProjectMercury.Emitters.PolygonEmitter>("Particals\\enemyparital1");
             EmitterEn1.ParticleTexture = Content.Load<Texture2D>("particals\\flowerburst");
             EmitterEn1.Initialise();

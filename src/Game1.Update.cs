@@ -51,14 +51,14 @@ namespace ValmeRa
                 //
                 //  Pause Game
                 //
-                _Can_Operate = true;
+                _Thread_Busy = true;
             }
             else
             {
                 //
                 //  Un pause game
                 //
-                _Can_Operate = false;
+                _Thread_Busy = false;
             }
             if (!_Can_Load)
             {
@@ -469,7 +469,7 @@ namespace ValmeRa
 
                                                             if (GameGravityFields[v].rect.Contains(p1))
                                                             {
-                                                                GameObjects[i].body.ApplyForceAtWorldPoint(GameGravityFields[v].gravity * GameObjects[i].body.Mass / (float)GameObjects[i].Col.WorldVertices.Count, new Vector2((float)p1.X, (float)p1.Y));
+                                                                GameObjects[i].body.ApplyForceAtWorldPoint(GameGravityFields[v].gravity * GameObjects[i].body.Mass / GameObjects[i].Col.WorldVertices.Count, new Vector2(p1.X, p1.Y));
                                                             }
                                                         } 
                                                     }
@@ -508,7 +508,7 @@ namespace ValmeRa
 
 
                 #endregion
-                MovementMatrix = Matrix.CreateTranslation(new Vector3(-(float)(ViewPort.Width / 2), -(float)(ViewPort.Height / 2), 0));
+                MovementMatrix = Matrix.CreateTranslation(new Vector3(-(ViewPort.Width / 2), -(ViewPort.Height / 2), 0));
                 MovementMatrix *= Matrix.CreateTranslation(new Vector3(-(Camera.pos), 0));
                 if (GameMode)
                 {
@@ -675,36 +675,36 @@ namespace ValmeRa
             {
                 if (GottenMsg.Length > 4 && GottenMsg.Length < TotalNumberOfLevels)
                 {
-                    string Exetention = GottenMsg.Substring(GottenMsg.Length - 4);
-                    if (Exetention == LevelExtention)
+                    string mapFileName = GottenMsg.Substring(GottenMsg.Length - 4);
+                    if (mapFileName == LevelExtention)
                     {
-                        Exetention = GottenMsg;
+                        mapFileName = GottenMsg;
                     }
                     else
                     {
-                        Exetention = GottenMsg + LevelExtention;
+                        mapFileName = GottenMsg + LevelExtention;
                     }
-                    string list = "";
-                    for (int i = 0; i < Exetention.Length; i++)
+                    string illegalCharacters = "";
+                    for (int i = 0; i < mapFileName.Length; i++)
                     {
 
-                        if (!FontPack.DebugFont.Characters.Contains(Exetention[i]))
+                        if (!FontPack.DebugFont.Characters.Contains(mapFileName[i]))
                         {
-                            list += Exetention[i] + ", ";
+                            illegalCharacters += mapFileName[i] + ", ";
                         }
                     }
-                    if (list.Length == 0)
+                    if (illegalCharacters.Length == 0)
                     {
                         try
                         {
                             StorageContainer container = DeviceHander.MainDevice.OpenContainer("Levels");
-                            string filename = Path.Combine(container.Path, Exetention);
+                            string filename = Path.Combine(container.Path, mapFileName);
 
                             if (!File.Exists(filename))  //check if a file already exists
                             {
                                 //save here
                                 container.Dispose();
-                                LevelSavingLoading.Save(Exetention);
+                                LevelSavingLoading.Save(mapFileName);
                                 SaveCompleate = true;
                                 leveleditorcurrentfilename = GottenMsg;
                             }
@@ -712,7 +712,7 @@ namespace ValmeRa
                             {
                                 container.Dispose();
                                 MessageBoxHander.NewMsgConfirm("File Already Exists!", "Do you wish to override?");
-                                WaitForUsrPathName = Exetention;
+                                WaitForUsrPathName = mapFileName;
                                 WaitForUsrConfermation = true;
                                 UsrPathname = GottenMsg;
 
@@ -725,7 +725,7 @@ namespace ValmeRa
                     }
                     else
                     {
-                        MessageBoxHander.NewMsg("Erorr", "File name not valid", (list.Length / 3).ToString() + " Illegal characters found");
+                        MessageBoxHander.NewMsg("Erorr", "File name not valid", (illegalCharacters.Length / 3).ToString() + " Illegal characters found");
                         return;
                     }
                 }
