@@ -19,76 +19,76 @@ namespace ValmeRa
     }
     public class Helpers
     {
-        public struct N_To_T
+        public struct CharToGlyph
         {
             public byte _out;
             public char _in;
         }
         static byte spacing = 0;
-        static N_To_T[] NArray;
+        static CharToGlyph[] Glyphs;
         public static void buildtext()
         {
-            NArray = new N_To_T[57];
-            NArray[00]._in = 'a';
-            NArray[01]._in = 'b';
-            NArray[02]._in = 'c';
-            NArray[03]._in = 'd';
-            NArray[04]._in = 'e';
-            NArray[05]._in = 'f';
-            NArray[06]._in = 'g';
-            NArray[07]._in = 'h';
-            NArray[08]._in = 'i';
-            NArray[09]._in = 'j';
-            NArray[10]._in = 'k';
-            NArray[11]._in = 'l';
-            NArray[12]._in = 'm';
-            NArray[13]._in = 'n';
-            NArray[14]._in = 'o';
-            NArray[15]._in = 'p';
-            NArray[16]._in = 'q';
-            NArray[17]._in = 'r';
-            NArray[18]._in = 's';
-            NArray[19]._in = 't';
-            NArray[20]._in = 'u';
-            NArray[21]._in = 'v';
-            NArray[22]._in = 'w';
-            NArray[23]._in = 'x';
-            NArray[24]._in = 'y';
-            NArray[25]._in = 'z';
-            NArray[26]._in = 'A';
-            NArray[27]._in = 'B';
-            NArray[28]._in = 'C';
-            NArray[29]._in = 'D';
-            NArray[30]._in = 'E';
-            NArray[31]._in = 'F';
-            NArray[32]._in = 'G';
-            NArray[33]._in = 'H';
-            NArray[34]._in = 'I';
-            NArray[35]._in = 'J';
-            NArray[36]._in = 'K';
-            NArray[37]._in = 'L';
-            NArray[38]._in = 'M';
-            NArray[39]._in = 'N';
-            NArray[40]._in = 'O';
-            NArray[41]._in = 'P';
-            NArray[42]._in = 'Q';
-            NArray[43]._in = 'R';
-            NArray[44]._in = 'S';
-            NArray[45]._in = 'T';
-            NArray[46]._in = 'U';
-            NArray[47]._in = 'V';
-            NArray[48]._in = 'W';
-            NArray[49]._in = 'X';
-	        NArray[50]._in = 'Y';
-            NArray[51]._in = 'Z';
-            NArray[52]._in = ',';
-	        NArray[53]._in = '.';
-	        NArray[54]._in = ':';
-	        NArray[55]._in = '\"';
-	        NArray[56]._in = '\"';
-            for (byte i = 0; i < NArray.Length; i++)
+            Glyphs = new CharToGlyph[57];
+            Glyphs[00]._in = 'a';
+            Glyphs[01]._in = 'b';
+            Glyphs[02]._in = 'c';
+            Glyphs[03]._in = 'd';
+            Glyphs[04]._in = 'e';
+            Glyphs[05]._in = 'f';
+            Glyphs[06]._in = 'g';
+            Glyphs[07]._in = 'h';
+            Glyphs[08]._in = 'i';
+            Glyphs[09]._in = 'j';
+            Glyphs[10]._in = 'k';
+            Glyphs[11]._in = 'l';
+            Glyphs[12]._in = 'm';
+            Glyphs[13]._in = 'n';
+            Glyphs[14]._in = 'o';
+            Glyphs[15]._in = 'p';
+            Glyphs[16]._in = 'q';
+            Glyphs[17]._in = 'r';
+            Glyphs[18]._in = 's';
+            Glyphs[19]._in = 't';
+            Glyphs[20]._in = 'u';
+            Glyphs[21]._in = 'v';
+            Glyphs[22]._in = 'w';
+            Glyphs[23]._in = 'x';
+            Glyphs[24]._in = 'y';
+            Glyphs[25]._in = 'z';
+            Glyphs[26]._in = 'A';
+            Glyphs[27]._in = 'B';
+            Glyphs[28]._in = 'C';
+            Glyphs[29]._in = 'D';
+            Glyphs[30]._in = 'E';
+            Glyphs[31]._in = 'F';
+            Glyphs[32]._in = 'G';
+            Glyphs[33]._in = 'H';
+            Glyphs[34]._in = 'I';
+            Glyphs[35]._in = 'J';
+            Glyphs[36]._in = 'K';
+            Glyphs[37]._in = 'L';
+            Glyphs[38]._in = 'M';
+            Glyphs[39]._in = 'N';
+            Glyphs[40]._in = 'O';
+            Glyphs[41]._in = 'P';
+            Glyphs[42]._in = 'Q';
+            Glyphs[43]._in = 'R';
+            Glyphs[44]._in = 'S';
+            Glyphs[45]._in = 'T';
+            Glyphs[46]._in = 'U';
+            Glyphs[47]._in = 'V';
+            Glyphs[48]._in = 'W';
+            Glyphs[49]._in = 'X';
+	        Glyphs[50]._in = 'Y';
+            Glyphs[51]._in = 'Z';
+            Glyphs[52]._in = ',';
+	        Glyphs[53]._in = '.';
+	        Glyphs[54]._in = ':';
+	        Glyphs[55]._in = '\"';
+	        Glyphs[56]._in = '\"';
+            for (byte i = 0; i < Glyphs.Length; i++)
             {
-                NArray[i]._out = i;
+                Glyphs[i]._out = i;
             }
         }
         public static void DrawNumbers(ref AnimatedTexture2D tex, ref SpriteBatch sb, Vector2 pos, int number)
@@ -98,16 +98,16 @@ namespace ValmeRa
                 number = 0;
             }
             string num = number.ToString();
-            byte[] convertsto = new byte[num.Length];
+            byte[] digits = new byte[num.Length];
             for (byte i = 0; i < num.Length; i++)
             {
-                convertsto[i] = Convert.ToByte(num.Substring(i, 1));
+                digits[i] = Convert.ToByte(num.Substring(i, 1));
             }
             spacing = 0;
             for (byte i = 0; i < num.Length; i++)
             {
-                tex.DrawFrame(convertsto[i], ref sb, pos + new Vector2(spacing, 0), Color.White, 0.8f);
-                if (convertsto[i] == 1)
+                tex.DrawFrame(digits[i], ref sb, pos + new Vector2(spacing, 0), Color.White, 0.8f);
+                if (digits[i] == 1)
                 {
                     spacing += 20;
                 }
@@ -124,16 +124,16 @@ namespace ValmeRa
                 number = 0;
             }
             string num = number.ToString();
-            byte[] convertsto = new byte[num.Length];
+            byte[] digits = new byte[num.Length];
             for (byte i = 0; i < num.Length; i++)
             {
-                convertsto[i] = Convert.ToByte(num.Substring(i, 1));
+                digits[i] = Convert.ToByte(num.Substring(i, 1));
             }
             spacing = 0;
             for (byte i = 0; i < num.Length; i++)
             {
-                tex.DrawFrame(convertsto[i], ref sb, pos + new Vector2(spacing * scale, 0), Color.White, scale);
-                if (convertsto[i] == 1)
+                tex.DrawFrame(digits[i], ref sb, pos + new Vector2(spacing * scale, 0), Color.White, scale);
+                if (digits[i] == 1)
                 {
                     spacing += 20;
                 }
@@ -149,14 +149,14 @@ namespace ValmeRa
             byte[] indexes = new byte[text.Length];
             for (int j = 0; j < text.Length; j++)
             {
-                for (byte i = 0; i < NArray.Length; i++)
+                for (byte i = 0; i < Glyphs.Length; i++)
                 {
-                    if (NArray[i]._in == text[j])
+                    if (Glyphs[i]._in == text[j])
                     {
-                        indexes[j] = NArray[i]._out;
+                        indexes[j] = Glyphs[i]._out;
                         break;
                     }
-                    else if (i == NArray.Length - 1)
+                    else if (i == Glyphs.Length - 1)
                     {
                         indexes[j] = 255;
                     }
@@ -199,14 +199,14 @@ namespace ValmeRa
             byte[] indexes = new byte[text.Length];
             for (int j = 0; j < text.Length; j++)
             {
-                for (byte i = 0; i < NArray.Length; i++)
+                for (byte i = 0; i < Glyphs.Length; i++)
                 {
-                    if (NArray[i]._in == text[j])
+                    if (Glyphs[i]._in == text[j])
                     {
-                        indexes[j] = NArray[i]._out;
+                        indexes[j] = Glyphs[i]._out;
                         break;
                     }
-                    else if (i == NArray.Length - 1)
+                    else if (i == Glyphs.Length - 1)
                     {
                         indexes[j] = 255;
                         break;
