@@ -217,7 +217,7 @@ namespace ValmeRa
             {
                 if (indexes[i] != 255)
                 {
-                    sb.Draw(tex, pos + new Vector2((float)lenght * scale, 0), new Rectangle(0, indexes[i] * 58 + 10, tex.Width, 58), Color.White, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
+                    sb.Draw(tex, pos + new Vector2(lenght * scale, 0), new Rectangle(0, indexes[i] * 58 + 10, tex.Width, 58), Color.White, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
                 }
                 if (indexes[i] == 19 || indexes[i] == 8 || indexes[i] == 17 || indexes[i] == 9 || indexes[i] == 11 || indexes[i] == 35 || indexes[i] == 255)
                 {
