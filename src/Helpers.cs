@@ -277,14 +277,14 @@ namespace ValmeRa
         static int frames = 0;
         static string Fps = "";
         public static float FpsIntervel = 1000;
-        static float sec;
+        static float elapsedMs;
         public static string CalFps(ref GameTime Time)
         {
             ++frames;
-            sec += (float)Time.ElapsedGameTime.TotalMilliseconds;
-            if (sec > FpsIntervel)
+            elapsedMs += (float)Time.ElapsedGameTime.TotalMilliseconds;
+            if (elapsedMs > FpsIntervel)
             {
-                sec -= FpsIntervel;
+                elapsedMs -= FpsIntervel;
                 Fps = ("Fps: " + (frames * (1000 / FpsIntervel))).ToString();
                 frames = 0;
             }
