@@ -79,7 +79,7 @@ namespace ValmeRa
             else
             {
                 guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(0, MaxObjects/3, 1280, MaxObjects*11/6), Color.Black);
-                TimeSpan time2 = new TimeSpan((long)timerun * 1000000);
+                TimeSpan runTime = new TimeSpan((long)timerun * 1000000);
                 Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(400.0f, 150.0f), "Game Over", 1.9f);
                 Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(200.0f, 400.0f), "Restart");
                 Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(200.0f, 500.0f), "Exit");
@@ -99,24 +99,24 @@ namespace ValmeRa
                 if (CurrentTimeRun.Minutes < 10)
                 {
                     Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1000.0f, 410.0f), 0);
-                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1030.0f, 410.0f), time2.Minutes);
+                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1030.0f, 410.0f), runTime.Minutes);
                 }
                 else
                 {
-                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1000.0f, 410.0f), time2.Minutes);
+                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1000.0f, 410.0f), runTime.Minutes);
                 }
                 Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(1060.0f, 400.0f), ":");
-                if (time2.Seconds < 10)
+                if (runTime.Seconds < 10)
                 {
                     Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1080.0f, 410.0f), 0);
-                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1110.0f, 410.0f), time2.Seconds);
+                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1110.0f, 410.0f), runTime.Seconds);
                 }
                 else
                 {
-                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1080.0f, 410.0f), time2.Seconds);
+                    Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1080.0f, 410.0f), runTime.Seconds);
                 }
                 Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(1140.0f, 400.0f), ":");
-                Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1160.0f, 410.0f), time2.Milliseconds / 100);
+                Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1160.0f, 410.0f), runTime.Milliseconds / 100);
             }
         }
         public void OnSignOut()
@@ -247,35 +247,35 @@ namespace ValmeRa
             }
             if (kb.IsKeyDown(Keys.D) && lastkb.IsKeyUp(Keys.D))
             {
-                bool pro1 = true;
-                bool pro2 = true;
+                bool scoreMissing = true;
+                bool levelMissing = true;
                 if (GamerTagToRemove != "" && ScoreToRemove != 0 && LevelToRemove != "")
                 {
                     Highscore[] scores = new Highscore[50];
-                    int gettingscore = GloableScores.GetHighscores(scores, GamerTagToRemove);
-                    if (gettingscore > 0)
+                    int scoreCount = GloableScores.GetHighscores(scores, GamerTagToRemove);
+                    if (scoreCount > 0)
                     {
-                        foreach (Highscore ret in scores)
+                        foreach (Highscore entry in scores)
                         {
-                            if (ret != null)
+                            if (entry != null)
                             {
-                                if ((Math.Abs(ret.Score) == ScoreToRemove && ret.Message == LevelToRemove) || (ret.Score == ScoreToRemove && ret.Message == LevelToRemove))
+                                if ((Math.Abs(entry.Score) == ScoreToRemove && entry.Message == LevelToRemove) || (entry.Score == ScoreToRemove && entry.Message == LevelToRemove))
                                 {
                                     GamerTagToRemove = "";
                                     ScoreToRemove = 0;
                                     LevelToRemove = "";
-                                    pro1 = false;
-                                    pro2 = false;
+                                    scoreMissing = false;
+                                    levelMissing = false;
                                 }
                                 else
                                 {
-                                    if ((ret.Score == ScoreToRemove || Math.Abs(ret.Score) == ScoreToRemove))
+                                    if ((entry.Score == ScoreToRemove || Math.Abs(entry.Score) == ScoreToRemove))
                                     {
-                                        pro1 = false;
+                                        scoreMissing = false;
                                     }
-                                    if ((ret.Message == LevelToRemove))
+                                    if ((entry.Message == LevelToRemove))
                                     {
-                                        pro2 = false;
+                                        levelMissing = false;
                                     }
                                 }
                             }
@@ -295,13 +295,13 @@ namespace ValmeRa
                 }
                 if (MessageBoxHander.Is_Showing_Msg == false)
                 {
-                    if (pro1)
+                    if (scoreMissing)
                     {
                         MessageBoxHander.NewMsg("Error", "Score does not exist for the player");
                     }
                     if (MessageBoxHander.Is_Showing_Msg == false)
                     {
-                        if (pro2)
+                        if (levelMissing)
                         {
                             MessageBoxHander.NewMsg("Error", "Level does not exist for the player");
                         }
