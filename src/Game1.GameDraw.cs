@@ -564,10 +564,10 @@ namespace ValmeRa
                 
                 if(NumberOfAnimalsRemaining > 9)
                 {
-                    byte temp = (byte)(NumberOfAnimalsRemaining / 10);
+                    byte tens = (byte)(NumberOfAnimalsRemaining / 10);
 
-                    NumberSystem.DrawFrame(temp, ref guiBatch, new Vector2(1100, 100), Color.White);
-                    NumberSystem.DrawFrame((byte)(NumberOfAnimalsRemaining - (temp * 10)), ref guiBatch, new Vector2(1125, 100), Color.White);
+                    NumberSystem.DrawFrame(tens, ref guiBatch, new Vector2(1100, 100), Color.White);
+                    NumberSystem.DrawFrame((byte)(NumberOfAnimalsRemaining - (tens * 10)), ref guiBatch, new Vector2(1125, 100), Color.White);
                 }
                 else
                 {
