@@ -294,7 +294,7 @@ namespace ValmeRa
                 {
                     if (GameRegions[k].Type == 0 && GameRegions[k].Activated == false)
                     {
-                        CheckPointEmitter.Trigger(new Vector2((float)GameRegions[k].Rect.X, (float)GameRegions[k].Rect.Y) + new Vector2(50, 50));
+                        CheckPointEmitter.Trigger(new Vector2(GameRegions[k].Rect.X, GameRegions[k].Rect.Y) + new Vector2(50, 50));
                     }
                 }
             }

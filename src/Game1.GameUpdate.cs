@@ -650,7 +650,7 @@ namespace ValmeRa
 
                     if (NumberOfLivingPlayers != 0)
                     {
-                        PlayerCordsAve /= (float)NumberOfLivingPlayers;
+                        PlayerCordsAve /= NumberOfLivingPlayers;
 
                         Camera.Update(PlayerCordsAve);
                     }
