@@ -578,8 +578,8 @@ namespace ValmeRa
                         }
                     }
 
-                    if (PowerUpPointer > 20) {
-                        PowerUpPointer = 20;
+                    if (PowerUpPointer > MaxPowerUPs) {
+                        PowerUpPointer = MaxPowerUPs;
                     }
 
                     for (int i = 0; i < PowerUpPointer; i++)
