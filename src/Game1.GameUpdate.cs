@@ -126,8 +126,7 @@ namespace ValmeRa
                       if (DeleteFile) {
                           if (MessageBoxHander.Confirm)
                           {
-                              StorageContainer storageContainer = null;
-                              storageContainer = DeviceHander.MainDevice.OpenContainer("Levels");
+                              StorageContainer storageContainer = DeviceHander.MainDevice.OpenContainer("Levels");
                               string filePath = Path.Combine(storageContainer.Path, filenames[filenumberselected]);
                               if (File.Exists(filePath))
                               {
