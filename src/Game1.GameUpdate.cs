@@ -126,8 +126,7 @@ namespace ValmeRa
                       if (DeleteFile) {
                           if (MessageBoxHander.Confirm)
                           {
-                              StorageContainer storageContainer = null;
-                              storageContainer = DeviceHander.MainDevice.OpenContainer("Levels");
+                              StorageContainer storageContainer = DeviceHander.MainDevice.OpenContainer("Levels");
                               string filePath = Path.Combine(storageContainer.Path, filenames[filenumberselected]);
                               if (File.Exists(filePath))
                               {
@@ -578,8 +577,8 @@ namespace ValmeRa
                         }
                     }
 
-                    if (PowerUpPointer > 20) {
-                        PowerUpPointer = 20;
+                    if (PowerUpPointer > MaxPowerUPs) {
+                        PowerUpPointer = MaxPowerUPs;
                     }
 
                     for (int i = 0; i < PowerUpPointer; i++)
@@ -650,7 +649,7 @@ namespace ValmeRa
 
                     if (NumberOfLivingPlayers != 0)
                     {
-                        PlayerCordsAve /= (float)NumberOfLivingPlayers;
+                        PlayerCordsAve /= NumberOfLivingPlayers;
 
                         Camera.Update(PlayerCordsAve);
                     }
