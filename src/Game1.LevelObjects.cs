@@ -62,7 +62,7 @@ namespace ValmeRa
 
                 if (!i)
                 {
-                    if (PowerUpPointer < 20)
+                    if (PowerUpPointer < MaxPowerUPs)
                     {
                         PowerUps[PowerUpPointer] = new PowerUpClass(this, pos, weapon);
                         if (ParashootMode)
@@ -95,7 +95,7 @@ namespace ValmeRa
 
                 if (!l)
                 {
-                    if (PowerUpPointer < 20)
+                    if (PowerUpPointer < MaxPowerUPs)
                     {
                         if (Guide.IsTrialMode)
                             if (Players[0].Helth < 3f)
@@ -205,7 +205,7 @@ namespace ValmeRa
                 }
             }
 
-            if (!found && Enimeypointer < 20)
+            if (!found && Enimeypointer < MaxEnimeys)
             {
                 GameEnimeys[Enimeypointer] = new EnemeyClass(this, pos, Idnumber, Difficulty);
                 if (Players[0].body.Position.X < pos.X)
@@ -243,7 +243,7 @@ namespace ValmeRa
                 }
             }
 
-            if (!found && EnimeyEmitterPointer < 20)
+            if (!found && EnimeyEmitterPointer < MaxEnimeyEmitters)
             {
                 GameEnimeyEmitters[EnimeyEmitterPointer] = new Enimy_Emitter(this, gameMouse.RealGamePos);
                 EnimeyEmitterPointer++;
@@ -389,7 +389,7 @@ namespace ValmeRa
                     break;
                 }
             }
-            if (!found && gravityfieldpointer < 50)
+            if (!found && gravityfieldpointer < MaxGravityFields)
             {
                 GameGravityFields[gravityfieldpointer] = new GravityFieldClass(new Rectangle((int)gameMouse.RealGamePos.X - (ButtonHandler.TaskBar.Width / 2), (int)gameMouse.RealGamePos.Y - (ButtonHandler.TaskBar.Height / 2), ButtonHandler.TaskBar.Width, ButtonHandler.TaskBar.Height), new Vector2(0, -9.81f), true);
                 gravityfieldpointer++;
@@ -408,7 +408,7 @@ namespace ValmeRa
                     break;
                 }
             }
-            if (!found && SwitchPointer < 20)
+            if (!found && SwitchPointer < MaxSwitches)
             {
                 GameSwitchs[SwitchPointer] = new SwitchesClass(this, new Vector2(gameMouse.RealGamePos.X, gameMouse.RealGamePos.Y), ButtonHandler.Rotation);
                 SwitchPointer++;
@@ -454,7 +454,7 @@ namespace ValmeRa
                 }
             }
 
-            if (!found && RegionPointer < 20)
+            if (!found && RegionPointer < MaxRegions)
             {
                 GameRegions[RegionPointer] = new RegionClass(0, gameMouse.RealGamePos, this);
                 RegionPointer++;
