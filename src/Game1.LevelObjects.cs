@@ -34,14 +34,14 @@ namespace ValmeRa
                 }
             if (RandomNumber.Next(MaxTurrets) >= 9)//drop a gun if true
             {
-                Boolean i = false;
-                int j = 0;
-                for (int ii = 0; ii < PowerUpPointer; ii++)
+                Boolean foundFree = false;
+                int freeSlot = 0;
+                for (int i = 0; i < PowerUpPointer; i++)
                 {
-                    if (PowerUps[ii] == null)
+                    if (PowerUps[i] == null)
                     {
-                        i = true;
-                        j = ii;
+                        foundFree = true;
+                        freeSlot = i;
                         break;
                     }
                 }
@@ -60,7 +60,7 @@ namespace ValmeRa
                     weapon = 3;
                 }
 
-                if (!i)
+                if (!foundFree)
                 {
                     if (PowerUpPointer < MaxPowerUPs)
                     {
@@ -73,27 +73,27 @@ namespace ValmeRa
                 }
                 else
                 {
-                    PowerUps[j] = new PowerUpClass(this, pos, weapon);
+                    PowerUps[freeSlot] = new PowerUpClass(this, pos, weapon);
                     if (ParashootMode)
-                        PowerUps[j].body.IgnoreGravity = true;
+                        PowerUps[freeSlot].body.IgnoreGravity = true;
                 }
             }
             else if (RandomNumber.Next(9) > 5) //drop a helth pick up if true
             {
 
-                Boolean l = false;
-                int m = 0;
-                for (int l1 = 0; l1 < PowerUpPointer; l1++)
+                Boolean foundFree = false;
+                int freeSlot = 0;
+                for (int i = 0; i < PowerUpPointer; i++)
                 {
-                    if (PowerUps[l1] == null)
+                    if (PowerUps[i] == null)
                     {
-                        l = true;
-                        m = l1;
+                        foundFree = true;
+                        freeSlot = i;
                         break;
                     }
                 }
 
-                if (!l)
+                if (!foundFree)
                 {
                     if (PowerUpPointer < MaxPowerUPs)
                     {
@@ -115,14 +115,14 @@ namespace ValmeRa
                 {
                     if (Guide.IsTrialMode)
                         if (Players[0].Helth < 3f)
-                            PowerUps[m] = new PowerUpClass(this, pos, 3);
+                            PowerUps[freeSlot] = new PowerUpClass(this, pos, 3);
                         else
-                            PowerUps[m] = new PowerUpClass(this, pos, 0);
+                            PowerUps[freeSlot] = new PowerUpClass(this, pos, 0);
                     else
-                        PowerUps[m] = new PowerUpClass(this, pos, 0);
+                        PowerUps[freeSlot] = new PowerUpClass(this, pos, 0);
 
                     if (ParashootMode)
-                        PowerUps[m].body.IgnoreGravity = true;
+                        PowerUps[freeSlot].body.IgnoreGravity = true;
                 }
 
             }
