@@ -197,14 +197,14 @@ namespace ValmeRa
                      //used to change the size or strength of individual objects/gravity
                     if (kb.IsKeyDown(Keys.Up) || (Pad1.ThumbSticks.Right.Y >= 0.2f) && (Pad1.Triggers.Right < 0.5f))
                     {
-                        Boolean No = true;
+                        Boolean nothingSelected = true;
                         for (int i = 0; i < ObjectPointer; i++)
                         {
                             if (GameObjects[i] != null)
                             {
                                 if (GameObjects[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     GameObjects[i].Col.RestitutionCoefficient += 0.01f;
                                     if (GameObjects[i].Col.RestitutionCoefficient > 1)
                                     {
@@ -213,7 +213,7 @@ namespace ValmeRa
                                 }
                             }
                         }
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < gravityfieldpointer; i++)
                             {
@@ -221,7 +221,7 @@ namespace ValmeRa
                                 {
                                     if (GameGravityFields[i].Selected && GameGravityFields[i].RectField)
                                     {
-                                        No = false;
+                                        nothingSelected = false;
                                         if (GameGravityFields[i].rect.Height > MaxTurrets)
                                         {
                                             GameGravityFields[i].rect.Height -= MaxTurrets;
@@ -230,13 +230,13 @@ namespace ValmeRa
                                 }
                             }
                         }
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < SwitchPointer; i++)
                             {
                                 if (GameSwitchs[i] != null && GameSwitchs[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     GameSwitchs[i].timer += 10;
                                 }
                             }
@@ -247,13 +247,13 @@ namespace ValmeRa
 
                             if (LastPad1.ThumbSticks.Right.Y < 0.2f)
                             {
-                                if (No)
+                                if (nothingSelected)
                                 {
                                     for (int i = 0; i < BackdropPointer; i++)
                                     {
                                         if (GameBackDrops[i] != null && GameBackDrops[i].Selected)
                                         {
-                                            No = false;
+                                            nothingSelected = false;
                                             if (GameBackDrops[i].Layer < 1.5f)
                                             {
                                                 GameBackDrops[i].Pos += Camera.pos*0.1f;
@@ -275,13 +275,13 @@ namespace ValmeRa
                         }
 
 
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < TurretPointer; i++)
                             {
                                 if (GameTurrets[i] != null && GameTurrets[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     if (GameTurrets[i].TargetArea < 1000)
                                     {
                                         GameTurrets[i].TargetArea++;
@@ -290,13 +290,13 @@ namespace ValmeRa
                             }
                         }
 
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < EnimeyEmitterPointer; i++)
                             {
                                 if (GameEnimeyEmitters[i] != null && GameEnimeyEmitters[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     GameEnimeyEmitters[i].TimeRequiredToRelease += 10f;
                                 }
                             }
@@ -305,14 +305,14 @@ namespace ValmeRa
                     if (kb.IsKeyDown(Keys.Down) || ((Pad1.ThumbSticks.Right.Y <= -0.2f) && (Pad1.Triggers.Right < 0.5f)))
                     {
 
-                        Boolean No = true;
+                        Boolean nothingSelected = true;
                         for (int i = 0; i < ObjectPointer; i++)
                         {
                             if (GameObjects[i] != null)
                             {
                                 if (GameObjects[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     GameObjects[i].Col.RestitutionCoefficient -= 0.01f;
                                     if (GameObjects[i].Col.RestitutionCoefficient < 0)
                                     {
@@ -321,7 +321,7 @@ namespace ValmeRa
                                 }
                             }
                         }
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < gravityfieldpointer; i++)
                             {
@@ -329,7 +329,7 @@ namespace ValmeRa
                                 {
                                     if (GameGravityFields[i].Selected && GameGravityFields[i].RectField)
                                     {
-                                        No = false;
+                                        nothingSelected = false;
                                         if (GameGravityFields[i].rect.Height < 3000)
                                         {
                                             GameGravityFields[i].rect.Height += MaxTurrets;
@@ -338,13 +338,13 @@ namespace ValmeRa
                                 }
                             }
                         }
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < SwitchPointer; i++)
                             {
                                 if (GameSwitchs[i] != null && GameSwitchs[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     if (GameSwitchs[i].timer > 0)
                                     {
                                         GameSwitchs[i].timer -= 10;
@@ -358,13 +358,13 @@ namespace ValmeRa
                         {
                             if (LastPad1.ThumbSticks.Right.Y > -0.2f)
                             {
-                                if (No)
+                                if (nothingSelected)
                                 {
                                     for (int i = 0; i < BackdropPointer; i++)
                                     {
                                         if (GameBackDrops[i] != null && GameBackDrops[i].Selected)
                                         {
-                                            No = false;
+                                            nothingSelected = false;
                                             if (GameBackDrops[i].Layer > 0.1)
                                             {
                                                 GameBackDrops[i].Pos -= Camera.pos*0.1f;
@@ -376,13 +376,13 @@ namespace ValmeRa
                                 }
                             }
                         }
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < TurretPointer; i++)
                             {
                                 if (GameTurrets[i] != null && GameTurrets[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     if (GameTurrets[i].TargetArea > MaxTurrets)
                                     {
                                         GameTurrets[i].TargetArea--;
@@ -391,13 +391,13 @@ namespace ValmeRa
                             }
                         }
 
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < EnimeyEmitterPointer; i++)
                             {
                                 if (GameEnimeyEmitters[i] != null && GameEnimeyEmitters[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     if (GameEnimeyEmitters[i].TimeRequiredToRelease > 100)
                                     {
                                         GameEnimeyEmitters[i].TimeRequiredToRelease -= 10f;
@@ -409,14 +409,14 @@ namespace ValmeRa
                     if (kb.IsKeyDown(Keys.Right) || ((Pad1.ThumbSticks.Right.X >= 0.2f) && (Pad1.Triggers.Right < 0.5f)))
                     {
 
-                        Boolean No = true;
+                        Boolean nothingSelected = true;
                         for (int i = 0; i < ObjectPointer; i++)
                         {
                             if (GameObjects[i] != null)
                             {
                                 if (GameObjects[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     if (GameObjects[i].body.IsStatic)
                                     {
                                         if (Pad1.IsConnected == false)
@@ -443,13 +443,13 @@ namespace ValmeRa
                                 }
                             }
                         }
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < gravityfieldpointer; i++)
                             {
                                 if (GameGravityFields[i] != null && GameGravityFields[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     if (Pad1.IsConnected == false)
                                     {
                                         if (GameGravityFields[i].rect.Width < 8000)
@@ -465,13 +465,13 @@ namespace ValmeRa
                             }
                         }
 
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < RegionPointer; i++)
                             {
                                 if (GameRegions[i] != null && GameRegions[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     if (lastkb.IsKeyUp(Keys.Right))
                                     {
                                         if (LastPad1.ThumbSticks.Right.X < 0.2f)
@@ -483,13 +483,13 @@ namespace ValmeRa
                             }
                         }
 
-                        if (No && lastkb.IsKeyUp(Keys.Right))
+                        if (nothingSelected && lastkb.IsKeyUp(Keys.Right))
                         {
                             for (int i = 0; i < EnimeyEmitterPointer; i++)
                             {
                                 if (GameEnimeyEmitters[i] != null && GameEnimeyEmitters[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
 
                                     GameEnimeyEmitters[i].Base_Amout_Remaing++;
 
@@ -500,14 +500,14 @@ namespace ValmeRa
                     if (kb.IsKeyDown(Keys.Left) || ((Pad1.ThumbSticks.Right.X <= -0.2f) && (Pad1.Triggers.Right < 0.5f)))
                     {
 
-                        Boolean No = true;
+                        Boolean nothingSelected = true;
                         for (int i = 0; i < ObjectPointer; i++)
                         {
                             if (GameObjects[i] != null)
                             {
                                 if (GameObjects[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     if (GameObjects[i].body.IsStatic)
                                     {
                                         if (Pad1.IsConnected == false)
@@ -538,13 +538,13 @@ namespace ValmeRa
                             }
                         }
 
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < gravityfieldpointer; i++)
                             {
                                 if (GameGravityFields[i] != null && GameGravityFields[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     if (GameGravityFields[i].rect.Width > MaxTurrets)
                                     {
                                         if (Pad1.IsConnected == false)
@@ -559,13 +559,13 @@ namespace ValmeRa
                                 }
                             }
                         }
-                        if (No)
+                        if (nothingSelected)
                         {
                             for (int i = 0; i < RegionPointer; i++)
                             {
                                 if (GameRegions[i] != null && GameRegions[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                     if (lastkb.IsKeyUp(Keys.Left))
                                     {
                                         if (LastPad1.ThumbSticks.Right.X > -0.2f)
@@ -580,13 +580,13 @@ namespace ValmeRa
                                 }
                             }
                         }
-                        if (No && lastkb.IsKeyUp(Keys.Left))
+                        if (nothingSelected && lastkb.IsKeyUp(Keys.Left))
                         {
                             for (int i = 0; i < EnimeyEmitterPointer; i++)
                             {
                                 if (GameEnimeyEmitters[i] != null && GameEnimeyEmitters[i].Selected)
                                 {
-                                    No = false;
+                                    nothingSelected = false;
                                         if (GameEnimeyEmitters[i].Base_Amout_Remaing > 1)
                                         {
                                             GameEnimeyEmitters[i].Base_Amout_Remaing -= 1;
