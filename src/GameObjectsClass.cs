@@ -225,8 +225,7 @@ namespace ValmeRa
                     float CollideAngle = (float)(Math.Atan2(collPointVector.Y, collPointVector.X));
                     if (geom1 > geom2) { if (CollideAngle == MathHelper.TwoPi) { CollideAngle = 0; } else { CollideAngle *= -1; } }//chekcs rotation of object
                     // calculates the relevent speed based on rotation of collision angle
-                    Vector2 RelevSpeed = Vector2.Zero;
-                    RelevSpeed = new Vector2((float)(Math.Cos(CollideAngle) * geom1.Body.LinearVelocity.X), (float)Math.Sin(CollideAngle) * geom1.Body.LinearVelocity.Y);
+                    Vector2 RelevSpeed = new Vector2((float)(Math.Cos(CollideAngle) * geom1.Body.LinearVelocity.X), (float)Math.Sin(CollideAngle) * geom1.Body.LinearVelocity.Y);
                     #region just for display
                     if (Math.Abs(RelevSpeed.X) < .1f) { RelevSpeed.X = 0; }//if speed is less then .1 make it noting
                     if (Math.Abs(RelevSpeed.Y) < .1f) { RelevSpeed.Y = 0; }
