@@ -328,14 +328,14 @@ namespace Level_Saving_And_Loading
                         parent.ButtonHandler.buttonSelect = 0;
                         parent.ButtonHandler.Buttons[0].cursel = Level.imgid[i];
                         parent.ButtonHandler.Rotation = 0;
-                        parent.AddObject(Level.Static[i], new Vector2((float)Convert.ToInt32(Level.objectpos[i].X), (float)Convert.ToInt32(Level.objectpos[i].Y)));
+                        parent.AddObject(Level.Static[i], new Vector2(Convert.ToInt32(Level.objectpos[i].X), Convert.ToInt32(Level.objectpos[i].Y)));
                         parent.GameObjects[parent.ObjectPointer - 1].body.Rotation = Level.rotation[i];
                         parent.GameObjects[parent.ObjectPointer - 1].body.LinearVelocity = Level.vel[i];
                         if(Level.mass[i] == 0)
                         {
                             Level.mass[i] = 10;
                         }
-                        parent.GameObjects[parent.ObjectPointer - 1].body.Mass = (float)((Int32)Level.mass[i]);
+                        parent.GameObjects[parent.ObjectPointer - 1].body.Mass = (Int32)Level.mass[i];
                         parent.GameObjects[parent.ObjectPointer - 1].body.MomentOfInertia = (parent.GameObjects[parent.ObjectPointer - 1].body.Mass * (
                                 parent.GameObjects[parent.ObjectPointer - 1].size.X * 
                                 parent.GameObjects[parent.ObjectPointer - 1].size.X + 
