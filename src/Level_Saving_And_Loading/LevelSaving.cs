@@ -200,20 +200,20 @@ namespace Level_Saving_And_Loading
         public Datuma Level;
         public ValmeRa.Game1 parent;
         private Boolean viewmode = false;
-        private Boolean ld;
+        private Boolean fromStorageDevice;
         public String Default_File_Loc = "";
 
-        public LevelData(ValmeRa.Game1 TheParent, string BlackLevelLoc)
+        public LevelData(ValmeRa.Game1 TheParent, string BlankLevelLoc)
         {
             parent = TheParent;
-            Default_File_Loc = BlackLevelLoc;
+            Default_File_Loc = BlankLevelLoc;
         }
         public void Load(string file, Boolean loadfromstoragedevice , Boolean ViewMode)
         {
             parent.ParashootMode = false;
             parent._Thread_Physics_LoadMapRequest = true;
             viewmode = ViewMode;
-            ld = loadfromstoragedevice;
+            fromStorageDevice = loadfromstoragedevice;
             parent._Thread_Physics_SavePath = file;
         }
 
@@ -228,11 +228,11 @@ namespace Level_Saving_And_Loading
             {
                 String filePath;
                 StorageContainer container = null;
-                if (device != null &(ld))
+                if (device != null &(fromStorageDevice))
                 {
                     container = device.OpenContainer("Levels");
                 }
-                if(ld)
+                if(fromStorageDevice)
                     filePath = Path.Combine(container.Path, file);
                 else
                     filePath = Path.Combine(StorageContainer.TitleLocation, file.Replace('\\', '/'));
@@ -424,7 +424,7 @@ namespace Level_Saving_And_Loading
                 finally
                 {
                     stream.Close();
-                    if (device != null & ld)
+                    if (device != null & fromStorageDevice)
                     {
                         container.Dispose();
                     }
