@@ -40,7 +40,7 @@ namespace ValmeRa
                         if (!PrintScreenMode)
                         for (k = 0; k < GameObjects[j].Col.LocalVertices.Count; k++)
                         {
-                            gameBatch.Draw(dottexture, Vector2.Transform(new Vector2((float)(GameObjects[j].Col.LocalVertices[k].X), (float)(GameObjects[j].Col.LocalVertices[k].Y)), Matrix.CreateRotationZ((GameObjects[j].body.Rotation))) + GameObjects[j].body.Position - Camera.pos, null, Color.White, 0, new Vector2(2, 2), 1f, SpriteEffects.None, 0);
+                            gameBatch.Draw(dottexture, Vector2.Transform(new Vector2(GameObjects[j].Col.LocalVertices[k].X, GameObjects[j].Col.LocalVertices[k].Y), Matrix.CreateRotationZ((GameObjects[j].body.Rotation))) + GameObjects[j].body.Position - Camera.pos, null, Color.White, 0, new Vector2(2, 2), 1f, SpriteEffects.None, 0);
                         }
                     }
                 }
@@ -54,15 +54,15 @@ namespace ValmeRa
                     gameBatch.Draw(ButtonHandler.TaskBar, new Rectangle((int)(GameObjects[l].body.Position.X - Camera.pos.X - GameObjects[l].center.X), (int)(GameObjects[l].body.Position.Y - 100 - Camera.pos.Y - GameObjects[l].center.Y), 410, 100), Color.White);
                     if (!GameObjects[l].body.IsStatic)
                     {
-                        gameBatch.DrawString(FontPack.DebugFont, "Friction: " + GameObjects[l].Col.FrictionCoefficient.ToString(), new Vector2((float)(GameObjects[l].body.Position.X + 10), (float)(GameObjects[l].body.Position.Y - 100)) - Camera.pos - GameObjects[l].center, Color.White);
-                        gameBatch.DrawString(FontPack.DebugFont, "Weight: " + GameObjects[l].body.Mass.ToString(), new Vector2((float)(GameObjects[l].body.Position.X + 10), (float)(GameObjects[l].body.Position.Y - 70)) - Camera.pos - GameObjects[l].center, Color.White);
-                        gameBatch.DrawString(FontPack.DebugFont, "Bounce: " + GameObjects[l].Col.RestitutionCoefficient.ToString(), new Vector2((float)(GameObjects[l].body.Position.X + 10), (float)(GameObjects[l].body.Position.Y - 40)) - Camera.pos - GameObjects[l].center, Color.White);
+                        gameBatch.DrawString(FontPack.DebugFont, "Friction: " + GameObjects[l].Col.FrictionCoefficient.ToString(), new Vector2(GameObjects[l].body.Position.X + 10, GameObjects[l].body.Position.Y - 100) - Camera.pos - GameObjects[l].center, Color.White);
+                        gameBatch.DrawString(FontPack.DebugFont, "Weight: " + GameObjects[l].body.Mass.ToString(), new Vector2(GameObjects[l].body.Position.X + 10, GameObjects[l].body.Position.Y - 70) - Camera.pos - GameObjects[l].center, Color.White);
+                        gameBatch.DrawString(FontPack.DebugFont, "Bounce: " + GameObjects[l].Col.RestitutionCoefficient.ToString(), new Vector2(GameObjects[l].body.Position.X + 10, GameObjects[l].body.Position.Y - 40) - Camera.pos - GameObjects[l].center, Color.White);
                     }
                     else
                     {
-                        gameBatch.DrawString(FontPack.DebugFont, "Friction: " + GameObjects[l].Col.FrictionCoefficient.ToString(), new Vector2((float)(GameObjects[l].body.Position.X + 10), (float)(GameObjects[l].body.Position.Y - 100)) - Camera.pos - GameObjects[l].center, Color.White);
-                        gameBatch.DrawString(FontPack.DebugFont, "Rotation: " + (MathHelper.ToDegrees(GameObjects[l].body.Rotation)).ToString(), new Vector2((float)(GameObjects[l].body.Position.X + 10), (float)(GameObjects[l].body.Position.Y - 70)) - Camera.pos - GameObjects[l].center, Color.White);
-                        gameBatch.DrawString(FontPack.DebugFont, "Bounce: " + GameObjects[l].Col.RestitutionCoefficient.ToString(), new Vector2((float)(GameObjects[l].body.Position.X + 10), (float)(GameObjects[l].body.Position.Y - 40)) - Camera.pos - GameObjects[l].center, Color.White);
+                        gameBatch.DrawString(FontPack.DebugFont, "Friction: " + GameObjects[l].Col.FrictionCoefficient.ToString(), new Vector2(GameObjects[l].body.Position.X + 10, GameObjects[l].body.Position.Y - 100) - Camera.pos - GameObjects[l].center, Color.White);
+                        gameBatch.DrawString(FontPack.DebugFont, "Rotation: " + (MathHelper.ToDegrees(GameObjects[l].body.Rotation)).ToString(), new Vector2(GameObjects[l].body.Position.X + 10, GameObjects[l].body.Position.Y - 70) - Camera.pos - GameObjects[l].center, Color.White);
+                        gameBatch.DrawString(FontPack.DebugFont, "Bounce: " + GameObjects[l].Col.RestitutionCoefficient.ToString(), new Vector2(GameObjects[l].body.Position.X + 10, GameObjects[l].body.Position.Y - 40) - Camera.pos - GameObjects[l].center, Color.White);
                         if (GameObjects[l]._IsMovingPlatform)
                             gameBatch.Draw(TexturePack.BulletTexture, GameObjects[l]._StartPos - Camera.pos, Color.Green);
                         if (GameObjects[l]._IsMovingPlatform)
@@ -72,7 +72,7 @@ namespace ValmeRa
                     {
                         for (m = 0; m < GameObjects[l].Col.LocalVertices.Count; m++)
                         {
-                            gameBatch.Draw(dottexture, Vector2.Transform(new Vector2((float)(GameObjects[l].Col.LocalVertices[m].X), (float)(GameObjects[l].Col.LocalVertices[m].Y)), Matrix.CreateRotationZ((GameObjects[l].body.Rotation))) + GameObjects[l].body.Position - Camera.pos, null, Color.White, 0, new Vector2(2, 2), 1f, SpriteEffects.None, 0);
+                            gameBatch.Draw(dottexture, Vector2.Transform(new Vector2(GameObjects[l].Col.LocalVertices[m].X, GameObjects[l].Col.LocalVertices[m].Y), Matrix.CreateRotationZ((GameObjects[l].body.Rotation))) + GameObjects[l].body.Position - Camera.pos, null, Color.White, 0, new Vector2(2, 2), 1f, SpriteEffects.None, 0);
                         }
                     }
                 }
@@ -89,14 +89,14 @@ namespace ValmeRa
                         gameBatch.Draw(SwitchTexture, (GameSwitchs[i].body.Position - Camera.pos), null, Color.Red, GameSwitchs[i].body.Rotation, GameSwitchs[i].center, 1, SpriteEffects.None, 1f);
                         gameBatch.Draw(ButtonHandler.TaskBar, new Rectangle((int)(GameSwitchs[i].body.Position.X - Camera.pos.X - GameSwitchs[i].center.X), (int)(GameSwitchs[i].body.Position.Y - 100 - Camera.pos.Y - GameSwitchs[i].center.Y), 410, 100), Color.White);
                         if (GameSwitchs[i].StayOn)
-                            gameBatch.DrawString(FontPack.DebugFont, "Stick: On", new Vector2((float)(GameSwitchs[i].body.Position.X + 10), (float)(GameSwitchs[i].body.Position.Y - 100)) - Camera.pos - GameSwitchs[i].center, Color.White);
+                            gameBatch.DrawString(FontPack.DebugFont, "Stick: On", new Vector2(GameSwitchs[i].body.Position.X + 10, GameSwitchs[i].body.Position.Y - 100) - Camera.pos - GameSwitchs[i].center, Color.White);
                         else
-                            gameBatch.DrawString(FontPack.DebugFont, "Stick: Off", new Vector2((float)(GameSwitchs[i].body.Position.X + 10), (float)(GameSwitchs[i].body.Position.Y - 100)) - Camera.pos - GameSwitchs[i].center, Color.White);
+                            gameBatch.DrawString(FontPack.DebugFont, "Stick: Off", new Vector2(GameSwitchs[i].body.Position.X + 10, GameSwitchs[i].body.Position.Y - 100) - Camera.pos - GameSwitchs[i].center, Color.White);
                         if (GameSwitchs[i].Pan)
-                            gameBatch.DrawString(FontPack.DebugFont, "Pan: On", new Vector2((float)(GameSwitchs[i].body.Position.X + 10), (float)(GameSwitchs[i].body.Position.Y - 50)) - Camera.pos - GameSwitchs[i].center, Color.White);
+                            gameBatch.DrawString(FontPack.DebugFont, "Pan: On", new Vector2(GameSwitchs[i].body.Position.X + 10, GameSwitchs[i].body.Position.Y - 50) - Camera.pos - GameSwitchs[i].center, Color.White);
                         else
-                            gameBatch.DrawString(FontPack.DebugFont, "Pan: Off", new Vector2((float)(GameSwitchs[i].body.Position.X + 10), (float)(GameSwitchs[i].body.Position.Y - 50)) - Camera.pos - GameSwitchs[i].center, Color.White);
-                        gameBatch.DrawString(FontPack.DebugFont, "Time before Deactiveate: " + GameSwitchs[i].timer.ToString(), new Vector2((float)(GameSwitchs[i].body.Position.X + 10), (float)(GameSwitchs[i].body.Position.Y - 70)) - Camera.pos - GameSwitchs[i].center, Color.White);
+                            gameBatch.DrawString(FontPack.DebugFont, "Pan: Off", new Vector2(GameSwitchs[i].body.Position.X + 10, GameSwitchs[i].body.Position.Y - 50) - Camera.pos - GameSwitchs[i].center, Color.White);
+                        gameBatch.DrawString(FontPack.DebugFont, "Time before Deactiveate: " + GameSwitchs[i].timer.ToString(), new Vector2(GameSwitchs[i].body.Position.X + 10, GameSwitchs[i].body.Position.Y - 70) - Camera.pos - GameSwitchs[i].center, Color.White);
                         gameBatch.Draw(dottexture, GameSwitchs[i].point1 - Camera.pos, Color.White);
                         gameBatch.Draw(dottexture, GameSwitchs[i].point2 - Camera.pos, Color.White);
                     }
@@ -115,10 +115,10 @@ namespace ValmeRa
                     if (GameEnimeyEmitters[i].Selected)
                     {
                         gameBatch.Draw(ButtonHandler.TaskBar, new Rectangle((int)(GameEnimeyEmitters[i].body.Position.X - Camera.pos.X), (int)(GameEnimeyEmitters[i].body.Position.Y - 100 - Camera.pos.Y), 410, 100), Color.White);
-                        gameBatch.DrawString(FontPack.DebugFont, "Eniemy Emitter Name " + this.EnimeyNames[(int)GameEnimeyEmitters[i].EnemyType], new Vector2((float)(GameEnimeyEmitters[i].body.Position.X + 10), (float)(GameEnimeyEmitters[i].body.Position.Y - 100)) - Camera.pos, Color.White);
-                        gameBatch.DrawString(FontPack.DebugFont, "Release Amout" + GameEnimeyEmitters[i].Base_Amout_Remaing.ToString(), new Vector2((float)(GameEnimeyEmitters[i].body.Position.X + 10), (float)(GameEnimeyEmitters[i].body.Position.Y - 70)) - Camera.pos, Color.White);
-                        gameBatch.DrawString(FontPack.DebugFont, "Release Timer" + GameEnimeyEmitters[i].TimeRequiredToRelease.ToString(), new Vector2((float)(GameEnimeyEmitters[i].body.Position.X + 10), (float)(GameEnimeyEmitters[i].body.Position.Y - 40)) - Camera.pos, Color.White);
-                        gameBatch.DrawString(FontPack.DebugFont, "Activated" + GameEnimeyEmitters[i].BaseActiavated.ToString(), new Vector2((float)(GameEnimeyEmitters[i].body.Position.X + 10), (float)(GameEnimeyEmitters[i].body.Position.Y - 10)) - Camera.pos, Color.White);
+                        gameBatch.DrawString(FontPack.DebugFont, "Eniemy Emitter Name " + this.EnimeyNames[(int)GameEnimeyEmitters[i].EnemyType], new Vector2(GameEnimeyEmitters[i].body.Position.X + 10, GameEnimeyEmitters[i].body.Position.Y - 100) - Camera.pos, Color.White);
+                        gameBatch.DrawString(FontPack.DebugFont, "Release Amout" + GameEnimeyEmitters[i].Base_Amout_Remaing.ToString(), new Vector2(GameEnimeyEmitters[i].body.Position.X + 10, GameEnimeyEmitters[i].body.Position.Y - 70) - Camera.pos, Color.White);
+                        gameBatch.DrawString(FontPack.DebugFont, "Release Timer" + GameEnimeyEmitters[i].TimeRequiredToRelease.ToString(), new Vector2(GameEnimeyEmitters[i].body.Position.X + 10, GameEnimeyEmitters[i].body.Position.Y - 40) - Camera.pos, Color.White);
+                        gameBatch.DrawString(FontPack.DebugFont, "Activated" + GameEnimeyEmitters[i].BaseActiavated.ToString(), new Vector2(GameEnimeyEmitters[i].body.Position.X + 10, GameEnimeyEmitters[i].body.Position.Y - 10) - Camera.pos, Color.White);
                     }
                 }
             }
