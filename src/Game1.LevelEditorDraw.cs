@@ -126,7 +126,7 @@ namespace ValmeRa
             {
                 if (GameTurrets[i] != null)
                 {
-                    for (j = 0; j < MaxTurrets; j++)
+                    for (j = 0; j < 10; j++)
                     {
                         if (GameTurrets[i].Bullets[j] != null)
                         {
@@ -155,13 +155,13 @@ namespace ValmeRa
                         gameBatch.Draw(ButtonHandler.TaskBar, new Rectangle(GameRegions[i].Rect.X - (int)Camera.pos.X, GameRegions[i].Rect.Y - (int)Camera.pos.Y, GameRegions[i].Rect.Width, GameRegions[i].Rect.Height), Color.Red);
                         gameBatch.Draw(ButtonHandler.TaskBar, new Rectangle(GameRegions[i].Rect.X  - (int)Camera.pos.X, GameRegions[i].Rect.Y - 100 - (int)Camera.pos.Y, 410, 100), Color.White);
                         if (GameRegions[i].Type == (byte)RegionModes.CheckPoint)
-                            gameBatch.DrawString(FontPack.DebugFont, "Region Type: Check Point", new Vector2(GameRegions[i].Rect.X + MaxTurrets, GameRegions[i].Rect.Y-100) - Camera.pos, Color.White);
+                            gameBatch.DrawString(FontPack.DebugFont, "Region Type: Check Point", new Vector2(GameRegions[i].Rect.X + 10, GameRegions[i].Rect.Y-100) - Camera.pos, Color.White);
                         else if (GameRegions[i].Type == (byte)RegionModes.Text)
-                            gameBatch.DrawString(FontPack.DebugFont, "Region Type: Text", new Vector2(GameRegions[i].Rect.X + MaxTurrets, GameRegions[i].Rect.Y-100) - Camera.pos, Color.White);
+                            gameBatch.DrawString(FontPack.DebugFont, "Region Type: Text", new Vector2(GameRegions[i].Rect.X + 10, GameRegions[i].Rect.Y-100) - Camera.pos, Color.White);
                         else if (GameRegions[i].Type == (byte)RegionModes.Script)
-                            gameBatch.DrawString(FontPack.DebugFont, "Region Type: Script", new Vector2(GameRegions[i].Rect.X + MaxTurrets, GameRegions[i].Rect.Y-100) - Camera.pos, Color.White);
+                            gameBatch.DrawString(FontPack.DebugFont, "Region Type: Script", new Vector2(GameRegions[i].Rect.X + 10, GameRegions[i].Rect.Y-100) - Camera.pos, Color.White);
                         else if (GameRegions[i].Type == (byte)RegionModes.Trigger)
-                            gameBatch.DrawString(FontPack.DebugFont, "Region Type: Trigger", new Vector2(GameRegions[i].Rect.X + MaxTurrets, GameRegions[i].Rect.Y-100) - Camera.pos, Color.White);
+                            gameBatch.DrawString(FontPack.DebugFont, "Region Type: Trigger", new Vector2(GameRegions[i].Rect.X + 10, GameRegions[i].Rect.Y-100) - Camera.pos, Color.White);
                         
                     }
                     else
@@ -217,19 +217,19 @@ namespace ValmeRa
                     {
                         if (i == filenumberselected)
                         {
-                            guiBatch.DrawString(FontPack.DebugFontLarge, filenames[i], new Vector2(301, 201 + (i - filenameoffset) * (TotalNumberOfLevels)), Color.Black);
-                            guiBatch.DrawString(FontPack.DebugFontLarge, filenames[i], new Vector2(300, 200 + (i - filenameoffset) * (TotalNumberOfLevels)), Color.White);
+                            guiBatch.DrawString(FontPack.DebugFontLarge, filenames[i], new Vector2(301, 201 + (i - filenameoffset) * 30), Color.Black);
+                            guiBatch.DrawString(FontPack.DebugFontLarge, filenames[i], new Vector2(300, 200 + (i - filenameoffset) * 30), Color.White);
                         }
                         else
                         {
-                            guiBatch.DrawString(FontPack.DebugFontLarge, filenames[i], new Vector2(301, 201 + (i - filenameoffset) * (TotalNumberOfLevels)), Color.Black);
-                            guiBatch.DrawString(FontPack.DebugFontLarge, filenames[i], new Vector2(300, 200 + (i - filenameoffset) * (TotalNumberOfLevels)), Color.Black);
+                            guiBatch.DrawString(FontPack.DebugFontLarge, filenames[i], new Vector2(301, 201 + (i - filenameoffset) * 30), Color.Black);
+                            guiBatch.DrawString(FontPack.DebugFontLarge, filenames[i], new Vector2(300, 200 + (i - filenameoffset) * 30), Color.Black);
                         }
                         if (filenumberselected < filenameoffset + 2 && filenameoffset > 0)
                             filenameoffset--;
                         if (filenumberselected > filenameoffset + 8)
                             filenameoffset++;
-                        if (i > filenameoffset + MaxTurrets)
+                        if (i > filenameoffset + 10)
                             break;
                     }
 

@@ -222,9 +222,9 @@ namespace ValmeRa
                                     if (GameGravityFields[i].Selected && GameGravityFields[i].RectField)
                                     {
                                         nothingSelected = false;
-                                        if (GameGravityFields[i].rect.Height > MaxTurrets)
+                                        if (GameGravityFields[i].rect.Height > 10)
                                         {
-                                            GameGravityFields[i].rect.Height -= MaxTurrets;
+                                            GameGravityFields[i].rect.Height -= 10;
                                         }
                                     }
                                 }
@@ -332,7 +332,7 @@ namespace ValmeRa
                                         nothingSelected = false;
                                         if (GameGravityFields[i].rect.Height < 3000)
                                         {
-                                            GameGravityFields[i].rect.Height += MaxTurrets;
+                                            GameGravityFields[i].rect.Height += 10;
                                         }
                                     }
                                 }
@@ -383,7 +383,7 @@ namespace ValmeRa
                                 if (GameTurrets[i] != null && GameTurrets[i].Selected)
                                 {
                                     nothingSelected = false;
-                                    if (GameTurrets[i].TargetArea > MaxTurrets)
+                                    if (GameTurrets[i].TargetArea > 10)
                                     {
                                         GameTurrets[i].TargetArea--;
                                     }
@@ -454,7 +454,7 @@ namespace ValmeRa
                                     {
                                         if (GameGravityFields[i].rect.Width < 8000)
                                         {
-                                            GameGravityFields[i].rect.Width += MaxTurrets;
+                                            GameGravityFields[i].rect.Width += 10;
                                         }
                                     }
                                     else if (GameGravityFields[i].rect.Width < 8000)
@@ -545,11 +545,11 @@ namespace ValmeRa
                                 if (GameGravityFields[i] != null && GameGravityFields[i].Selected)
                                 {
                                     nothingSelected = false;
-                                    if (GameGravityFields[i].rect.Width > MaxTurrets)
+                                    if (GameGravityFields[i].rect.Width > 10)
                                     {
                                         if (Pad1.IsConnected == false)
                                         {
-                                            GameGravityFields[i].rect.Width -= MaxTurrets;
+                                            GameGravityFields[i].rect.Width -= 10;
                                         }
                                         else
                                         {

@@ -32,7 +32,7 @@ namespace ValmeRa
                     fistpowerup = false;
                     return;
                 }
-            if (RandomNumber.Next(MaxTurrets) >= 9)//drop a gun if true
+            if (RandomNumber.Next(10) >= 9)//drop a gun if true
             {
                 Boolean foundFree = false;
                 int freeSlot = 0;
@@ -45,7 +45,7 @@ namespace ValmeRa
                         break;
                     }
                 }
-                int WeaponType = RandomNumber.Next(MaxTurrets); //to select wich gun type to drop
+                int WeaponType = RandomNumber.Next(10); //to select wich gun type to drop
                 byte weapon = 0;
                 if (WeaponType == 0)
                 {
@@ -137,7 +137,7 @@ namespace ValmeRa
             {
                 if (GameObjects[i] == null)
                 {
-                    GameObjects[i] = new GameObjectsClass(pos, MaxTurrets, ButtonHandler.Rotation, isstatic, TexturePack.Textures[ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel], true, ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel, "vector", this);
+                    GameObjects[i] = new GameObjectsClass(pos, 10, ButtonHandler.Rotation, isstatic, TexturePack.Textures[ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel], true, ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel, "vector", this);
                     GameObjects[i].body.LinearDragCoefficient = .1f;
                     GameObjects[i].body.RotationalDragCoefficient = 1f;
                     GameObjects[i].Col.FrictionCoefficient = .4f;
@@ -164,7 +164,7 @@ namespace ValmeRa
 
             if (!found && ObjectPointer < MaxObjects)
             {
-                GameObjects[ObjectPointer] = new GameObjectsClass(pos, MaxTurrets, ButtonHandler.Rotation, isstatic, TexturePack.Textures[ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel], true, ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel, "vector", this);
+                GameObjects[ObjectPointer] = new GameObjectsClass(pos, 10, ButtonHandler.Rotation, isstatic, TexturePack.Textures[ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel], true, ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel, "vector", this);
                 GameObjects[ObjectPointer].body.LinearDragCoefficient = .1f;
                 GameObjects[ObjectPointer].body.RotationalDragCoefficient = 1f;
                 GameObjects[ObjectPointer].Col.FrictionCoefficient = .4f;
