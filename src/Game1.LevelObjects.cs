@@ -32,20 +32,20 @@ namespace ValmeRa
                     fistpowerup = false;
                     return;
                 }
-            if (RandomNumber.Next(MaxTurrets) >= 9)//drop a gun if true
+            if (RandomNumber.Next(10) >= 9)//drop a gun if true
             {
-                Boolean i = false;
-                int j = 0;
-                for (int ii = 0; ii < PowerUpPointer; ii++)
+                Boolean foundFree = false;
+                int freeSlot = 0;
+                for (int i = 0; i < PowerUpPointer; i++)
                 {
-                    if (PowerUps[ii] == null)
+                    if (PowerUps[i] == null)
                     {
-                        i = true;
-                        j = ii;
+                        foundFree = true;
+                        freeSlot = i;
                         break;
                     }
                 }
-                int WeaponType = RandomNumber.Next(MaxTurrets); //to select wich gun type to drop
+                int WeaponType = RandomNumber.Next(10); //to select wich gun type to drop
                 byte weapon = 0;
                 if (WeaponType == 0)
                 {
@@ -60,9 +60,9 @@ namespace ValmeRa
                     weapon = 3;
                 }
 
-                if (!i)
+                if (!foundFree)
                 {
-                    if (PowerUpPointer < 20)
+                    if (PowerUpPointer < MaxPowerUPs)
                     {
                         PowerUps[PowerUpPointer] = new PowerUpClass(this, pos, weapon);
                         if (ParashootMode)
@@ -73,29 +73,29 @@ namespace ValmeRa
                 }
                 else
                 {
-                    PowerUps[j] = new PowerUpClass(this, pos, weapon);
+                    PowerUps[freeSlot] = new PowerUpClass(this, pos, weapon);
                     if (ParashootMode)
-                        PowerUps[j].body.IgnoreGravity = true;
+                        PowerUps[freeSlot].body.IgnoreGravity = true;
                 }
             }
             else if (RandomNumber.Next(9) > 5) //drop a helth pick up if true
             {
 
-                Boolean l = false;
-                int m = 0;
-                for (int l1 = 0; l1 < PowerUpPointer; l1++)
+                Boolean foundFree = false;
+                int freeSlot = 0;
+                for (int i = 0; i < PowerUpPointer; i++)
                 {
-                    if (PowerUps[l1] == null)
+                    if (PowerUps[i] == null)
                     {
-                        l = true;
-                        m = l1;
+                        foundFree = true;
+                        freeSlot = i;
                         break;
                     }
                 }
 
-                if (!l)
+                if (!foundFree)
                 {
-                    if (PowerUpPointer < 20)
+                    if (PowerUpPointer < MaxPowerUPs)
                     {
                         if (Guide.IsTrialMode)
                             if (Players[0].Helth < 3f)
@@ -115,14 +115,14 @@ namespace ValmeRa
                 {
                     if (Guide.IsTrialMode)
                         if (Players[0].Helth < 3f)
-                            PowerUps[m] = new PowerUpClass(this, pos, 3);
+                            PowerUps[freeSlot] = new PowerUpClass(this, pos, 3);
                         else
-                            PowerUps[m] = new PowerUpClass(this, pos, 0);
+                            PowerUps[freeSlot] = new PowerUpClass(this, pos, 0);
                     else
-                        PowerUps[m] = new PowerUpClass(this, pos, 0);
+                        PowerUps[freeSlot] = new PowerUpClass(this, pos, 0);
 
                     if (ParashootMode)
-                        PowerUps[m].body.IgnoreGravity = true;
+                        PowerUps[freeSlot].body.IgnoreGravity = true;
                 }
 
             }
@@ -137,7 +137,7 @@ namespace ValmeRa
             {
                 if (GameObjects[i] == null)
                 {
-                    GameObjects[i] = new GameObjectsClass(pos, MaxTurrets, ButtonHandler.Rotation, isstatic, TexturePack.Textures[ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel], true, ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel, "vector", this);
+                    GameObjects[i] = new GameObjectsClass(pos, 10, ButtonHandler.Rotation, isstatic, TexturePack.Textures[ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel], true, ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel, "vector", this);
                     GameObjects[i].body.LinearDragCoefficient = .1f;
                     GameObjects[i].body.RotationalDragCoefficient = 1f;
                     GameObjects[i].Col.FrictionCoefficient = .4f;
@@ -164,7 +164,7 @@ namespace ValmeRa
 
             if (!found && ObjectPointer < MaxObjects)
             {
-                GameObjects[ObjectPointer] = new GameObjectsClass(pos, MaxTurrets, ButtonHandler.Rotation, isstatic, TexturePack.Textures[ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel], true, ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel, "vector", this);
+                GameObjects[ObjectPointer] = new GameObjectsClass(pos, 10, ButtonHandler.Rotation, isstatic, TexturePack.Textures[ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel], true, ButtonHandler.Buttons[ButtonHandler.buttonSelect].cursel, "vector", this);
                 GameObjects[ObjectPointer].body.LinearDragCoefficient = .1f;
                 GameObjects[ObjectPointer].body.RotationalDragCoefficient = 1f;
                 GameObjects[ObjectPointer].Col.FrictionCoefficient = .4f;
@@ -205,7 +205,7 @@ namespace ValmeRa
                 }
             }
 
-            if (!found && Enimeypointer < 20)
+            if (!found && Enimeypointer < MaxEnimeys)
             {
                 GameEnimeys[Enimeypointer] = new EnemeyClass(this, pos, Idnumber, Difficulty);
                 if (Players[0].body.Position.X < pos.X)
@@ -243,7 +243,7 @@ namespace ValmeRa
                 }
             }
 
-            if (!found && EnimeyEmitterPointer < 20)
+            if (!found && EnimeyEmitterPointer < MaxEnimeyEmitters)
             {
                 GameEnimeyEmitters[EnimeyEmitterPointer] = new Enimy_Emitter(this, gameMouse.RealGamePos);
                 EnimeyEmitterPointer++;
@@ -389,7 +389,7 @@ namespace ValmeRa
                     break;
                 }
             }
-            if (!found && gravityfieldpointer < 50)
+            if (!found && gravityfieldpointer < MaxGravityFields)
             {
                 GameGravityFields[gravityfieldpointer] = new GravityFieldClass(new Rectangle((int)gameMouse.RealGamePos.X - (ButtonHandler.TaskBar.Width / 2), (int)gameMouse.RealGamePos.Y - (ButtonHandler.TaskBar.Height / 2), ButtonHandler.TaskBar.Width, ButtonHandler.TaskBar.Height), new Vector2(0, -9.81f), true);
                 gravityfieldpointer++;
@@ -408,7 +408,7 @@ namespace ValmeRa
                     break;
                 }
             }
-            if (!found && SwitchPointer < 20)
+            if (!found && SwitchPointer < MaxSwitches)
             {
                 GameSwitchs[SwitchPointer] = new SwitchesClass(this, new Vector2(gameMouse.RealGamePos.X, gameMouse.RealGamePos.Y), ButtonHandler.Rotation);
                 SwitchPointer++;
@@ -454,7 +454,7 @@ namespace ValmeRa
                 }
             }
 
-            if (!found && RegionPointer < 20)
+            if (!found && RegionPointer < MaxRegions)
             {
                 GameRegions[RegionPointer] = new RegionClass(0, gameMouse.RealGamePos, this);
                 RegionPointer++;

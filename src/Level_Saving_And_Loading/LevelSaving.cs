@@ -200,20 +200,20 @@ namespace Level_Saving_And_Loading
         public Datuma Level;
         public ValmeRa.Game1 parent;
         private Boolean viewmode = false;
-        private Boolean ld;
+        private Boolean fromStorageDevice;
         public String Default_File_Loc = "";
 
-        public LevelData(ValmeRa.Game1 TheParent, string BlackLevelLoc)
+        public LevelData(ValmeRa.Game1 TheParent, string BlankLevelLoc)
         {
             parent = TheParent;
-            Default_File_Loc = BlackLevelLoc;
+            Default_File_Loc = BlankLevelLoc;
         }
         public void Load(string file, Boolean loadfromstoragedevice , Boolean ViewMode)
         {
             parent.ParashootMode = false;
             parent._Thread_Physics_LoadMapRequest = true;
             viewmode = ViewMode;
-            ld = loadfromstoragedevice;
+            fromStorageDevice = loadfromstoragedevice;
             parent._Thread_Physics_SavePath = file;
         }
 
@@ -228,11 +228,11 @@ namespace Level_Saving_And_Loading
             {
                 String filePath;
                 StorageContainer container = null;
-                if (device != null &(ld))
+                if (device != null &(fromStorageDevice))
                 {
                     container = device.OpenContainer("Levels");
                 }
-                if(ld)
+                if(fromStorageDevice)
                     filePath = Path.Combine(container.Path, file);
                 else
                     filePath = Path.Combine(StorageContainer.TitleLocation, file.Replace('\\', '/'));
@@ -328,14 +328,14 @@ namespace Level_Saving_And_Loading
                         parent.ButtonHandler.buttonSelect = 0;
                         parent.ButtonHandler.Buttons[0].cursel = Level.imgid[i];
                         parent.ButtonHandler.Rotation = 0;
-                        parent.AddObject(Level.Static[i], new Vector2((float)Convert.ToInt32(Level.objectpos[i].X), (float)Convert.ToInt32(Level.objectpos[i].Y)));
+                        parent.AddObject(Level.Static[i], new Vector2(Convert.ToInt32(Level.objectpos[i].X), Convert.ToInt32(Level.objectpos[i].Y)));
                         parent.GameObjects[parent.ObjectPointer - 1].body.Rotation = Level.rotation[i];
                         parent.GameObjects[parent.ObjectPointer - 1].body.LinearVelocity = Level.vel[i];
                         if(Level.mass[i] == 0)
                         {
                             Level.mass[i] = 10;
                         }
-                        parent.GameObjects[parent.ObjectPointer - 1].body.Mass = (float)((Int32)Level.mass[i]);
+                        parent.GameObjects[parent.ObjectPointer - 1].body.Mass = (Int32)Level.mass[i];
                         parent.GameObjects[parent.ObjectPointer - 1].body.MomentOfInertia = (parent.GameObjects[parent.ObjectPointer - 1].body.Mass * (
                                 parent.GameObjects[parent.ObjectPointer - 1].size.X * 
                                 parent.GameObjects[parent.ObjectPointer - 1].size.X + 
@@ -424,7 +424,7 @@ namespace Level_Saving_And_Loading
                 finally
                 {
                     stream.Close();
-                    if (device != null & ld)
+                    if (device != null & fromStorageDevice)
                     {
                         container.Dispose();
                     }
