@@ -74,9 +74,7 @@ namespace ValmeRa
 
             // Setting the music volume.
 
-            float as1 = ((float)this.MusicVolume / (float)10);
-
-            this.MusicLevel.SetVolume(as1);
+            this.MusicLevel.SetVolume(this.MusicVolume / 10f);
             this.Mode = "menu";
 
         }
@@ -95,9 +93,7 @@ namespace ValmeRa
 
         public void UpdateVolume()
         {
-            float as1 = ((float)this.MusicVolume / (float)10);
-
-            this.MusicLevel.SetVolume(as1);
+            this.MusicLevel.SetVolume(this.MusicVolume / 10f);
         }
 
 
@@ -324,11 +320,11 @@ namespace ValmeRa
                 {
                     if (theparent.NightPer < 128f)
                     {
-                        this.Animal_Ambient[randomNumber.Next(5)].Play(((float)this.EffectVolume / (float)10) * 0.8f, 0f, 0f);
+                        this.Animal_Ambient[randomNumber.Next(5)].Play((this.EffectVolume / 10f) * 0.8f, 0f, 0f);
                     }
                     else
                     {
-                        this.Night_Animal_Ambient[randomNumber.Next(10)].Play(((float)this.EffectVolume / (float)10) * 0.8f, 0f, 0f);
+                        this.Night_Animal_Ambient[randomNumber.Next(10)].Play((this.EffectVolume / 10f) * 0.8f, 0f, 0f);
                     }
 
                     TimeSincePlayAmbents = 0f; 
@@ -341,7 +337,7 @@ namespace ValmeRa
                 if (walkingDt > 300)
                 {
                     walkingDt = 0.0;
-                    Walking[currentWalkingEffect++].Play(((float)EffectVolume / (float)10) * 0.3f, 0f, 0f);
+                    Walking[currentWalkingEffect++].Play((EffectVolume / 10f) * 0.3f, 0f, 0f);
                             
                     
                     
@@ -354,19 +350,19 @@ namespace ValmeRa
 
             public void JumpSound()
             {
-                JumpEffect.Play(((float)EffectVolume / (float)10) * 0.7f, ((float)randomNumber.NextDouble() - 1), 0f);
+                JumpEffect.Play((EffectVolume / 10f) * 0.7f, ((float)randomNumber.NextDouble() - 1), 0f);
             }
 
             // You could add a parameter so you could adjust how loud the effect should be.
             public void BigExsplotion()
             {
-                Exsplotions[0].Play(((float)EffectVolume / (float)10), -1, 0f);
-                Exsplotions[3].Play(((float)EffectVolume / (float)10),-1, 0f);
+                Exsplotions[0].Play((EffectVolume / 10f), -1, 0f);
+                Exsplotions[3].Play((EffectVolume / 10f),-1, 0f);
             }
 
             public void PlayExplotion(int idnum)
             {
-                this.Exsplotions[idnum].Play(((float)EffectVolume / (float)10), -1, 0f);
+                this.Exsplotions[idnum].Play((EffectVolume / 10f), -1, 0f);
             }
             
         }
