@@ -57,12 +57,12 @@ namespace ValmeRa
                 // loads the file
                 if (System.IO.File.Exists(AFile))
                 {
-                    System.IO.FileStream AFileFleam = System.IO.File.Open(AFile, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+                    System.IO.FileStream fileStream = System.IO.File.Open(AFile, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
                     try
                     {
                         XmlSerializer SerializerTheLevel = new XmlSerializer(typeof(Datuma));
-                        Level = (Datuma)SerializerTheLevel.Deserialize(AFileFleam);
+                        Level = (Datuma)SerializerTheLevel.Deserialize(fileStream);
 
                         parent.Menus.LevelsUnlocked = Level.NumberOfLevelsUnlocked;
                         parent.Menus.CompleatedGame = Level.HaveCompleatedGame;
@@ -70,7 +70,7 @@ namespace ValmeRa
                     }
                     finally
                     {
-                        AFileFleam.Close();
+                        fileStream.Close();
                     }
                 }
 
@@ -91,18 +91,18 @@ namespace ValmeRa
 
             if (container.StorageDevice.FreeSpace > 153600)
             {
-                System.IO.FileStream AFileFleam = System.IO.File.Open(AFile, System.IO.FileMode.Create);
+                System.IO.FileStream fileStream = System.IO.File.Open(AFile, System.IO.FileMode.Create);
 
                 try
                 {
                     Level = new Datuma(parent);
 
                     XmlSerializer SerializerTheLevel = new XmlSerializer(typeof(Datuma));
-                    SerializerTheLevel.Serialize(AFileFleam, Level);
+                    SerializerTheLevel.Serialize(fileStream, Level);
                 }
                 finally
                 {
-                    AFileFleam.Close();
+                    fileStream.Close();
                 }
             }
             else
