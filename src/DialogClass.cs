@@ -103,7 +103,7 @@ namespace ValmeRa
                             {
                                 textureHeight = Convert.ToInt32((maxLenght / LengthPerLine) * HeightPerLine) + (HeightPerLine * 5);
                             }
-                            drawoffset = 300-((int) textureHeight / 2);
+                            drawoffset = 300-(textureHeight / 2);
                     }
                 }
             }

@@ -35,7 +35,7 @@ namespace ValmeRa
         {
             parent = theparent;
 
-            Location = new Rectangle((int)(400), (int)(200), (int)(480f), (int)(320f));
+            Location = new Rectangle(400, 200, 480, 320);
 
             Icon = Content.Load<Texture2D>("imgs\\gui\\continuebox");
             ConfirmIcon = Content.Load<Texture2D>("imgs\\gui\\Confirmbox");

@@ -99,7 +99,7 @@ namespace ValmeRa
 
             for (int i = 0; i < NumberOfEnimeyTypes; i++)
             {
-                EmitterTextures[i] = parent.Content.Load<Texture2D>(@"imgs\enemys\EnimyEmitter" + ((int)(i + 1)).ToString());
+                EmitterTextures[i] = parent.Content.Load<Texture2D>(@"imgs\enemys\EnimyEmitter" + (i + 1).ToString());
             }
 
             HelthHeart = parent.Content.Load<Texture2D>(@"imgs\gui\heart");
