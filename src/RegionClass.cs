@@ -28,7 +28,7 @@ namespace ValmeRa
         }
         public void Check(ref GameTime time)
         {
-            if (Type == 3) //if its a enimes ramp
+            if (Type == (byte)RegionModes.Trigger) //if its a enimes ramp
             {
                 if (idnumber < Parent.EnimeyEmitterPointer)
                 {
@@ -38,7 +38,7 @@ namespace ValmeRa
                     }
                 }
             }
-            else if (Type == 2) //dialog script
+            else if (Type == (byte)RegionModes.Script) //dialog script
             {
                 if (idnumber == 0)
                 {
@@ -61,7 +61,7 @@ namespace ValmeRa
                     Parent.Dialog.StartDiscussions("tutorialdemo", "four");
                 }
             }
-            else if (Type != 0)// tutorial text output
+            else if (Type != (byte)RegionModes.CheckPoint)// tutorial text output
             {
                 if (idnumber <= Parent.Tutorials.TutorialNumber)
                 {
