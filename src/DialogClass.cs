@@ -32,9 +32,9 @@ namespace ValmeRa
                 return true;
             }
 
-            public void AddConversation(string TheCon)
+            public void AddConversation(string conversation)
             {
-                Conversations.Add(TheCon);
+                Conversations.Add(conversation);
             }
 
             public void Reset()
@@ -73,22 +73,22 @@ namespace ValmeRa
             DiscussionPointer++;
         }
 
-        public void AddConversation(string Con)
+        public void AddConversation(string conversation)
         {
             
-            Discussions[DiscussionPointer-1].AddConversation(Con);
+            Discussions[DiscussionPointer-1].AddConversation(conversation);
         }
 
-        public void StartDiscussions(string pName, string Na)
+        public void StartDiscussions(string personName, string name)
         {
             if (!DiscussionMode)
             {
                 foreach (DiscussionStru Dis in Discussions)
                 {
-                    if (Na == Dis.Name && pName == Dis.PersonName)
+                    if (name == Dis.Name && personName == Dis.PersonName)
                     {
-                        CurrentDiscussionName = Na;
-                        CurrentDiscussionPersonName = pName;
+                        CurrentDiscussionName = name;
+                        CurrentDiscussionPersonName = personName;
                         DiscussionMode = true;
                         //compute the texture height and offset:
                         float maxLenght = 0;
