@@ -127,17 +127,17 @@ namespace ValmeRa
 
         public void Draw(ref SpriteBatch DrawBatch, ref GameTime time)
         {
-            int f = 0;
+            int lineOffset = 0;
             foreach (MsgClass msg in Msgs)
             {
                 if (msg.PosOffset == Vector2.Zero)
                 {
                     if (msg.HasShadow)
                     {
-                        DrawBatch.DrawString(Font, msg.Msg, drawPos + new Vector2(0, f) + new Vector2(2, 2), Color.Black);
+                        DrawBatch.DrawString(Font, msg.Msg, drawPos + new Vector2(0, lineOffset) + new Vector2(2, 2), Color.Black);
                     }
-                    DrawBatch.DrawString(Font, msg.Msg, drawPos + new Vector2(0, f), msg.Col);
-                    f += 25;
+                    DrawBatch.DrawString(Font, msg.Msg, drawPos + new Vector2(0, lineOffset), msg.Col);
+                    lineOffset += 25;
                 }
                 else
                 {
