@@ -67,7 +67,7 @@ namespace ValmeRa
             Buttons[6] = new ButtonsClass(this, Parent.Content.Load<Texture2D>(@"imgs\gui\Turreticon"), new Vector2(750, 80), 6, 0, 0);
             Buttons[7] = new ButtonsClass(this, Parent.Content.Load<Texture2D>(@"imgs\gui\Cp"), new Vector2(850, 80), 7, 0, 0);
             Buttons[8] = new ButtonsClass(this, Parent.Content.Load<Texture2D>(@"imgs\gui\rsicon"), new Vector2(950, -1080), 8, 0, 0);
-            Buttons[9] = new ButtonsClass(this, Parent.Content.Load<Texture2D>(@"imgs\gui\EnimeyEmittericon"), new Vector2(1050, 80), maxbuttons, 0, 0);
+            Buttons[9] = new ButtonsClass(this, Parent.Content.Load<Texture2D>(@"imgs\gui\EnimeyEmittericon"), new Vector2(1050, 80), 10, 0, 0);
             EnimeyEmittersprite = Parent.Content.Load<Texture2D>(@"imgs\enemys\enimyemitter");
             TaskBar = Parent.Content.Load<Texture2D>(@"imgs\gui\textback"); 
         }
@@ -85,7 +85,7 @@ namespace ValmeRa
             }
             if (buttonSelect == 0) //player texture cusor
             {
-                if (Buttons[buttonSelect].cursel == maxbuttons) //if eraser draw differently
+                if (Buttons[buttonSelect].cursel == 10) //if eraser draw differently
                 {
                     sb.Draw(Parent.TexturePack.Textures[Buttons[buttonSelect].cursel], Parent.gameMouse.pos, null, new Color(255, 255, 255, 128), Rotation, new Vector2(Parent.TexturePack.Textures[Buttons[buttonSelect].cursel].Width / 2 - 46, Parent.TexturePack.Textures[Buttons[buttonSelect].cursel].Height / 2 + 40), 1, SpriteEffects.None, 0);
                 }
@@ -129,7 +129,7 @@ namespace ValmeRa
             {
                 sb.Draw(Parent.TexturePack.EnimeyTextures[0], Parent.gameMouse.pos - new Vector2(Parent.TexturePack.EnimeyTextures[0].Width / 2, Parent.TexturePack.EnimeyTextures[0].Height / 2), new Color(0, 38, 255, 128));
             }
-            else if (buttonSelect == maxbuttons)
+            else if (buttonSelect == 10)
             {
                 sb.Draw(EnimeyEmittersprite, Parent.gameMouse.pos - new Vector2(20, 20), Color.White);
             }
@@ -225,7 +225,7 @@ namespace ValmeRa
                 {
                     Parent.gameMouse.lastLbutton = Parent.gameMouse.Lbutton;
                 }
-                else if (buttonSelect == maxbuttons)
+                else if (buttonSelect == 10)
                 {
                     Parent.AddEnimeyEmitter();
                     Parent.gameMouse.lastLbutton = Parent.gameMouse.Lbutton;

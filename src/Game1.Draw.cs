@@ -93,10 +93,10 @@ namespace ValmeRa
                             gameBatch.Draw(TexturePack.BackDropTextures[9], new Vector2(0.0f, 100), Color.White);
                             gameBatch.Draw(TexturePack.BackDropTextures[0], new Vector2(0.0f, 200), Color.White);
 
-                            for (int i = 0; i < MaxTurrets; i++)
+                            for (int i = 0; i < 10; i++)
                             {
                                 // Draw The clouds ------------------------   
-                                if (i < MaxTurrets / 2)
+                                if (i < 5)
                                 {
                                     gameBatch.Draw(TexturePack.BackDropTextures[25], Menus.cloundpos[i], Color.White);
                                 }
@@ -224,7 +224,7 @@ namespace ValmeRa
                 ScalingMatrix *= Matrix.CreateScale(new Vector3(Zoom, Zoom, 1.0f));
                 gameBatch.Begin();
 
-                for (int i = 0; i < MaxTurrets; i++)
+                for (int i = 0; i < 10; i++)
                 {
 
                     if (_Loading_Screen_Clound_Pos[i] == Vector2.Zero)
@@ -323,7 +323,7 @@ namespace ValmeRa
                     Players[3].Clothes_Para.Draw(GloableTimeSpan, gameBatch, _Loading_Screen_Player_Pos4, Players[3].ClothesColor);
                 }
 
-                for (int i = 0; i < MaxTurrets; i++)
+                for (int i = 0; i < 10; i++)
                 {
                     if (_Loading_Screen_Clould_Layer[i] < 1.0f)
                     {

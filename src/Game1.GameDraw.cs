@@ -206,7 +206,7 @@ namespace ValmeRa
             {
                 if (GameTurrets[k] != null)
                 {
-                    for (byte j2 = 0; j2 < MaxTurrets; j2++)
+                    for (byte j2 = 0; j2 < 10; j2++)
                     {
                         if (GameTurrets[k].Bullets[j2] != null)
                         {
@@ -431,7 +431,7 @@ namespace ValmeRa
 
 
 
-            for (byte i4 = 0; i4 < MaxTurrets; i4++)
+            for (byte i4 = 0; i4 < 10; i4++)
             {
                 if (Coin_Ani_Pos[i4] != Vector2.Zero)
                 {
@@ -537,7 +537,7 @@ namespace ValmeRa
             #region Remaing / Score Guis
             if (SurviverMode == true)
             {
-                if (CurrentTimeRun.Minutes < MaxTurrets)
+                if (CurrentTimeRun.Minutes < 10)
                 {
                     Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1000, 110), 0);
                     Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1030, 110), CurrentTimeRun.Minutes);
@@ -546,7 +546,7 @@ namespace ValmeRa
 
                 Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(1060, 100), ":");
 
-                if (CurrentTimeRun.Seconds < MaxTurrets)
+                if (CurrentTimeRun.Seconds < 10)
                 {
                     Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1080, 110), 0);
                     Helpers.DrawNumbers(ref NumberSystem, ref guiBatch, new Vector2(1110, 110), CurrentTimeRun.Seconds);

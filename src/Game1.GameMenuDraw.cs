@@ -19,7 +19,7 @@ namespace ValmeRa
             if (SurviverMode == false || Players[0].Helth > 0.0f)
             {
                 guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(0, 0, 1280, 100), Color.Black);
-                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(0, MaxBackDrops, 1280, MaxObjects*3/2), Color.Black);
+                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(0, 150, 1280, 450), Color.Black);
                 Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(400.0f, 200.0f), "Game Menu", 1.4f);
                 if (InGameMenuOpt == 0)
                 {
@@ -78,7 +78,7 @@ namespace ValmeRa
             }
             else
             {
-                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(0, MaxObjects/3, 1280, MaxObjects*11/6), Color.Black);
+                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(0, 100, 1280, 550), Color.Black);
                 TimeSpan runTime = new TimeSpan((long)timerun * 1000000);
                 Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(400.0f, 150.0f), "Game Over", 1.9f);
                 Helpers.DrawText(ref TexturePack.MyFont, ref guiBatch, new Vector2(200.0f, 400.0f), "Restart");
@@ -156,27 +156,27 @@ namespace ValmeRa
             guiBatch.DrawString(FontPack.DebugFontLarge, "Hello " + Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[ProfileOne.Controler].Gamertag, new Vector2(250.0f, 150.0f), Color.White);
             if (adminmodecounter == 0)
             {
-                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(250, MaxObjects, 200, 40), Color.Green);
+                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(250, 300, 200, 40), Color.Green);
             }
             else
             {
-                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(250, MaxObjects, 200, 40), Color.White);
+                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(250, 300, 200, 40), Color.White);
             }
             if (adminmodecounter == 1)
             {
-                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(500, MaxObjects, 200, 40), Color.Green);
+                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(500, 300, 200, 40), Color.Green);
             }
             else
             {
-                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(500, MaxObjects, 200, 40), Color.White);
+                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(500, 300, 200, 40), Color.White);
             }
             if (adminmodecounter == 2)
             {
-                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(750, MaxObjects, 200, 40), Color.Green);
+                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(750, 300, 200, 40), Color.Green);
             }
             else
             {
-                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(750, MaxObjects, 200, 40), Color.White);
+                guiBatch.Draw(ButtonHandler.TaskBar, new Rectangle(750, 300, 200, 40), Color.White);
             }
             guiBatch.DrawString(FontPack.DebugFont, GamerTagToRemove, new Vector2(255.0f, 305.0f), Color.Black);
             guiBatch.DrawString(FontPack.DebugFont, ScoreToRemove.ToString(), new Vector2(505.0f, 305.0f), Color.Black);

@@ -15,7 +15,7 @@ namespace ValmeRa
     {
         protected override void LoadContent()
         {
-            for (byte c = 0; c < MaxTurrets; c++)
+            for (byte c = 0; c < 10; c++)
             {
                 Coin_Ani_Pos[c] = Vector2.Zero;
                 Coin_Ani_Vel[c] = Vector2.Zero;
@@ -25,7 +25,7 @@ namespace ValmeRa
             NightSky = Content.Load<Texture2D>("imgs\\backdrops\\nightsky");
             NightShader = Content.Load<Effect>("NightPixleShader");
             PlayerUpgrades = new Upgrades(this);
-            for (int c = 0; c < MaxTurrets; c++)
+            for (int c = 0; c < 10; c++)
             {
                 _Loading_Screen_Clound_Pos[c] = Vector2.Zero;
                 _Loading_Screen_Clould_Layer[c] = (float)RandomNumber.NextDouble();
@@ -39,7 +39,7 @@ namespace ValmeRa
             GuiTextureRsLogo = Content.Load<Texture2D>("imgs\\gui\\rslogo");
             GuiTextureLevelComplete = Content.Load<Texture2D>("imgs\\gui\\levelcompleate");
             GuiTextureAnimalesRemaing = Content.Load<Texture2D>("imgs\\gui\\animalsremaing");
-            NumberSystem = new AnimatedTexture2D(Content.Load<Texture2D>("imgs\\gui\\numbers"), MaxTurrets, 1000);
+            NumberSystem = new AnimatedTexture2D(Content.Load<Texture2D>("imgs\\gui\\numbers"), 10, 1000);
             MessageBoxHander = new MessageBoxClass(Content, this);
             PadLockIcon = Content.Load<Texture2D>("imgs\\gui\\padlock");
             TickIcon = Content.Load<Texture2D>("imgs\\gui\\tick");
@@ -122,7 +122,7 @@ namespace ValmeRa
             Player2StartLocTexture = Content.Load<Texture2D>("imgs\\gui\\player2start");
             for (byte c = 0; c < 4; c++)
             {
-                Players[c] = new PlayerClass(Vector2.Zero, TotalNumberOfLevels, Content.Load<Texture2D>("imgs\\mobs\\player"), this, c);
+                Players[c] = new PlayerClass(Vector2.Zero, 30, Content.Load<Texture2D>("imgs\\mobs\\player"), this, c);
             }
             dottexture = Content.Load<Texture2D>("imgs\\gui\\dot");
             Menus = new MenuClass(this);
@@ -420,7 +420,7 @@ namespace ValmeRa
                             {
                                 EmitterEn10.Trigger((GameEnimeys[c].body.Position));
                             }
-                            if (GameEnimeys[c].EnemeyId == MaxTurrets)
+                            if (GameEnimeys[c].EnemeyId == 10)
                             {
                                 EmitterEn11.Trigger((GameEnimeys[c].body.Position));
                             }

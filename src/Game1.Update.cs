@@ -673,7 +673,7 @@ namespace ValmeRa
             IsGettingKeyboardInput = false;
             if (GottenMsg != null)
             {
-                if (GottenMsg.Length > 4 && GottenMsg.Length < TotalNumberOfLevels)
+                if (GottenMsg.Length > 4 && GottenMsg.Length < 30)
                 {
                     string mapFileName = GottenMsg.Substring(GottenMsg.Length - 4);
                     if (mapFileName == LevelExtention)
@@ -731,7 +731,7 @@ namespace ValmeRa
                 }
                 else if (GottenMsg != null)
                 {
-                    if (GottenMsg.Length >= TotalNumberOfLevels)
+                    if (GottenMsg.Length >= 30)
                     {
                         MessageBoxHander.NewMsg("Error", "You must enter a map name with less ", "than 30 characters");
                         return;
