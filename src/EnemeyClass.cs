@@ -55,7 +55,7 @@ namespace ValmeRa
         public BulletClass Bullet;
         private float _hitFlashTimer;
         public bool Killthis = false;
-        public byte ncol=0;
+        public byte WallHitCount=0;
         private float TimeSinceLastChangeDir;
         private float TimeSinceApplyInpulse;
         private float TimeSinceLastJump;
@@ -1240,13 +1240,13 @@ namespace ValmeRa
             // Check if enimey hit a wall
             if ((angle >= -4.14 & angle < -2.14) || (angle < 1 && angle > -1))
             {
-                ncol++;
-                if (ncol > 4)
+                WallHitCount++;
+                if (WallHitCount > 4)
                 {
                     direction = !direction;
                     TimeSinceLastChangeDir = 0;
                     _Ai_Changed_Direction = true;
-                    ncol = 0;
+                    WallHitCount = 0;
                 }
                 if (direction)
                 {
