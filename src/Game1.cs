@@ -22,7 +22,6 @@ namespace ValmeRa
 
 
 
-        private const int TotalNumberOfLevels = 30;
         private const string LevelExtention = ".map";
         public const int MaxRecordedTimes = 50;
 
